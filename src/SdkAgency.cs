@@ -1,0 +1,6 @@
+using UnityEngine;
+using Bugsnag.MiniJSON;
+
+public class SdkAgency  {
+
+}

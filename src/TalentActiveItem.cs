@@ -1,0 +1,35 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Talent icon that shows for one second and then deactivates itself.
+/// </summary>
+public class TalentActiveItem : MonoBehaviour
+{
+	public UISprite SpriteTalentIcon;
+	public UITweener Tweener;
+	public string TalentStrName;
+	private void Awake()
+	{
+	}
+	public void Show(string iconName)
+	{
+		this.SpriteTalentIcon.spriteName = iconName;
+		this.TalentStrName = iconName;
+		this.Tweener.ResetToBeginning();
+		this.Tweener.PlayForward();
+		// Each Show starts another hide coroutine; an earlier one can still hide the icon early.
+		base.StartCoroutine(this.Hide());
+	}
+	public IEnumerator Hide()
+	{
+		// The name is cleared as soon as the coroutine starts, before the wait.
+		this.TalentStrName = string.Empty;
+		yield return new WaitForSeconds(1f);
+		base.gameObject.SetActive(false);
+	}
+	public void HideImmediately()
+	{
+		base.gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+using UNetPkg;
+
+/// <summary>
+/// Like panel; the row prefab and grid parent are looked up in Start, so they are null before Start
+/// runs.
+/// </summary>
+public class UILike : MonoBehaviour
+{
+    private Object UILikeItemObj;
+    private Transform ItemParent;
+
+    public UIButton btn_like;
+    public UIButton btn_activityContent;
+
+    List<UIFacebookItemBase> Items = new List<UIFacebookItemBase>();
+
+    public UILabel lab_likeCount;
+    void Awake()
+    {
+        // Registered in Awake so a like count message that arrives before Start still reaches
+        // RefreshUI.
+        MessageDispatcher.AddObserver(RefreshUI, RSMessageType.GotLikeCount);
+    }
+
+    void Start()
+    {
+        UILikeItemObj = Resources.Load("UI/popup_facebook_like_item");
+        ItemParent = transform.Find("scrollView/Grid");
+        EventDelegate.Add(btn_like.onClick,OnbtnLikeClick);
+        EventDelegate.Add(btn_activityContent.onClick,OnbtnActivityContentClick);
+        Init();
+    }
+
+    private void Init()
+    {
+    }
+
+    private void OnbtnLikeClick()
+    {
+    }
+    private void OnbtnActivityContentClick()
+    {
+        string msg = Utility.GetString(TEXT_DEFINES.ID.GUI_text_238);
+
+        // Shows the activity text in a confirm popup with no callback.
+        UIUtility.PopupConfirm(msg, null, false, 1.5f);
+    }
+
+    public void RefreshUI()
+    {
+    }
+
+    void Destroy()
+    {
+        MessageDispatcher.RemoveObserver(RefreshUI, RSMessageType.GotLikeCount);
+    }
+}

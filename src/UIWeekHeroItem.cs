@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class UIWeekHeroItem : MonoBehaviour
+{
+    public UISprite HeroIcon;
+    [HideInInspector]
+    public int HeroId = 0;
+    public UITweener TweenerRotation;
+
+	void Awake ()
+	{
+	}
+
+    /// <summary>
+    /// The id is stored even when no template exists; the icon is then left as it was.
+    /// </summary>
+    public void Init ( int heroid )
+    {
+        HeroId = heroid;
+        UNetPkg.HeroTemplate tmp = ProxyManager.heroDataProxy.GetTemplateById (HeroId);
+		if ( tmp != null ){
+			HeroIcon.spriteName = tmp.Icon;
+		}
+    }
+}
