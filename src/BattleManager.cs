@@ -471,7 +471,7 @@ public class BattleManager : MonoBehaviour
         }
         else if (realmonstercunt > 200 && realmonstercunt <= 500)
         {
-            return "100-500只之间";
+            return "200-500只之间";
         }
         return "500只以上";
     }
@@ -739,7 +739,7 @@ public class BattleManager : MonoBehaviour
                             UIPanelManager.Instance.OpenUI("UIGuideGamePlay");
                         }
 
-                        if (ProxyManager.cottageGameDataProxy.CottageId() == 1001 || ProxyManager.cottageGameDataProxy.CottageId() == 1002)
+                        if (ProxyManager.cottageGameDataProxy.CottageID == 1001 || ProxyManager.cottageGameDataProxy.CottageID == 1002)
                         {
                             UIPanelManager.Instance.OpenUI("UIGuideGamePlay");
                         }

@@ -170,7 +170,7 @@ public class GameAnalyticsManager : MonoBehaviour
     /// </summary>
     public void OnRestore(params int[] args)
     {
-        AnalyticsManager.GetSingleton().OnEvent(EVENT_RESTORE,args);
+        AnalyticsManager.GetSingleton().OnEvent(EVENT_RESTORE + ":" + string.Join(":", args));
     }
 
     //主题是: 点击Kitty，Kitty说话的条数
@@ -214,6 +214,7 @@ public class GameAnalyticsManager : MonoBehaviour
     {
 
     }
+    public void PELTATIAOnGoldGet(string reason, string goldDetailFree, string goldCurrentGold, string totalAmount) { HDCOnGoldGet(reason, goldDetailFree, goldCurrentGold, totalAmount); }
 
     // 玩家进入关卡
     public void HDCOnPlayerStageStart(string stageType,string stageId,string stageCount)

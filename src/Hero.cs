@@ -814,6 +814,7 @@ public class Hero : Actor
 			case ActorMsg.ActorMsg_PerfectGet:
 
 				mBattleData.perfect++;
+				BattleManager.GetSingleton().PerfectTimes++;
 				PopCenter.GetSingleton().PopText(
 					GoodToPerfectByTalent ? PopType.GoodToPerfectByTalent : PopType.Perfect);
 				GoodToPerfectByTalent = false;
@@ -823,6 +824,7 @@ public class Hero : Actor
 			case ActorMsg.ActorMsg_GoodGet:
 
 				mBattleData.good++;
+				BattleManager.GetSingleton().GoodTimes++;
 				PopCenter.GetSingleton().PopText(PopType.Good);
 				break;
 			case ActorMsg.ActorMsg_MissGet:

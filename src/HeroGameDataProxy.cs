@@ -227,6 +227,7 @@ public class HeroGameDataProxy
             if (heroes[i].templateid == templateId && heroes[i].Trail == 1)
             {
                 heroes.Remove(heroes[i]);
+                i--;
             }
         }
     }
@@ -238,6 +239,7 @@ public class HeroGameDataProxy
             if (heroes[i].templateid == templateId)
             {
                 heroes.Remove(heroes[i]);
+                i--;
             }
         }
     }

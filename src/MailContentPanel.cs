@@ -14,7 +14,7 @@ public class MailContentPanel : UIPanelBase {
     public UILabel lbl_title, lbl_content;
 
 
-    private Mail mailData;
+    public Mail mailData;
 
     public static MailContentPanel GetSingleton ()
     {
@@ -60,6 +60,7 @@ public class MailContentPanel : UIPanelBase {
             {
                 ProxyManager.bagDataProxy.AddItem(mailData.item[i].id, mailData.item[i].count); 
             }
+            SingletonMonoBehaviour<MailManager>.Instance.ReceiveMail(mailData);
         }
     }
 }

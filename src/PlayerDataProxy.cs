@@ -645,6 +645,7 @@ public class PlayerDataProxy
 
     void UpdatePowerReveal()
     {
+        TimeManager.GetSingleton().ResumeRecoverEnergyTime();
     }
 
     void CheckStartPower()

@@ -129,6 +129,10 @@ public class PopCenter : MonoBehaviour
 			popItem.PopText(type, 0, null);
 		}
 	}
+	public void PopText(PopType type)
+	{
+		PopText(type, null, null, 0f);
+	}
 	public void HidePopItem(PopItem item)
 	{
 		item.Hide();

@@ -298,6 +298,7 @@ public class PopItem : MonoBehaviour
 	{
 		this.UpdateTweenPosition();
 	}
+	public enum DropMoveStatus { DropMoveStatus_Drop, DropMoveStatus_Disappear }
 	public bool MatchPoptype(PopType _type)
 	{
 		PopType popType = this.mPopType;

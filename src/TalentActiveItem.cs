@@ -23,9 +23,8 @@ public class TalentActiveItem : MonoBehaviour
 	}
 	public IEnumerator Hide()
 	{
-		// The name is cleared as soon as the coroutine starts, before the wait.
-		this.TalentStrName = string.Empty;
 		yield return new WaitForSeconds(1f);
+		this.TalentStrName = string.Empty;
 		base.gameObject.SetActive(false);
 	}
 	public void HideImmediately()

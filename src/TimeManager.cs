@@ -40,7 +40,7 @@ public class TimeManager : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        
+        if (updateExec != null) updateExec();
     }
 
     IEnumerator GetRemoteServerTime()
@@ -57,12 +57,15 @@ public class TimeManager : MonoBehaviour {
     }
     #endregion
 
+    private Action updateExec;
     public void AddUpdateExec(Action action)
     {
+        updateExec -= action; updateExec += action;
     }
 
     public void RemoveUpdateExec(Action action)
     {
+        updateExec -= action;
     }
 
     // 恢复可以领取VIP每日奖励的时间

@@ -209,7 +209,7 @@ public class UI7DayReward : UIPanelBase
     /// </summary>
     public void OnReward()
     {
-        ProxyManager.playerDataProxy.GoldChange(-50000, string.Empty);
+        ProxyManager.playerDataProxy.GoldChange(-10000, string.Empty);
         UIUtility.ShowItemConfirm(TEXT_DEFINES.ID.describe_03, "COIN", 10000);
 
         FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/GoldDrop", false, false, false, 120f);

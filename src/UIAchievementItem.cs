@@ -74,6 +74,7 @@ public class UIAchievementItem : MonoBehaviour
                 background.spriteName = "btn_achievement_03";
                 achive.SetActive(false);
                 open.SetActive(true);
+                getReward.isEnabled = false;
                 break;
         }
     }

@@ -151,7 +151,7 @@ public class UIConfirm : UIDialogBase
             CallBack();
             CallBack = null;
         }
-        UIPanelManager.Instance.CloseUI(UIName);
+        UIPanelManager.Instance.CloseUI(GetUIName());
     }
 
 

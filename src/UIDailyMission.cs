@@ -210,7 +210,7 @@ public class UIDailyMission : UIPanelBase
     /// Refresh is refused when three or fewer tasks in the day's list are not completed. Example:
     /// 10 entries with 7 completed leaves 3, so it returns.
     /// </summary>
-    public void RefreshMission()
+    public bool RefreshMission()
     {
         PlayerData playerData = PlayerDataPrefs.GetSingleton().GetPlayerData();
         int TotalCount = playerData.GetCompletedDailyTaskCount();
@@ -218,7 +218,7 @@ public class UIDailyMission : UIPanelBase
         {
             Debug.Log("今天没有更多任务可以刷新，请明天再来");
             Utility.ShowPopMessage(TEXT_DEFINES.ID.GUI_text_289);
-            return;
+            return false;
         }
         bool b = true;
         for (int i = 0; i < PlayerDataPrefs.GetSingleton().GetPlayerData().tasks.Count; i++)
@@ -255,7 +255,7 @@ public class UIDailyMission : UIPanelBase
             UIUtility.PopupConfirm(Utility.GetString(TEXT_DEFINES.ID.describe_51), null, false, 1, null);
         }
        
-
+        return !b;
     }
     /// <summary>
     /// Diamond VIPs refresh directly; everyone else goes through an incentivized ad.
@@ -309,10 +309,10 @@ public class UIDailyMission : UIPanelBase
     {
         // Refreshing this way costs 800 gold.
         int cost = 800;
-        if (ProxyManager.playerDataProxy.HasEnoughGold(cost))
+        if (ProxyManager.playerDataProxy.HasEnoughGold(cost, false))
         {
-            ProxyManager.playerDataProxy.GoldChange(cost, string.Empty);
-            RefreshMission();
+            if (RefreshMission())
+                ProxyManager.playerDataProxy.GoldChange(cost, string.Empty);
             Utility.SaveData();
         }
         else

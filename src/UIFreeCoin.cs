@@ -84,7 +84,7 @@ public class UIFreeCoin : UIPanelBase
     {
         EventDelegate.Add(ButtonClose.onClick, OnClose);
 
-        UIEventListener.Get(ObjBack).onClick += OnBack;
+        UIEventListener.Get(ObjBack).onClick += onBack;
 
         EventDelegate.Add(ButtonPlay.onClick, OnClickPlay);
 
@@ -340,7 +340,7 @@ public class UIFreeCoin : UIPanelBase
             "EaseType", "linear"));
         
         // Draws a number from 0 to 99 and walks the running probability total; the first slot
-        // whose total reaches it wins. If the totals never reach it, slot 0 wins.
+        // whose total exceeds it wins. If the totals never exceed it, slot 0 wins.
         int randomValue = Random.Range(0, 100);
 
         int valueStep1 = 0;
@@ -355,7 +355,7 @@ public class UIFreeCoin : UIPanelBase
         for (int i = 0; i < rouletteCounts; i ++)
         {
             valueStep1 += (int)RouletteLists[i].Probability;
-            if (randomValue <= valueStep1)
+            if (randomValue < valueStep1)
             {
                 resultIndex = i;
                 break;
@@ -397,7 +397,6 @@ public class UIFreeCoin : UIPanelBase
             "easeType", "easeOutSine",
             "time", Mathf.Abs(duration),
             "oncomplete", "RotateComplete",
-            "onupdate", "RR",
             "onupdatetarget", gameObject,
             "oncompletetarget", gameObject));
     }

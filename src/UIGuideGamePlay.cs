@@ -495,7 +495,7 @@ public class UIGuideGamePlay : UIPanelBase
 			AttackGuideFlag = true;
 			DefenceGuideFlag = false;
 
-			TweenerRight.gameObject.SetActive(false);
+			TweenerRight.gameObject.SetActive(true);
 			TweenerRight.ResetToBeginning();
 			TweenerRight.PlayForward();
 		}
@@ -509,7 +509,7 @@ public class UIGuideGamePlay : UIPanelBase
 
 	public void ShowDialog(TEXT_DEFINES.ID id)
 	{
-		PlayerGuideManager.GetSingleton().ShowDialog(Utility.GetString(id), 0, false);
+		StartCoroutine(PlayerGuideManager.GetSingleton().ShowDialog(Utility.GetString(id), 0, false));
 	}
 
 	/// <summary>
@@ -572,7 +572,7 @@ public class UIGuideGamePlay : UIPanelBase
 			{
 				TutorialGuideDefence.gameObject.SetActive(true);
 				TutorialGuideAtk.gameObject.SetActive(false);
-				TutorialGuideAtk.SetState(EnumActorState.DefaultAction, EnumActorSubState.None, false, "defense", true);
+				TutorialGuideDefence.SetState(EnumActorState.DefaultAction, EnumActorSubState.None, false, "defense", true);
 				ShowMask(dir);
 				ShowFingerTip(dir);
 				StartCoroutine(CloseGuideAnimation(dir));				

@@ -55,7 +55,7 @@ public class UIInvite : MonoBehaviour
     {
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         MessageDispatcher.RemoveObserver(RefreshUI, RSMessageType.GotInviteCount);
     }

@@ -53,7 +53,7 @@ public class UILike : MonoBehaviour
     {
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         MessageDispatcher.RemoveObserver(RefreshUI, RSMessageType.GotLikeCount);
     }

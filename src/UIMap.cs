@@ -270,7 +270,7 @@ public class UIMap : UIDialogBase
 
     void Close()
     {
-        if (IsOpen(EVENT_ID.INFINITE_LEVEL) == false)
+        if (IsOpen(EVENT_ID.MAP_CLOSE) == false)
         {
             return;
         }
@@ -372,7 +372,7 @@ public class UIMap : UIDialogBase
 
     public void CutMap(DIRECTION direction)
     {
-        if (IsOpen(EVENT_ID.MAP_ARROW_RIGHT) == false)
+        if (IsOpen(direction == DIRECTION.LEFT ? EVENT_ID.MAP_ARROW_LEFT : EVENT_ID.MAP_ARROW_RIGHT) == false)
         {
             return;
         }
@@ -852,7 +852,7 @@ public class UIMap : UIDialogBase
 
     IEnumerator UnlockStage()
     {
-        int unlockid = ProxyManager.cottageGameDataProxy.unlockcottage;
+        int unlockid = ProxyManager.cottageGameDataProxy.unlockStage;
         // Chapter index comes from the thousands part of the pending unlock id; waits until
         // isStageAinmPlaying is cleared.
         mStages[(unlockid / 1000)].PlayUnlockAnim();

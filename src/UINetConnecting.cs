@@ -88,6 +88,7 @@ public class UINetConnecting : UIDialogBase
                     UIPanelManager.Instance.CloseUI(UIName);
                     // Reset to 0 so the next show starts in the waiting state.
                     HttpNetManager.Instance.NetConnectingState = 0;
+                    duration = 0.0f;
 
                     if (HttpNetManager.Instance.NetConnectionFailed)
                     {

@@ -165,19 +165,20 @@ public class UISettlement : UIPanelBase
         UpdateNoAdAvaliable();
         UpdateAdAvaliable();
         ButtonQQGroup.gameObject.SetActive(DriverManager.ThirdPartyShare);
-        // Hides the remove-ads button once a NoAdsSoldOut message arrives; OnDestroy removes no
-        // observer, so the callback stays registered after this panel is destroyed.
+        // Hides the remove-ads button once a NoAdsSoldOut message arrives; OnDestroy removes the
+        // observer.
         MessageDispatcher.AddObserver(UpdateNoAdAvaliable, RSMessageType.NoAdsSoldOut);
         UpdateAdAvaliable();
     }
 
     private void OnDestroy()
     {
+        MessageDispatcher.RemoveObserver(UpdateNoAdAvaliable, RSMessageType.NoAdsSoldOut);
     }
 
     private void UpdateNoAdAvaliable()
     {
-        if (ButtonAd == null)
+        if (ButtonNoAd == null)
         {
             Debug.Log("button ad null!");
         }
@@ -425,6 +426,7 @@ public class UISettlement : UIPanelBase
             RewardData.Add(array[i]);
             Debug.Log("value:" + array[i]);
         }
+        RewardIndex = 0;
         InitRewardData = true;
     }
 
@@ -677,7 +679,7 @@ public class UISettlement : UIPanelBase
         {
             ButtonQQGroup.gameObject.SetActive(value: false);
         }
-        ButtonNoAd.gameObject.SetActive(value: true);
+        ButtonNoAd.gameObject.SetActive(PlayerDataPrefs.GetSingleton().GetPlayerData().NoAds != 1);
         Roulette.gameObject.SetActive(value: true);
     }
 

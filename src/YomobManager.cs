@@ -101,11 +101,11 @@ public class YomobManager : MonoBehaviour
 
             // The reward is granted here on close, not in the reward callback, so the game resumes
             // only after the video is gone. RewardAd is set by AdRewardSuccessCallback, so a close
-            // without a reward success neither resumes nor grants.
+            // without a reward success resumes but does not grant.
             TGSDK.AdCloseCallback = delegate(string msg) {
+            AdNetworksManager.GetSingleton().Resume();
             if (RewardAd)
             {
-                AdNetworksManager.GetSingleton().Resume();
                 Debug.Log("way of watch:" + AdNetworksManager.WayofWatch + ",audio_finished!!!");
                 AdNetworksManager.GetSingleton().RecordWayofWatchAd();
                 AdNetworksManager.GetSingleton().AdFinish(AdNetworksManager.WayofWatch);

@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless callback handed to dialogs (UIHeroConfirm).
+/// </summary>
+public delegate void CallBack();

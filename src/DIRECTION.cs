@@ -1,0 +1,5 @@
+public enum DIRECTION
+{
+    LEFT,
+    RIGHT,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Settings a text can carry (read with ExternalTextManager.GetTextSetting).
+/// </summary>
+public enum ExternalSetting
+{
+    ExternalSetting_Align = 0,
+}

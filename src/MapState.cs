@@ -1,0 +1,8 @@
+/// <summary>
+/// The chapter map's view: all chapters, or one chapter opened.
+/// </summary>
+public enum MapState
+{
+    Overview,
+    StageOpen,
+}

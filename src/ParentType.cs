@@ -1,0 +1,7 @@
+/// <summary>
+/// Where a quality frame is shown (UIUtility.GetBackBoardByQuality).
+/// </summary>
+public enum ParentType
+{
+    POP_REWARD,
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// The opening story of a tower-defence level: the hero's walk to its post, then the actors appear.
+/// </summary>
+public class TDStory
+{
+    public bool StoryComplete = false;
+
+    /// <summary>
+    /// The hero reached its post: the TD actors come out.
+    /// </summary>
+    public void TDActorStoryComplete()
+    {
+        StoryComplete = true;
+        if (TDActorManager.IsInitialized())
+        {
+            TDActorManager.GetSingleton().ShowTDActors();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The town's buildings that code reaches by type.
+/// </summary>
+public enum TownElementType
+{
+    EventLatestActivity,
+}

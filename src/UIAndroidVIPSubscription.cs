@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// VIP subscription popup (Android): marks the tier in force (VIPType 1 or 3 gold, 2 diamond).
+/// </summary>
+public class UIAndroidVIPSubscription : UIPanelBase
+{
+    public const string UIName = "UIPopup_vip_android";
+
+    public GameObject ObjGoldActive;
+    public GameObject ObjDiamondActive;
+
+    private static UIAndroidVIPSubscription _instance;
+
+    public static UIAndroidVIPSubscription GetSingleton()
+    {
+        return _instance;
+    }
+
+    public static bool IsInitialized()
+    {
+        return _instance != null;
+    }
+
+    public override string GetUIName()
+    {
+        return UIName;
+    }
+
+    void Awake()
+    {
+        base.Awake();
+        _instance = this;
+    }
+
+    void OnDestroy()
+    {
+        _instance = null;
+    }
+
+    /// <summary>
+    /// vipInfoReceived: the server's VIP info has arrived, so the marks can be trusted; until then
+    /// none shows.
+    /// </summary>
+    public void UpdateState(bool vipInfoReceived)
+    {
+        int type = ProxyManager.playerDataProxy.VIPType;
+        ObjGoldActive.SetActive(vipInfoReceived && (type == 1 || type == 3));
+        ObjDiamondActive.SetActive(vipInfoReceived && type == 2);
+    }
+}

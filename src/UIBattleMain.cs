@@ -1,0 +1,224 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// The battle's HUD (UIBattle): score, gold, hp, combo, the pause button, talent flashes, the
+/// start and boss-appear animations. The start animation hands the battle from Ready to play.
+/// </summary>
+public class UIBattleMain : UIPanelBase
+{
+    public const string UIName = "UIBattle";
+    public const float START_ANIM_TIME = 1.5f;
+
+    private static UIBattleMain _instance;
+
+    public UILabel score;
+    public UILabel gold;
+    public UILabel hp;
+    public UISprite icon;
+    public UIButton pauseButton;
+    public UIButton captureButton;
+    public GameObject combo;
+    public UILabel comboLabel;
+    public UISprite mask;
+    public GameObject startAnim;
+    public GameObject bossAppearAnim;
+    public GameObject beatPoint;
+    public UISprite talentSprite;
+
+
+    public override string GetUIName()
+    {
+        return UIName;
+    }
+
+    public override bool IsMainUI
+    {
+        get { return false; }
+    }
+
+    public static UIBattleMain GetSingleton()
+    {
+        return _instance;
+    }
+
+    public static bool IsInitialized()
+    {
+        return _instance != null;
+    }
+
+    new void Awake()
+    {
+        base.Awake();
+        _instance = this;
+        EventDelegate.Add(pauseButton.onClick, OnClickPause);
+        MessageDispatcher.AddObserver(RefreshGold, RSMessageType.GoldOrMoneyChange);
+    }
+
+    void OnDestroy()
+    {
+        if (_instance == this)
+        {
+            _instance = null;
+        }
+        MessageDispatcher.RemoveObserver(RefreshGold, RSMessageType.GoldOrMoneyChange);
+        Destroy();
+    }
+
+    void OnEnable()
+    {
+        score.text = "0";
+        gold.text = "0";
+        combo.SetActive(false);
+        startAnim.SetActive(false);
+        bossAppearAnim.SetActive(false);
+        talentSprite.gameObject.SetActive(false);
+        ShowPauseButton();
+        Hero hero = OperateManager.GetSingleton().GetHero();
+        if (hero != null)
+        {
+            RefreshHp(hero.mActorInfor.mHp);
+        }
+    }
+
+    private void OnClickPause()
+    {
+        BattleManager.GetSingleton().PauseAndShowUI();
+    }
+
+    public void RefreshGold()
+    {
+        gold.text = (BattleManager.GetSingleton().GoldCountInGame / 100).ToString();
+    }
+
+    public void RefreshHp(int value)
+    {
+        hp.text = Mathf.Max(value, 0).ToString();
+    }
+
+    public void ShowComboAnimation(int count)
+    {
+        combo.SetActive(true);
+        comboLabel.text = count.ToString();
+    }
+
+    public void HideComboAnimation()
+    {
+        combo.SetActive(false);
+    }
+
+    /// <summary>
+    /// Flashes the icon of a talent or buff that just worked.
+    /// </summary>
+    public void TalentActive(string name)
+    {
+        talentSprite.spriteName = name;
+        talentSprite.gameObject.SetActive(true);
+        StopCoroutine("HideTalent");
+        StartCoroutine("HideTalent");
+    }
+
+    private IEnumerator HideTalent()
+    {
+        yield return new WaitForSeconds(1f);
+        talentSprite.gameObject.SetActive(false);
+    }
+
+    public void ShowPauseButton()
+    {
+        pauseButton.gameObject.SetActive(true);
+    }
+
+    public void HidePauseButton()
+    {
+        pauseButton.gameObject.SetActive(false);
+    }
+
+    public void HideCapture()
+    {
+        captureButton.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The scene's foreground mask (the map's mask sprite name).
+    /// </summary>
+    public void SetMask(string maskName)
+    {
+        mask.spriteName = maskName;
+    }
+
+    public void ActivateMask(bool active)
+    {
+        mask.gameObject.SetActive(active);
+    }
+
+    /// <summary>
+    /// Hides the beat marks shown for the current section.
+    /// </summary>
+    public void ClearBeat()
+    {
+        beatPoint.SetActive(false);
+    }
+
+    /// <summary>
+    /// After a revive: hp back, combo gone, pause button back.
+    /// </summary>
+    public void Reset()
+    {
+        Hero hero = OperateManager.GetSingleton().GetHero();
+        if (hero != null)
+        {
+            RefreshHp(hero.mActorInfor.mHp);
+        }
+        HideComboAnimation();
+        ShowPauseButton();
+    }
+
+    /// <summary>
+    /// "Ready ... go": when it ends the level's play state begins and the camera moves on.
+    /// </summary>
+    public void ShowBattleStartAnim()
+    {
+        startAnim.SetActive(true);
+        BattleState state = BattleManager.GetSingleton().CottageBattleState;
+        Hero hero = OperateManager.GetSingleton().GetHero();
+        if (hero != null && !ProxyManager.cottageGameDataProxy.IsGuideLevel())
+        {
+            hero.ResetDefaultAnimation();
+            if (state == BattleState.TD)
+            {
+                // The hero is at its post: the TD story brings the actors out.
+                hero.SetState(EnumActorState.TDMoveComplete);
+            }
+            else if (state != BattleState.Jump)
+            {
+                hero.SetState(EnumActorState.Appear);
+            }
+        }
+        StartCoroutine(BattleStart());
+    }
+
+    private IEnumerator BattleStart()
+    {
+        yield return new WaitForSeconds(START_ANIM_TIME);
+        startAnim.SetActive(false);
+        BattleManager battle = BattleManager.GetSingleton();
+        if (battle.GetBattleState() == BattleState.Ready)
+        {
+            battle.SetBattleState(battle.CottageBattleState);
+        }
+    }
+
+    public void ShowBattleBossAppearAnim()
+    {
+        bossAppearAnim.SetActive(true);
+        StartCoroutine(BossAppear());
+    }
+
+    private IEnumerator BossAppear()
+    {
+        yield return new WaitForSeconds(START_ANIM_TIME);
+        bossAppearAnim.SetActive(false);
+        BattleManager.GetSingleton().SetBattleState(BattleState.Boss);
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// Hero altar panel: shows the hero in use and holds the free-ad trial slot.
+/// </summary>
+public class UIHeroAltar : UIPanelBase
+{
+    public const string UIName = "UIHeroAltar";
+
+    public UIHeroTrailItem ShopItemFreeAd;
+    public UISprite SpriteUsedHero;
+
+    private static UIHeroAltar _instance;
+
+    public static UIHeroAltar GetSingleton()
+    {
+        return _instance;
+    }
+
+    public static bool IsInitialized()
+    {
+        return _instance != null;
+    }
+
+    public override string GetUIName()
+    {
+        return UIName;
+    }
+
+    void Awake()
+    {
+        base.Awake();
+        _instance = this;
+    }
+
+    void OnDestroy()
+    {
+        _instance = null;
+    }
+
+    void OnEnable()
+    {
+        SetUsedHero();
+    }
+
+    /// <summary>
+    /// Shows the main hero's icon.
+    /// </summary>
+    public void SetUsedHero()
+    {
+        HeroData mainHero = ProxyManager.heroGameDataProxy.GetMainHero();
+        if (mainHero == null)
+        {
+            return;
+        }
+        UNetPkg.HeroTemplate template = ProxyManager.heroDataProxy.GetTemplateById(mainHero.templateid);
+        if (template != null)
+        {
+            SpriteUsedHero.spriteName = template.Icon;
+        }
+    }
+}

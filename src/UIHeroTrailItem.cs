@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// The hero altar's free-ad slot: its ad gives a trial of HeroId (set by the prefab), or a random
+/// item once that hero is owned. TrailItemState is the shown slot's state, read when the ad ends.
+/// </summary>
+public class UIHeroTrailItem : MonoBehaviour
+{
+    public static TRAIL_ITEM_STATE TrailItemState = TRAIL_ITEM_STATE.HERO;
+
+    public int HeroId;
+
+    void OnEnable()
+    {
+        TrailItemState = ProxyManager.heroGameDataProxy.Exist(HeroId, false) ? TRAIL_ITEM_STATE.ITEM : TRAIL_ITEM_STATE.HERO;
+    }
+}

@@ -1,0 +1,132 @@
+using UnityEngine;
+
+/// <summary>
+/// The town's buttons: the map and the panels reached from the town, each behind its lockable
+/// event where it has one. The town layer itself is not a main panel.
+/// </summary>
+public class UITown : UIPanelBase
+{
+    public const string UIName = "UITown";
+
+    public UIButton ButtonMap;
+    public UIButton ButtonShop;
+    public UIButton ButtonHero;
+    public UIButton ButtonDailyMission;
+    public UIButton ButtonDailyBonus;
+    public UIButton ButtonAchievement;
+    public UIButton ButtonMail;
+    public UIButton ButtonSocial;
+    public UIButton ButtonInfinite;
+    public UIButton ButtonPower;
+    public UIButton ButtonFreeCoin;
+    /// <summary>
+    /// The hint that the town can be scrolled, shown while CheckScrollGuideFlag is set.
+    /// </summary>
+    public GameObject ObjScrollGuide;
+
+    public bool CheckScrollGuideFlag = false;
+
+    private static UITown _instance;
+
+    public static UITown GetSingleton()
+    {
+        return _instance;
+    }
+
+    public static bool IsInitialized()
+    {
+        return _instance != null;
+    }
+
+    public override string GetUIName()
+    {
+        return UIName;
+    }
+
+    public override bool IsMainUI
+    {
+        get { return false; }
+    }
+
+    void Awake()
+    {
+        base.Awake();
+        _instance = this;
+    }
+
+    void OnDestroy()
+    {
+        if (_instance == this)
+        {
+            _instance = null;
+        }
+    }
+
+    void Start()
+    {
+        EventDelegate.Add(ButtonMap.onClick, OnClickMap);
+        EventDelegate.Add(ButtonShop.onClick, () => OpenLocked(EVENT_ID.SHOP, UIShop.UIName));
+        EventDelegate.Add(ButtonHero.onClick, () => OpenLocked(EVENT_ID.HERO_SELECT, UIShop.UIName));
+        EventDelegate.Add(ButtonDailyMission.onClick, () => OpenLocked(EVENT_ID.NONE, UIDailyMission.UIName));
+        EventDelegate.Add(ButtonDailyBonus.onClick, () => OpenLocked(EVENT_ID.DAILY_REWARD, UI7DayReward.UIName));
+        EventDelegate.Add(ButtonAchievement.onClick, () => OpenLocked(EVENT_ID.ACHIEVEMENT, UIAchievement.UIName));
+        EventDelegate.Add(ButtonMail.onClick, () => OpenLocked(EVENT_ID.NONE, UIMail.UIName));
+        EventDelegate.Add(ButtonSocial.onClick, () => OpenLocked(EVENT_ID.SOCIAL_APP, UIFriend.UIName));
+        EventDelegate.Add(ButtonInfinite.onClick, OnClickInfinite);
+        EventDelegate.Add(ButtonPower.onClick, () => OpenLocked(EVENT_ID.ADD_POWER, "UIEnergy_potionPOP"));
+        EventDelegate.Add(ButtonFreeCoin.onClick, () => OpenLocked(EVENT_ID.NONE, UIFreeCoin.UIName));
+    }
+
+    void Update()
+    {
+        if (ObjScrollGuide.activeSelf != CheckScrollGuideFlag)
+        {
+            ObjScrollGuide.SetActive(CheckScrollGuideFlag);
+        }
+    }
+
+    void OnClickMap()
+    {
+        FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click");
+        UIMap.EnterByClick = true;
+        UIUtility.OpenUIMap();
+        if (PlayerGuideManager.GetSingleton().IsGuideFlowRunning() && UIGuideGameFlow.IsInitialized())
+        {
+            StartCoroutine(UIGuideGameFlow.GetSingleton().NextStep());
+        }
+    }
+
+    void OnClickInfinite()
+    {
+        if (!IsOpen(EVENT_ID.INFINITE_LEVEL))
+        {
+            return;
+        }
+        OpenEventActivityCottage(GameDefine.INFINITE_COTTAGE_ID, ENTER_TYPE.INFINITE);
+    }
+
+    /// <summary>
+    /// Opens the entry of a special cottage (endless or event), remembering how it was entered.
+    /// </summary>
+    public void OpenEventActivityCottage(int cottageId, ENTER_TYPE type)
+    {
+        ProxyManager.playerDataProxy.SetEnterType(type);
+        if (UIPanelManager.Instance.IsUIOpened(UIUnlimitedPop.UIName) || UIPanelManager.Instance.OpenUI(UIUnlimitedPop.UIName))
+        {
+            FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click");
+            UIUnlimitedPop.GetSingleton().SetCottageID(cottageId);
+        }
+    }
+
+    private void OpenLocked(EVENT_ID id, string panel)
+    {
+        if (id != EVENT_ID.NONE && !IsOpen(id))
+        {
+            return;
+        }
+        if (UIPanelManager.Instance.OpenUI(panel))
+        {
+            FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click");
+        }
+    }
+}

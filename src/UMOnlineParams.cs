@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Online parameters. There is no parameter server, so every parameter keeps its default.
+/// </summary>
+public class UMOnlineParams
+{
+    private static UMOnlineParams _instance;
+
+    public bool Initialized;
+
+    public static UMOnlineParams Instance()
+    {
+        if (_instance == null)
+        {
+            _instance = new UMOnlineParams();
+        }
+        return _instance;
+    }
+
+    public void Init()
+    {
+        Initialized = true;
+        Debug.Log("Online params: no server, defaults kept");
+    }
+}

@@ -1,0 +1,13 @@
+// Stands in for NGUI's UISlider: holds its value (0..1).
+using UnityEngine;
+
+public class UISlider : MonoBehaviour
+{
+	[SerializeField] float mValue = 1f;
+
+	public float value
+	{
+		get { return mValue; }
+		set { mValue = Mathf.Clamp01(value); }
+	}
+}

@@ -1,0 +1,70 @@
+// Stands in for the app store behind Unity IAP (namespace Stores). Every purchase answers unpaid
+// (OnPurchaseFailed with PaymentDeclined) and nothing is owned. The only way to approve one is a test
+// calling StandInStore.ApproveNext(productId) itself: the next purchase of that product then goes to
+// the listener's ProcessPurchase, with a transaction id and receipt only while that call runs.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Purchasing;
+
+namespace Stores
+{
+    public class StandInStore : IStoreController, IExtensionProvider
+    {
+        static readonly List<string> approved = new List<string>();
+        static int transactions;
+
+        readonly IStoreListener listener;
+        public ProductCollection products { get; private set; }
+
+        // Test-only: approves the next purchase of this product id (as the game registered it).
+        public static void ApproveNext(string productId)
+        {
+            approved.Add(productId);
+        }
+
+        internal StandInStore(IStoreListener listener, List<ProductDefinition> definitions)
+        {
+            this.listener = listener;
+            Product[] all = new Product[definitions.Count];
+            for (int i = 0; i < all.Length; i++)
+            {
+                all[i] = new Product(definitions[i]);
+            }
+            products = new ProductCollection(all);
+        }
+
+        public void InitiatePurchase(string productId)
+        {
+            Product product = products.WithID(productId);
+            if (product == null)
+            {
+                Debug.Log("Store: unknown product " + productId);
+                listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable);
+                return;
+            }
+            InitiatePurchase(product);
+        }
+
+        public void InitiatePurchase(Product product)
+        {
+            string id = product.definition.id;
+            if (!approved.Remove(id))
+            {
+                Debug.Log("Store: purchase of " + id + " not paid");
+                listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                return;
+            }
+            Debug.Log("Store: purchase of " + id + " approved by the test");
+            transactions++;
+            product.transactionID = "stand-in-" + transactions;
+            product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + product.transactionID + "\"}";
+            listener.ProcessPurchase(new PurchaseEventArgs(product));
+            product.transactionID = null;
+            product.receipt = null;
+        }
+
+        public void ConfirmPendingPurchase(Product product)
+        {
+        }
+    }
+}

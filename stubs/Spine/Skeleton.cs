@@ -1,0 +1,109 @@
+// Stands in for the Spine runtime's skeleton data (namespace Spine): Skeleton, SkeletonData, Bone,
+// Animation, Event and EventData. No skeleton files ship: every animation or bone asked for by name
+// exists, an animation lasts Animation.DefaultDuration unless set, and its keyed events are the ones
+// a caller adds to Animation.Events.
+using System.Collections.Generic;
+
+namespace Spine
+{
+    public class EventData
+    {
+        public string Name { get; private set; }
+        public int Int;
+        public float Float;
+        public string String;
+
+        public EventData(string name)
+        {
+            Name = name;
+        }
+    }
+
+    public class Event
+    {
+        public EventData Data { get; private set; }
+        public float Time { get; private set; }
+        public int Int;
+        public float Float;
+        public string String;
+
+        public Event(float time, EventData data)
+        {
+            Time = time;
+            Data = data;
+            Int = data.Int;
+            Float = data.Float;
+            String = data.String;
+        }
+    }
+
+    public class Animation
+    {
+        // Stand-in only: the duration of an animation whose length was not set.
+        public static float DefaultDuration = 1f;
+
+        public string Name { get; private set; }
+        public float Duration { get; set; }
+
+        // Stand-in only: the events keyed on this animation's timeline (each fires when its Time is passed).
+        public readonly List<Event> Events = new List<Event>();
+
+        public Animation(string name, float duration)
+        {
+            Name = name;
+            Duration = duration;
+        }
+    }
+
+    public class Bone
+    {
+        public string Name { get; private set; }
+        public float X, Y, WorldX, WorldY;
+
+        public Bone(string name)
+        {
+            Name = name;
+        }
+    }
+
+    public class SkeletonData
+    {
+        readonly Dictionary<string, Animation> animations = new Dictionary<string, Animation>();
+
+        public Animation FindAnimation(string animationName)
+        {
+            Animation animation;
+            if (!animations.TryGetValue(animationName, out animation))
+            {
+                animation = new Animation(animationName, Animation.DefaultDuration);
+                animations[animationName] = animation;
+            }
+            return animation;
+        }
+    }
+
+    public class Skeleton
+    {
+        readonly Dictionary<string, Bone> bones = new Dictionary<string, Bone>();
+
+        public SkeletonData Data { get; private set; }
+        public bool FlipX, FlipY;
+        public float R = 1f, G = 1f, B = 1f, A = 1f;
+
+        public Skeleton(SkeletonData data)
+        {
+            Data = data;
+        }
+
+        public Bone FindBone(string boneName)
+        {
+            Bone bone;
+            if (!bones.TryGetValue(boneName, out bone))
+            {
+                bone = new Bone(boneName);
+                bones[boneName] = bone;
+            }
+            return bone;
+        }
+    }
+}

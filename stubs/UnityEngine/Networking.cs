@@ -1,0 +1,43 @@
+// Stand-in for the Unity engine: web requests. No network call goes out: every request completes at once
+// with an error. Plain code that lets the game's code run on Mono; not a rebuilt engine.
+using System;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        public readonly string url;
+        public WWW(string url) { this.url = url; Debug.Log("WWW " + url + " (no network)"); }
+        public WWW(string url, byte[] postData) : this(url) { }
+        public override bool keepWaiting { get { return false; } }
+        public bool isDone { get { return true; } }
+        public string error { get { return "no network"; } }
+        public string text { get { return ""; } }
+        public byte[] bytes { get { return new byte[0]; } }
+        public void Dispose() { }
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    public class UnityWebRequest : IDisposable
+    {
+        public string url { get; set; }
+        public UnityWebRequest(string url) { this.url = url; }
+        public static UnityWebRequest Get(string url) { return new UnityWebRequest(url); }
+        public AsyncOperation SendWebRequest() { Debug.Log("UnityWebRequest " + url + " (no network)"); return new AsyncOperation(); }
+        public bool isDone { get { return true; } }
+        public bool isNetworkError { get { return true; } }
+        public string error { get { return "no network"; } }
+        public void Dispose() { }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    // uGUI text: holds its text.
+    public class Text : Behaviour
+    {
+        public string text = "";
+    }
+}

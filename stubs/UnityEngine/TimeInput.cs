@@ -1,0 +1,89 @@
+// Stand-in for the Unity engine: Time (simulated by the frame loop), Input (fed by EngineLoop.Touch) and Screen.
+// Plain code that lets the game's code run on Mono; not a rebuilt engine.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedTime { get; internal set; }
+
+        internal static void Advance(float frame)
+        {
+            frameCount++;
+            unscaledDeltaTime = frame;
+            unscaledTime += frame;
+            realtimeSinceStartup += frame;
+            deltaTime = frame * timeScale;
+            time += deltaTime;
+        }
+        internal static void Reset()
+        {
+            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = fixedTime = 0;
+            frameCount = 0;
+            timeScale = 1f;
+            fixedDeltaTime = 0.02f;
+        }
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public static class Input
+    {
+        internal static readonly Queue<Vector2> queue = new Queue<Vector2>();
+        static int state; // 0 nothing, 1 pressed this frame, 2 released this frame
+        static Vector2 point;
+
+        internal static void NextFrame()
+        {
+            if (state == 1) state = 2;
+            else if (queue.Count > 0) { point = queue.Dequeue(); state = 1; }
+            else state = 0;
+        }
+        internal static void Reset() { queue.Clear(); state = 0; point = Vector2.zero; }
+
+        public static Vector3 mousePosition { get { return point; } }
+        public static bool GetMouseButton(int button) { return button == 0 && state == 1; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && state == 1; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && state == 2; }
+        public static int touchCount { get { return state == 0 ? 0 : 1; } }
+        public static Touch GetTouch(int index)
+        {
+            return new Touch { position = point, tapCount = 1, phase = state == 1 ? TouchPhase.Began : TouchPhase.Ended };
+        }
+        public static Touch[] touches { get { return state == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
+        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetButton(string name) { return false; }
+        public static bool GetButtonDown(string name) { return false; }
+        public static bool GetButtonUp(string name) { return false; }
+    }
+
+    public enum KeyCode { None = 0, Escape = 27, Space = 32, Mouse0 = 323 }
+
+    public static class Screen
+    {
+        public static int width { get { return 1334; } }
+        public static int height { get { return 750; } }
+        public static float dpi { get { return 326f; } }
+    }
+}
