@@ -205,7 +205,8 @@ public class ActorAnimation : MonoBehaviour
             return;
         }
         mOver = true;
-        if (!entry.Loop)
+        // The fall holds its last pose; other one-shots go back to the loop.
+        if (!entry.Loop && entry.Animation.Name != defaultFailAnim)
         {
             PlayDefault();
         }

@@ -200,6 +200,17 @@ public class EnemyManager : MonoBehaviour
             }
         }
 
+        if (!ProxyManager.cottageGameDataProxy.IsGuideLevel())
+        {
+            // A buff talent may start its buff; an attack-drop talent drops its item.
+            hero.TalentWork(TalentType.BUFF, 0, ref talentActive);
+            int talentDrop = hero.CheckBuffAndTalent(TalentType.ATK_DROP, 0, ref talentActive);
+            if (talentDrop > 0)
+            {
+                battle.ProcessBattleDrop(talentDrop, monster, "Talent");
+            }
+        }
+
         KilledMonsterCount++;
         if (ProxyManager.cottageGameDataProxy.IsGuideLevel() && UIGuideGamePlay.IsInitialized())
         {

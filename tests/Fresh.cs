@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test body runs in an application domain of its own, as a new player process would: the game
+/// keeps its state in statics. The save folder is the process's setting, made new by New().
+/// </summary>
+static class Fresh
+{
+    public static void New()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "program-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
+    }
+
+    /// <summary>
+    /// Starts the game as the example does, in a new domain and a new save folder, and runs the body.
+    /// </summary>
+    public static void Run(CrossAppDomainDelegate body)
+    {
+        New();
+        Again(body);
+    }
+
+    /// <summary>
+    /// A restart: a new domain on the same save folder.
+    /// </summary>
+    public static void Again(CrossAppDomainDelegate body)
+    {
+        AppDomain domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
+        try
+        {
+            domain.DoCallBack(Start);
+            domain.DoCallBack(body);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    static void Start()
+    {
+        Program.Start();
+        EngineLoop.Run(7);
+    }
+
+    /// <summary>
+    /// A typed line of the example, returning what it printed.
+    /// </summary>
+    public static string Do(params string[] lines)
+    {
+        string output = string.Empty;
+        foreach (string line in lines)
+        {
+            output += Program.Execute(line);
+        }
+        return output;
+    }
+
+    public static T Panel<T>(string name) where T : UIPanelBase
+    {
+        return (T)UIPanelManager.Instance.GetUI(name);
+    }
+}
