@@ -121,6 +121,11 @@ public class CameraManager : MonoBehaviour
         {
             mTown = false;
         }
+        else if (!mTown)
+        {
+            // Neither a town nor a battle yet (the start screen).
+            return;
+        }
         if (mTown)
         {
             mForeCamera.StartMove(CameraMoveStyle.None, 0, TOWN_WIDTH);
@@ -135,10 +140,12 @@ public class CameraManager : MonoBehaviour
             mTownController.enabled = false;
         }
         ResetActorCamera();
-        mForeCamera.StartMove(CameraMoveStyle.Horiznal, 0, 0);
-        mMiddleCamera.StartMove(CameraMoveStyle.Horiznal, 0, 0);
-        mFarCamera.StartMove(CameraMoveStyle.Horiznal, 0, 0);
-        mState = CameraState.CameraState_Move;
+        // A tower-defence level is fought in one place; the others run.
+        CameraMoveStyle style = BattleManager.GetSingleton().CottageBattleState == BattleState.TD ? CameraMoveStyle.None : CameraMoveStyle.Horiznal;
+        mForeCamera.StartMove(style, 0, 0);
+        mMiddleCamera.StartMove(style, 0, 0);
+        mFarCamera.StartMove(style, 0, 0);
+        mState = style == CameraMoveStyle.None ? CameraState.CameraState_Idle : CameraState.CameraState_Move;
     }
 
     public CameraState GetCameraState()

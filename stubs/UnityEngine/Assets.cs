@@ -51,11 +51,8 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
         public void Apply() { }
-        public void SetPixel(int x, int y, Color c) { }
-        public Color GetPixel(int x, int y) { return Color.clear; }
         // A tiny PNG signature plus the size: enough for a screenshot path to write a file.
         public byte[] EncodeToPNG() { return new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, (byte)(width >> 8), (byte)width, (byte)(height >> 8), (byte)height }; }
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
     }
 
     public class RenderTexture : Texture
@@ -68,12 +65,7 @@ namespace UnityEngine
         public void Release() { }
     }
 
-    public class Sprite : Object
-    {
-        public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name }; }
-    }
+    public class Sprite : Object { }
 
     public class AudioClip : Object
     {

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public readonly string url;
         public WWW(string url) { this.url = url; Debug.Log("WWW " + url + " (no network)"); }
-        public WWW(string url, byte[] postData) : this(url) { }
         public override bool keepWaiting { get { return false; } }
         public bool isDone { get { return true; } }
         public string error { get { return "no network"; } }

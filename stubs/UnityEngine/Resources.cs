@@ -55,8 +55,6 @@ namespace UnityEngine
             return art;
         }
 
-        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { asset = Load(path) }; }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { asset = Load<T>(path) }; }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 
         static Object Cached(string file, Func<string, Object> make)
@@ -274,10 +272,5 @@ namespace UnityEngine
                     }
             }
         }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
     }
 }
