@@ -3,6 +3,7 @@
 // the command line or from standard input:
 //   tap <object path>   a click on that object (GameObject.Find path, e.g. UIRoot/UIMain/ObjStartGame)
 //   touch <x> <y>       a press and release on the screen, read through Input
+//   drag <x1> <y1> <x2> <y2>  a press at the first point, held while it moves to the second, then released
 //   wait <seconds>      runs the frames of that much game time
 //   show                prints the open panels and the text of their active labels
 //   quit                ends the program
@@ -13,6 +14,8 @@ using UnityEngine;
 
 public static class Program
 {
+    const int DragFrames = 10;
+
     public static int Main(string[] args)
     {
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
@@ -62,6 +65,13 @@ public static class Program
                 EngineLoop.Touch(new Vector2(float.Parse(words[1]), float.Parse(words[2])));
                 EngineLoop.Frame();
                 EngineLoop.Frame();
+                return string.Empty;
+            case "drag":
+                EngineLoop.Drag(new Vector2(float.Parse(words[1]), float.Parse(words[2])), new Vector2(float.Parse(words[3]), float.Parse(words[4])), DragFrames);
+                for (int i = 0; i < DragFrames + 2; i++)
+                {
+                    EngineLoop.Frame();
+                }
                 return string.Empty;
             case "wait":
                 EngineLoop.Run(float.Parse(words[1]));

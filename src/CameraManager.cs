@@ -109,6 +109,8 @@ public class CameraManager : MonoBehaviour
             mTownController = mForeCamera.mCameraA.gameObject.AddComponent<CameraTownController>();
         }
         mTownController.enabled = true;
+        // A new town: drags work until the tutorial locks them.
+        mTownController.Moveable = true;
     }
 
     /// <summary>

@@ -243,6 +243,13 @@ public class EnemyManager : MonoBehaviour
         battle.CheckAttackResult(PopType.Miss);
         battle.ClearCombo();
         OperateManager.GetSingleton().GetHero().Injure();
+        TDActor guarded = TDActorManager.GetSingleton().GetMainTDActor();
+        if (battle.CottageBattleState == BattleState.TD && !guarded.NoDamageStatus)
+        {
+            // The monster strikes the guarded actor: its hp is the level's.
+            guarded.SetState(EnumActorState.Injure);
+            OperateManager.GetSingleton().GetHero().HpChange(-battle.HurtHpNeed());
+        }
         // A monster of darkness leaves the hero frozen until touches break the ice.
         if (monster.HasSkill(SkillType.Dark) && EffectManager.IsInitialized())
         {

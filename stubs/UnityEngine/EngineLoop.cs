@@ -65,7 +65,16 @@ namespace UnityEngine
             }
         }
 
-        public static void Touch(Vector2 p) { Input.queue.Enqueue(p); }
+        public static void Touch(Vector2 p) { Press(p, 1); Press(p, 2); }
+
+        // A press at from, held while the point moves to `to` over the frames, then a release at to.
+        public static void Drag(Vector2 from, Vector2 to, int frames)
+        {
+            Press(from, 1);
+            for (int i = 1; i <= frames; i++) Press(Vector2.Lerp(from, to, (float)i / frames), 3);
+            Press(to, 2);
+        }
+        static void Press(Vector2 p, int step) { Input.queue.Enqueue(new KeyValuePair<Vector2, int>(p, step)); }
 
         static IEnumerable<MonoBehaviour> Live(bool started)
         {

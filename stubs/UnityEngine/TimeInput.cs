@@ -48,34 +48,35 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static readonly Queue<Vector2> queue = new Queue<Vector2>();
-        static int state; // 0 nothing, 1 pressed this frame, 2 released this frame
+        // One step a frame: 1 pressed, 3 held, 2 released (EngineLoop.Touch queues 1 then 2; Drag 1, 3s, 2).
+        internal static readonly Queue<KeyValuePair<Vector2, int>> queue = new Queue<KeyValuePair<Vector2, int>>();
+        static int state; // 0 nothing
         static Vector2 point;
 
         internal static void NextFrame()
         {
-            if (state == 1) state = 2;
-            else if (queue.Count > 0) { point = queue.Dequeue(); state = 1; }
+            if (queue.Count > 0) { var step = queue.Dequeue(); point = step.Key; state = step.Value; }
             else state = 0;
         }
         internal static void Reset() { queue.Clear(); state = 0; point = Vector2.zero; }
 
         public static Vector3 mousePosition { get { return point; } }
-        public static bool GetMouseButton(int button) { return button == 0 && state == 1; }
+        public static bool GetMouseButton(int button) { return button == 0 && (state == 1 || state == 3); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && state == 1; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && state == 2; }
         public static int touchCount { get { return state == 0 ? 0 : 1; } }
         public static Touch GetTouch(int index)
         {
-            return new Touch { position = point, tapCount = 1, phase = state == 1 ? TouchPhase.Began : TouchPhase.Ended };
+            return new Touch { position = point, tapCount = 1, phase = state == 1 ? TouchPhase.Began : state == 3 ? TouchPhase.Moved : TouchPhase.Ended };
         }
         public static Touch[] touches { get { return state == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetButton(string name) { return false; }
-        public static bool GetButtonDown(string name) { return false; }
-        public static bool GetButtonUp(string name) { return false; }
+        // "Fire1" is mouse button 0, as in Unity's default input settings.
+        public static bool GetButton(string name) { return name == "Fire1" && GetMouseButton(0); }
+        public static bool GetButtonDown(string name) { return name == "Fire1" && GetMouseButtonDown(0); }
+        public static bool GetButtonUp(string name) { return name == "Fire1" && GetMouseButtonUp(0); }
     }
 
     public enum KeyCode { None = 0, Escape = 27, Space = 32, Mouse0 = 323 }

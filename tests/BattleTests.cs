@@ -1,0 +1,341 @@
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 7, 8, 9, 11, 13, 14: a level loads and starts, its beats are judged, the hero is hurt and
+/// revived or gives up, a battle pauses, the tutorial level, the cameras.
+/// </summary>
+public class BattleTests
+{
+    /// <summary>
+    /// Start, town, then the level. The map's brief is entered with the calls its enter button makes
+    /// (UIBattleEnterPop.OnEnter: the cottage, then the battle state).
+    /// </summary>
+    static void EnterLevel(int cottage, bool tutorialPassed = true)
+    {
+        if (tutorialPassed)
+        {
+            PlayerDataPrefs.GetSingleton().GetPlayerData().GuideFlowStep = GUIDE_STEP.STEP_5;
+        }
+        Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+        if (!tutorialPassed)
+        {
+            Fresh.Do("tap UIRoot/UIWelcome_popup/btnConfirm");
+        }
+        Enter(cottage);
+    }
+
+    static void Enter(int cottage)
+    {
+        ProxyManager.cottageGameDataProxy.CottageID = cottage;
+        StateManager.GetSingleton().SetNextState(GAMESTATE.GAME_STATE_BATTLE);
+        Fresh.Do("wait 1");
+    }
+
+    static Hero Hero()
+    {
+        return OperateManager.GetSingleton().GetHero();
+    }
+
+    static Monster Front()
+    {
+        Monster front;
+        while ((front = EnemyManager.GetSingleton().GetFrontMonster()) == null)
+        {
+            Fresh.Do("wait 0.1");
+        }
+        return front;
+    }
+
+    static void Wait(float seconds)
+    {
+        if (seconds > 0)
+        {
+            Fresh.Do("wait " + seconds.ToString(CultureInfo.InvariantCulture));
+        }
+    }
+
+    /// <summary>
+    /// A touch landing offset seconds after the front monster's beat (the press is read the frame
+    /// after the line), on the side its beat asks for or on the other side. Returns what `show` prints.
+    /// </summary>
+    static string Touch(float offset, bool wrongSide = false)
+    {
+        Monster front = Front();
+        Wait(front.HitTime + offset - BeatManager.GetSingleton().BeatTime - EngineLoop.FrameTime);
+        bool right = (front.BeatType == BeatType.Attack) != wrongSide;
+        Fresh.Do(right ? "touch 1000 375" : "touch 300 375");
+        return Fresh.Do("show");
+    }
+
+    /// <summary>
+    /// Lets the front monster's beat go by untouched.
+    /// </summary>
+    static void Pass()
+    {
+        Monster front = Front();
+        while (EnemyManager.GetSingleton().GetFrontMonster() == front)
+        {
+            Fresh.Do("wait 0.1");
+        }
+    }
+
+    static void WaitForPanel(string name)
+    {
+        for (int i = 0; i < 300 && !UIPanelManager.Instance.IsUIOpened(name); i++)
+        {
+            Fresh.Do("wait 0.1");
+        }
+        Assert.True(UIPanelManager.Instance.IsUIOpened(name), name);
+    }
+
+    [Fact]
+    public void ALevelEnteredFromTheTownLoadsAndStarts()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(1001);
+            Assert.Equal(GAMESTATE.GAME_STATE_BATTLE, StateManager.GetSingleton().GetCurrentGAMESTATE());
+            Assert.Equal(BattleState.Ready, BattleManager.GetSingleton().GetBattleState());
+            Assert.Equal(2, BeatManager.GetSingleton().CurrentLevelBeat.Count);
+            Assert.Equal(5, Hero().mActorInfor.mHp);
+            string shown = Fresh.Do("wait 2", "show");
+            Assert.Contains("[UIBattle]", shown);
+            Assert.Contains("UIBattle/hp: 5", shown);
+            Assert.Equal(BattleState.Normal, BattleManager.GetSingleton().GetBattleState());
+            Assert.Contains("UIClapperBoard/LabelLevel: 1-1", Fresh.Do("wait 1", "show"));
+            Assert.Equal(101, Front().mTemplate.Type);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TouchesOnTheBeatAreJudgedWithComboScoreAndGold()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(1001);
+            Assert.Contains(":perfect", Touch(-0.05f));
+            Touch(0.05f);
+            Assert.Contains(":good", Touch(0.2f));
+            Pass();
+            Touch(0);
+            BattleData data = Hero().GetBattleData();
+            Assert.Equal(new[] { 3, 1, 1 }, new[] { data.perfect, data.good, data.miss });
+            Assert.Equal(1, data.combo);
+            Assert.Equal(3, data.maxCombo);
+            string shown = Fresh.Do("wait 1", "show");
+            Assert.Contains("UIBattle/score: 35", shown);
+            Assert.Contains("UIBattle/gold: 23", shown);
+            Assert.Contains("UIBattle/hp: 4", shown);
+            Assert.Equal(3, BattleManager.GetSingleton().PerfectTimes);
+            Assert.Equal(1, BattleManager.GetSingleton().GoodTimes);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void JudgementWindowsSidesAndComboReset()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(1001);
+            Touch(0.06f);
+            Touch(-0.2f);
+            Assert.Equal(2, Hero().GetBattleData().combo);
+            // Too early, then on the wrong side: neither hits, both beats strike the hero.
+            Touch(-0.4f);
+            Pass();
+            Touch(0, true);
+            Pass();
+            BattleData data = Hero().GetBattleData();
+            Assert.Equal(new[] { 1, 1, 2, 0 }, new[] { data.perfect, data.good, data.miss, data.combo });
+            Assert.Equal(3, Hero().mActorInfor.mHp);
+            for (int i = 0; i < 5; i++)
+            {
+                Touch(0);
+            }
+            Assert.Contains("UIBattle/comboLabel: 5", Fresh.Do("show"));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void MissesHurtTheHeroUntilTheRevivePanelThenAnAdRevivesAndGivingUpFails()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(1001);
+            Pass();
+            Assert.Contains("UIBattle/hp: 4", Fresh.Do("show"));
+            WaitForPanel(UIRevivePop.UIName);
+            Assert.Contains("UIBattle/hp: 0", Fresh.Do("show"));
+            Assert.Equal(0, Time.timeScale);
+            Fresh.Do("tap UIRoot/UIRevive_popup/ButtonAd", "wait 4");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIRevivePop.UIName));
+            Assert.Contains("UIBattle/hp: 5", Fresh.Do("show"));
+            Assert.Equal(BattleState.Normal, BattleManager.GetSingleton().GetBattleState());
+
+            WaitForPanel(UIRevivePop.UIName);
+            Fresh.Do("tap UIRoot/UIRevive_popup/ButtonClose", "wait 3");
+            Assert.Equal(EnumActorState.Over, Hero().mState.State);
+            Assert.Equal(BattleState.End, BattleManager.GetSingleton().GetBattleState());
+            Assert.False(BattleManager.GetSingleton().GameResult);
+            Assert.Equal(1, BattleManager.GetSingleton().FailedCount);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void ReviveByGoldNeedsTheGoldAndByItemNeedsTheItem()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(1001);
+            WaitForPanel(UIRevivePop.UIName);
+            Fresh.Do("tap UIRoot/UIRevive_popup/powerbuy", "wait 1");
+            Assert.Equal(0, Hero().mActorInfor.mHp);
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UIRevivePop.UIName));
+
+            ProxyManager.playerDataProxy.GoldChange(-1000, "Test");
+            Fresh.Do("tap UIRoot/UIRevive_popup/powerbuy", "wait 1");
+            Assert.Equal(5, Hero().mActorInfor.mHp);
+            Assert.Equal(700, ProxyManager.playerDataProxy.mPlayer.gold);
+
+            ProxyManager.bagDataProxy.AddItem((int)ITEM_TYPE.REVIVE, 1);
+            WaitForPanel(UIRevivePop.UIName);
+            Fresh.Do("tap UIRoot/UIRevive_popup/poweruse", "wait 1");
+            Assert.Equal(5, Hero().mActorInfor.mHp);
+            Assert.Equal(0, ProxyManager.bagDataProxy.GetItemCount((int)ITEM_TYPE.REVIVE));
+            Assert.Equal(700, ProxyManager.playerDataProxy.mPlayer.gold);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void ADarkBossFreezesTheHeroAndThreeTouchesBreakTheIce()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(1005);
+            Pass();
+            BattleController controller = BattleController.GetSingleton();
+            Assert.True(controller.IceFreezeVisible);
+            Fresh.Do("touch 1000 375", "touch 1000 375");
+            Assert.True(controller.IceFreezeVisible);
+            Assert.Equal(4, Hero().mActorInfor.mHp);
+            Fresh.Do("touch 1000 375");
+            Assert.False(controller.IceFreezeVisible);
+            Assert.Equal(0, Hero().GetBattleData().perfect + Hero().GetBattleData().good);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TowerDefenceMissesHurtTheGuardedActor()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(1003);
+            TDActor guarded = TDActorManager.GetSingleton().GetMainTDActor();
+            Assert.True(guarded.gameObject.activeInHierarchy);
+            Pass();
+            Pass();
+            Assert.Equal(3, guarded.mActorInfor.mHp);
+            Assert.Equal(5, Hero().mActorInfor.mHp);
+            Assert.Contains("UIBattle/hp: 3", Fresh.Do("show"));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void ABattlePausesAndResumes()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(1001);
+            Front();
+            Fresh.Do("tap UIRoot/UIBattle/pauseButton");
+            Assert.Contains("[UIPause]", Fresh.Do("show"));
+            float beat = BeatManager.GetSingleton().BeatTime;
+            Fresh.Do("wait 5");
+            Assert.Equal(beat, BeatManager.GetSingleton().BeatTime);
+            Assert.Equal(0, Hero().GetBattleData().miss);
+            Fresh.Do("tap UIRoot/UIPause/ButtonResume", "wait 4");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIPause.UIName));
+            Assert.Equal(1, Time.timeScale);
+            Assert.True(BeatManager.GetSingleton().BeatTime > beat);
+            Assert.Equal(BattleState.Normal, BattleManager.GetSingleton().GetBattleState());
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TheTutorialLevelStepsThroughItsDialogue()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(GameDefine.GUIDE_COTTAGE_ID, false);
+            List<string> said = new List<string>();
+            for (int i = 0; i < 1200 && StateManager.GetSingleton().GetCurrentGAMESTATE() == GAMESTATE.GAME_STATE_BATTLE; i++)
+            {
+                Fresh.Do("wait 0.1");
+                UINpcTalking talk = UINpcTalking.GetSingleton();
+                if (talk != null && talk.isActiveAndEnabled && talk.ArrowHint.activeInHierarchy)
+                {
+                    said.Add(talk.content.text);
+                    Fresh.Do("tap UIRoot/UINpcTalking/DialogPanel");
+                }
+            }
+            Assert.Equal(new[] { "IDC_tutorial_03", "IDC_tutorial_04", "IDC_tutorial_06", "IDC_tutorial_07", "IDC_tutorial_06", "IDC_tutorial_07", "IDC_tutorial_08" },
+                said.ConvertAll(s => Text(s)));
+            Assert.Equal(GAMESTATE.GAME_STATE_TOWN, StateManager.GetSingleton().GetCurrentGAMESTATE());
+            Assert.Equal(GUIDE_STEP.STEP_5, PlayerGuideManager.GetSingleton().GetGuideFlowStep());
+            Assert.True(PlayerDataPrefs.GetSingleton().GetPlayerData().GuideCottageOnce);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    static string Text(string shown)
+    {
+        foreach (TEXT_DEFINES.ID id in new[] { TEXT_DEFINES.ID.IDC_tutorial_03, TEXT_DEFINES.ID.IDC_tutorial_04, TEXT_DEFINES.ID.IDC_tutorial_06, TEXT_DEFINES.ID.IDC_tutorial_07, TEXT_DEFINES.ID.IDC_tutorial_08 })
+        {
+            if (Utility.GetString(id) == shown)
+            {
+                return id.ToString();
+            }
+        }
+        return shown;
+    }
+
+    [Fact]
+    public void TheBattleCameraScrollsAndTheTownCameraDragsOnceTheTutorialIsPassed()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UIWelcome_popup/btnConfirm");
+            Transform camera = CameraManager.GetSingleton().mForeCamera.mCameraA.transform;
+            Fresh.Do("drag 800 300 400 300", "wait 1");
+            Assert.Equal(0, camera.position.x);
+            // As a restart after the tutorial level finds it.
+            PlayerGuideManager.GetSingleton().SetGuideFlowStep(GUIDE_STEP.STEP_5);
+            PlayerGuideManager.GetSingleton().SetGuideFlowState(GUIDE_STATE.None);
+
+            Enter(1001);
+            Assert.Equal(CameraState.CameraState_Move, CameraManager.GetSingleton().GetCameraState());
+            float x = camera.position.x;
+            Fresh.Do("wait 2");
+            Assert.Equal(x + 2 * CameraManager.FORE_SPEED, camera.position.x, 1);
+
+            Fresh.Do("tap UIRoot/UIBattle/pauseButton", "tap UIRoot/UIPause/ButtonQuit", "wait 3", "tap UIRoot/UIMap/mBack", "wait 1");
+            Assert.Equal(GAMESTATE.GAME_STATE_TOWN, StateManager.GetSingleton().GetCurrentGAMESTATE());
+            Fresh.Do("drag 800 300 400 300", "wait 1");
+            Assert.Equal(60, camera.position.x, 1);
+            Fresh.Do("drag 400 300 1300 300", "wait 1");
+            Assert.Equal(0, camera.position.x, 1);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+}
