@@ -59,6 +59,7 @@ public class AICommpnent : MonoBehaviour {
                 break;
             case SkillType.Tired:
                 yield return new WaitForSeconds(0.5f);
+                mCurrentSkill = skill;
                 DoTired();
                 break;
             case SkillType.Dark:

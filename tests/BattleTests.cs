@@ -215,11 +215,15 @@ public class BattleTests
     }
 
     [Fact]
-    public void ADarkBossFreezesTheHeroAndThreeTouchesBreakTheIce()
+    public void TheBossSkillsTireItAndFreezeTheHeroUntilThreeTouchesBreakTheIce()
     {
         Fresh.Run(() =>
         {
             EnterLevel(1005);
+            Monster boss = Front();
+            Fresh.Do("wait 0.6");
+            Assert.Equal(EnumActorState.Weak, boss.mState.State);
+            Assert.Equal(BeatType.Defence, boss.BeatType);
             Pass();
             BattleController controller = BattleController.GetSingleton();
             Assert.True(controller.IceFreezeVisible);
