@@ -137,6 +137,28 @@ public class BattleTests
     }
 
     [Fact]
+    public void EveryBeatPlayedEndsTheLevelWithTheLastHitAndOpensTheSettlement()
+    {
+        Fresh.Run(() =>
+        {
+            EnterLevel(1001);
+            for (int i = 0; i < 16; i++)
+            {
+                Touch(0);
+            }
+            Assert.True(BattleManager.GetSingleton().LastOneHitSuccess);
+            Fresh.Do("wait 8");
+            Assert.Equal(BattleState.End, BattleManager.GetSingleton().GetBattleState());
+            Assert.True(BattleManager.GetSingleton().GameResult);
+            Assert.Equal(1, BattleManager.GetSingleton().SuccessCount);
+            Assert.Equal(16, Hero().GetBattleData().maxCombo);
+            Assert.Equal(BattleManager.GetSingleton().GoldCountInGame / 100, ProxyManager.playerDataProxy.mPlayer.gold);
+            Assert.Equal(160, ProxyManager.cottageGameDataProxy.GetCottageRecord());
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
     public void JudgementWindowsSidesAndComboReset()
     {
         Fresh.Run(() =>
@@ -195,7 +217,8 @@ public class BattleTests
         {
             EnterLevel(1001);
             WaitForPanel(UIRevivePop.UIName);
-            Fresh.Do("tap UIRoot/UIRevive_popup/powerbuy", "wait 1");
+            Fresh.Do("tap UIRoot/UIBattle/pauseButton", "tap UIRoot/UIRevive_popup/powerbuy", "wait 1");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIPause.UIName));
             Assert.Equal(0, Hero().mActorInfor.mHp);
             Assert.True(UIPanelManager.Instance.IsUIOpened(UIRevivePop.UIName));
 
