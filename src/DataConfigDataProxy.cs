@@ -13,8 +13,8 @@ public class DataConfigDataProxy
     public int VIPDiscount;         // price percent for VIP, 100 is full price
     public int VIPGoldAdded;        // extra gold percent for VIP
     public int StarValue;
-    public int StarScoreWeight;
-    public int EndlessScoreWeight;
+    public float StarScoreWeight;
+    public float EndlessScoreWeight;
     public int EndlessHightestScore;
     public int GrandScore_D;
     public int GrandScore_C;
@@ -33,8 +33,8 @@ public class DataConfigDataProxy
         VIPDiscount = GetInt(DATA_CONFIG_DEFINES.ID.VIP_DISCOUNT);
         VIPGoldAdded = GetInt(DATA_CONFIG_DEFINES.ID.VIP_GOLD_ADDED);
         StarValue = GetInt(DATA_CONFIG_DEFINES.ID.StarValue);
-        StarScoreWeight = GetInt(DATA_CONFIG_DEFINES.ID.StarScoreWeight);
-        EndlessScoreWeight = GetInt(DATA_CONFIG_DEFINES.ID.EndlessScoreWeight);
+        StarScoreWeight = float.Parse(ProxyManager.dataConfigProxy.GetDataConfigByID(DATA_CONFIG_DEFINES.ID.StarScoreWeight), System.Globalization.CultureInfo.InvariantCulture);
+        EndlessScoreWeight = float.Parse(ProxyManager.dataConfigProxy.GetDataConfigByID(DATA_CONFIG_DEFINES.ID.EndlessScoreWeight), System.Globalization.CultureInfo.InvariantCulture);
         EndlessHightestScore = GetInt(DATA_CONFIG_DEFINES.ID.EndlessHightestScore);
         GrandScore_D = GetInt(DATA_CONFIG_DEFINES.ID.GrandScore_D);
         GrandScore_C = GetInt(DATA_CONFIG_DEFINES.ID.GrandScore_C);

@@ -135,5 +135,7 @@ namespace TEXT_DEFINES
         Shop_name_24 = 1060,
         Shop_name_401 = 1061,
         Shop_name_402 = 1062,
+        Item_name_16 = 1063,
+        Item_desc_16 = 1064,
     }
 }

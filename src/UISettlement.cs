@@ -733,7 +733,7 @@ public class UISettlement : UIPanelBase
                     BattleManager.GetSingleton().SetBackType(ProxyManager.playerDataProxy.GetBackTypeWithSpecialCottage());
                     break;
                 default:
-                    BattleManager.GetSingleton().SetBackType(BACK_TYPE.MAP_COTTAGE);
+                    BattleManager.GetSingleton().SetBackType(BACK_TYPE.MAP_COTTAGE_RESTART);
                     break;
             }
             // Restart runs as a coroutine on this component before the panel closes, so it depends

@@ -53,11 +53,12 @@ public class UIShopTabItem : MonoBehaviour
 
     /// <summary>
     /// Clones the row template under the grid with a zero offset and unit scale so the grid lays it
-    /// out.
+    /// out; the row is named after its shop id, the grid's order.
     /// </summary>
     UIShopItem CreateItem(UNetPkg.ShopTemplate template)
     {
         GameObject go = GameObject.Instantiate(Item);
+        go.name = template.Id.ToString();
         go.transform.parent = Grid.transform;
         go.transform.localPosition = Vector3.zero;
         go.transform.localScale = Vector3.one;
