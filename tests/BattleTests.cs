@@ -10,28 +10,20 @@ using Xunit;
 public class BattleTests
 {
     /// <summary>
-    /// Start, town, then the level. The map's brief is entered with the calls its enter button makes
-    /// (UIBattleEnterPop.OnEnter: the cottage, then the battle state).
+    /// The town past the tutorial (SettlementTests.StartInTown) with the levels before this one
+    /// passed, then map, chapter 1, the level, its brief's enter.
     /// </summary>
-    static void EnterLevel(int cottage, bool tutorialPassed = true)
+    static void EnterLevel(int cottage)
     {
-        if (tutorialPassed)
-        {
-            PlayerDataPrefs.GetSingleton().GetPlayerData().GuideFlowStep = GUIDE_STEP.STEP_5;
-        }
-        Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
-        if (!tutorialPassed)
-        {
-            Fresh.Do("tap UIRoot/UIWelcome_popup/btnConfirm");
-        }
-        Enter(cottage);
+        SettlementTests.StartInTown();
+        OpenLevel(cottage);
     }
 
-    static void Enter(int cottage)
+    static void OpenLevel(int cottage)
     {
-        ProxyManager.cottageGameDataProxy.CottageID = cottage;
-        StateManager.GetSingleton().SetNextState(GAMESTATE.GAME_STATE_BATTLE);
-        Fresh.Do("wait 1");
+        ProxyManager.cottageGameDataProxy.UnlockCottage(DIFFICULTY_MODE.EASY, cottage);
+        Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 2",
+            "tap UIRoot/UIMap/mStages_1/mCottages_" + (cottage % 1000 - 1), "wait 2", "tap UIRoot/UITarget_plot/enter", "wait 1");
     }
 
     static Hero Hero()
@@ -300,45 +292,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void TheTutorialLevelStepsThroughItsDialogue()
-    {
-        Fresh.Run(() =>
-        {
-            EnterLevel(GameDefine.GUIDE_COTTAGE_ID, false);
-            List<string> said = new List<string>();
-            for (int i = 0; i < 1200 && StateManager.GetSingleton().GetCurrentGAMESTATE() == GAMESTATE.GAME_STATE_BATTLE; i++)
-            {
-                Fresh.Do("wait 0.1");
-                UINpcTalking talk = UINpcTalking.GetSingleton();
-                if (talk != null && talk.isActiveAndEnabled && talk.ArrowHint.activeInHierarchy)
-                {
-                    said.Add(talk.content.text);
-                    Fresh.Do("tap UIRoot/UINpcTalking/DialogPanel");
-                }
-            }
-            Assert.Equal(new[] { "IDC_tutorial_03", "IDC_tutorial_04", "IDC_tutorial_06", "IDC_tutorial_07", "IDC_tutorial_06", "IDC_tutorial_07", "IDC_tutorial_08" },
-                said.ConvertAll(s => Text(s)));
-            Assert.Equal(GAMESTATE.GAME_STATE_TOWN, StateManager.GetSingleton().GetCurrentGAMESTATE());
-            Assert.Equal(GUIDE_STEP.STEP_5, PlayerGuideManager.GetSingleton().GetGuideFlowStep());
-            Assert.True(PlayerDataPrefs.GetSingleton().GetPlayerData().GuideCottageOnce);
-            Assert.Empty(EngineLoop.Exceptions);
-        });
-    }
-
-    static string Text(string shown)
-    {
-        foreach (TEXT_DEFINES.ID id in new[] { TEXT_DEFINES.ID.IDC_tutorial_03, TEXT_DEFINES.ID.IDC_tutorial_04, TEXT_DEFINES.ID.IDC_tutorial_06, TEXT_DEFINES.ID.IDC_tutorial_07, TEXT_DEFINES.ID.IDC_tutorial_08 })
-        {
-            if (Utility.GetString(id) == shown)
-            {
-                return id.ToString();
-            }
-        }
-        return shown;
-    }
-
-    [Fact]
-    public void TheBattleCameraScrollsAndTheTownCameraDragsOnceTheTutorialIsPassed()
+    public void TheTutorialLevelStepsThroughItsDialogueAndFreesTheTownCamera()
     {
         Fresh.Run(() =>
         {
@@ -346,22 +300,67 @@ public class BattleTests
             Transform camera = CameraManager.GetSingleton().mForeCamera.mCameraA.transform;
             Fresh.Do("drag 800 300 400 300", "wait 1");
             Assert.Equal(0, camera.position.x);
-            // As a restart after the tutorial level finds it.
-            PlayerGuideManager.GetSingleton().SetGuideFlowStep(GUIDE_STEP.STEP_5);
-            PlayerGuideManager.GetSingleton().SetGuideFlowState(GUIDE_STATE.None);
+            Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_0", "wait 2", "tap UIRoot/UIMap/mStages_0/mCottages_0", "wait 1");
+            List<string> said = new List<string>();
+            for (int i = 0; i < 1200 && StateManager.GetSingleton().GetCurrentGAMESTATE() == GAMESTATE.GAME_STATE_BATTLE; i++)
+            {
+                Fresh.Do("wait 0.1");
+                UINpcTalking talk = UINpcTalking.GetSingleton();
+                if (talk != null && talk.isActiveAndEnabled && talk.ArrowHint.activeInHierarchy)
+                {
+                    said.Add(Text(talk.content.text));
+                    Fresh.Do("tap UIRoot/UINpcTalking/DialogPanel");
+                }
+            }
+            Assert.Equal(new[] { "03", "04", "06", "07", "06", "07", "08" }, said);
+            Assert.Equal(GUIDE_STEP.STEP_5, PlayerGuideManager.GetSingleton().GetGuideFlowStep());
+            Assert.True(PlayerDataPrefs.GetSingleton().GetPlayerData().GuideCottageOnce);
 
-            Enter(1001);
+            Fresh.Do("wait 3", "tap UIRoot/UIMap/mBack", "wait 1", "drag 800 300 400 300", "wait 1");
+            Assert.Equal(GAMESTATE.GAME_STATE_TOWN, StateManager.GetSingleton().GetCurrentGAMESTATE());
+            Assert.Equal(60, camera.position.x, 1);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    /// <summary>
+    /// The tutorial text a line shows, by its number.
+    /// </summary>
+    static string Text(string shown)
+    {
+        foreach (string n in new[] { "03", "04", "06", "07", "08" })
+        {
+            if (Utility.GetString((TEXT_DEFINES.ID)System.Enum.Parse(typeof(TEXT_DEFINES.ID), "IDC_tutorial_" + n)) == shown)
+            {
+                return n;
+            }
+        }
+        return shown;
+    }
+
+    [Fact]
+    public void TheTownCameraDragsAndTheBattleCameraScrolls()
+    {
+        Fresh.Run(() =>
+        {
+            SettlementTests.StartInTown();
+            Transform camera = CameraManager.GetSingleton().mForeCamera.mCameraA.transform;
+            Fresh.Do("drag 800 300 400 300");
+            Assert.Equal(20, camera.position.x, 1);
+            Fresh.Do("wait 1");
+            Assert.Equal(60, camera.position.x, 1);
+            Fresh.Do("drag 400 300 1300 300", "wait 1");
+            Assert.Equal(0, camera.position.x, 1);
+
+            OpenLevel(1001);
+            Fresh.Do("wait 2");
             Assert.Equal(CameraState.CameraState_Move, CameraManager.GetSingleton().GetCameraState());
             float x = camera.position.x;
             Fresh.Do("wait 2");
             Assert.Equal(x + 2 * CameraManager.FORE_SPEED, camera.position.x, 1);
-
-            Fresh.Do("tap UIRoot/UIBattle/pauseButton", "tap UIRoot/UIPause/ButtonQuit", "wait 3", "tap UIRoot/UIMap/mBack", "wait 1");
-            Assert.Equal(GAMESTATE.GAME_STATE_TOWN, StateManager.GetSingleton().GetCurrentGAMESTATE());
-            Fresh.Do("drag 800 300 400 300", "wait 1");
-            Assert.Equal(60, camera.position.x, 1);
-            Fresh.Do("drag 400 300 1300 300", "wait 1");
-            Assert.Equal(0, camera.position.x, 1);
+            x = camera.position.x;
+            Fresh.Do("tap UIRoot/UIBattle/pauseButton", "wait 1");
+            Assert.Equal(x, camera.position.x, 1);
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
