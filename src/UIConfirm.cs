@@ -142,7 +142,6 @@ public class UIConfirm : UIDialogBase
 
     /// <summary>
     /// The callback runs once and is cleared before closing, so a second click does nothing extra.
-    /// The close always uses the Common name, whatever ComfirmType is.
     /// </summary>
     void OnConfirm()
     {

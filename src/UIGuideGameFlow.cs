@@ -96,6 +96,8 @@ public class UIGuideGameFlow : UIPanelBase
                 ShowArrow(ArrowMapCottage);
                 break;
             case GUIDE_STEP.STEP_4:
+                // The guide's cottage was tapped: the town part of the tutorial is over.
+                guide.SetGuideFlowState(GUIDE_STATE.Complete);
                 ShowArrow(null);
                 break;
         }

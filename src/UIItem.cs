@@ -60,6 +60,10 @@ public class UIItem : MonoBehaviour
     {
         mLocked = false;
         lockObj.SetActive(false);
+        if (mID < 0)
+        {
+            Reset();
+        }
     }
 
     /// <summary>

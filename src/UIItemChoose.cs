@@ -49,6 +49,11 @@ public class UIItemChoose : UIDialogBase
     void OnEnable()
     {
         Refresh();
+        // The first brief after the tutorial level keeps its buttons locked but this one.
+        if (IsGuide())
+        {
+            EventLockerManager.GetSingleton().Open(EVENT_ID.ITEM_CHOOSE_CLOSE | EVENT_ID.ITEM_CHOOSE_COMFIRM | EVENT_ID.ITEM_CHOOSE_DISABLE);
+        }
     }
 
     /// <summary>
@@ -128,7 +133,25 @@ public class UIItemChoose : UIDialogBase
         {
             return;
         }
+        CloseChooser();
+    }
+
+    /// <summary>
+    /// In the tutorial's brief the next step is to enter the level: its arrow shows and enter opens.
+    /// </summary>
+    private void CloseChooser()
+    {
         UIPanelManager.Instance.CloseUI(UIName);
+        if (IsGuide() && UIBattleEnterPop.IsInitialized())
+        {
+            UIBattleEnterPop.GetSingleton().ObjArrowConfirm.SetActive(true);
+            EventLockerManager.GetSingleton().Open(EVENT_ID.PLOT_START);
+        }
+    }
+
+    private static bool IsGuide()
+    {
+        return PlayerDataPrefs.GetSingleton().GetPlayerData().GuidePlayComplete;
     }
 
     /// <summary>
@@ -155,7 +178,7 @@ public class UIItemChoose : UIDialogBase
         {
             bag.UseItem(itemId);
         }
-        UIPanelManager.Instance.CloseUI(UIName);
+        CloseChooser();
         MessageDispatcher.PostMessageWithParam(RSMessageType.CottageItemConfirm, itemId);
     }
 

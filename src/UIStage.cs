@@ -124,6 +124,8 @@ public class UIStage : MonoBehaviour
         {
             map.ActivateDark(false);
             map.SetMapTips(mStageID, false);
+            map.starCount.SetActive(false);
+            map.chapterLock.SetActive(false);
         }
         if (HasAmbience())
         {

@@ -1,0 +1,91 @@
+using UnityEngine;
+using Xunit;
+
+public class DialogTests
+{
+    [Fact]
+    public void ConfirmsCloseUnderTheirOwnNamesAndTheMaskFollowsTheFocus()
+    {
+        Fresh.Run(() =>
+        {
+            PastGuide.Set(0);
+            PastGuide.ToMap();
+            UIMap map = UIMap.GetSingleton();
+            Fresh.Do("tap UIRoot/UIMap/mStages_1", "wait 1", "tap UIRoot/UIMap/mStages_1/mCottages_3", "wait 1");
+            Assert.Contains("UIConfirm/desc: Clear this level first: 1-3", Fresh.Do("show"));
+            Assert.False(map.m_objMask.activeSelf);
+            Fresh.Do("tap UIRoot/UIConfirm/btnConfirm", "wait 1");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIConfirm.UIName));
+            Assert.True(map.m_objMask.activeSelf);
+
+            UIUtility.ShowItemConfirm(TEXT_DEFINES.ID.describe_03, "COIN", 500);
+            Fresh.Do("wait 1");
+            Assert.Contains("UIItemConfirm/desc: You got 500 gold!", Fresh.Do("show"));
+            Fresh.Do("tap UIRoot/UIItemConfirm/btnOk", "wait 1");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIConfirm.UIItemName));
+
+            Assert.True(Utility.PopUpRateUs());
+            Fresh.Do("wait 1");
+            Assert.Contains("UIRateus/desc: Enjoying the game? Please rate us!", Fresh.Do("show"));
+            Fresh.Do("tap UIRoot/UIRateus/btnConfirm", "wait 1");
+            Assert.Equal(new[] { "UITitle", "UITown", "UIMap" }, UIPanelManager.Instance.GetOpenedUI().ConvertAll(p => p.GetUIName()).ToArray());
+            Assert.True(map.m_objMask.activeSelf);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void LoadingScreenShowsWhileTheTownLoads()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame");
+            Assert.Equal("Loading...", GameObject.Find("UIRoot/UILoading").GetComponent<UILoading>().Text.text);
+            Fresh.Do("wait 3");
+            Assert.Null(GameObject.Find("UIRoot/UILoading"));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void ModeAndLevelSelectScreensLeadToTheMapTheEndlessLevelAndABattle()
+    {
+        Fresh.Run(() =>
+        {
+            PastGuide.Set(0);
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            // Nothing in the game opens these two screens; they are opened by name.
+            Assert.True(UIPanelManager.Instance.OpenUI(UIPlot.UIName));
+            Fresh.Do("tap UIRoot/UIPlot/Common", "wait 1");
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UIMap.UIName));
+            Fresh.Do("tap UIRoot/UIPlot/UnLimited", "wait 1");
+            Assert.Equal(BattleMode.UnLimited, BattleManager.GetSingleton().GetBattleMode());
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UIUnlimitedPop.UIName));
+            Fresh.Do("tap UIRoot/UIPlot/mBack", "wait 1");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIPlot.UIName));
+
+            UIPanelManager.Instance.OpenUI(UICottageSelect.UIName);
+            Fresh.Do("wait 1", "tap UIRoot/UICottageSelect/btn_EnterBattle3");
+            Assert.Equal(4, ProxyManager.cottageGameDataProxy.CottageID);
+            Assert.Equal(GAMESTATE.GAME_STATE_BATTLE, StateManager.GetSingleton().GetCurrentGAMESTATE());
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TalentIconKeepsItsNameUntilItHides()
+    {
+        Fresh.Run(() =>
+        {
+            TalentActiveItem item = new GameObject("Talent").AddComponent<TalentActiveItem>();
+            item.SpriteTalentIcon = item.gameObject.AddComponent<UISprite>();
+            item.Tweener = item.gameObject.AddComponent<TweenAlpha>();
+            item.Show("talent_gold");
+            Fresh.Do("wait 0.5");
+            Assert.Equal("talent_gold", item.TalentStrName);
+            Fresh.Do("wait 1");
+            Assert.Equal(string.Empty, item.TalentStrName);
+            Assert.False(item.gameObject.activeSelf);
+        });
+    }
+}
