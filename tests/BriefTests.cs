@@ -22,8 +22,9 @@ public class BriefTests
             Assert.True(brief.items[1].mLocked);
             Assert.False(pd.IsUnlockItemSlot(0));
 
-            ProxyManager.playerDataProxy.mPlayer.gold = 3000;
+            Assert.True(UIPanelManager.Instance.IsUIOpened("UIShop"));
             UIPanelManager.Instance.CloseUI("UIShop");
+            ProxyManager.playerDataProxy.mPlayer.gold = 3000;
             Fresh.Do("tap UIRoot/UITarget_plot/items_1/btn", "wait 1", "tap UIRoot/UISecondConfirm/btnConfirm", "wait 1");
             Assert.Equal(500, ProxyManager.playerDataProxy.mPlayer.gold);
             Assert.False(brief.items[1].mLocked);
@@ -45,5 +46,32 @@ public class BriefTests
             Assert.Equal(1, pd.CottageDataEasy.Find(c => c.cottageID == 1002).playCount);
             Assert.Empty(EngineLoop.Exceptions);
         });
+    }
+
+    [Fact]
+    public void AMusicLevelsBriefPausesTheTownMusicForItsJingle()
+    {
+        Fresh.Run(() =>
+        {
+            PastGuide.Set(0);
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            ProxyManager.cottageGameDataProxy.UnlockCottage(DIFFICULTY_MODE.EASY, 1006);
+            Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 1",
+                "tap UIRoot/UIMap/mStages_1/mCottages_5", "wait 0.5");
+            string shown = Fresh.Do("show");
+            Assert.Contains("UITarget_plot/LabelStage: 1-?", shown);
+            Assert.Contains("UITarget_plot/PanelMusicCottage/task_2/desc: Reach a combo of 20.", shown);
+            Assert.True(TownMusicPaused());
+            Fresh.Do("wait 1");
+            Assert.False(TownMusicPaused());
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    static bool TownMusicPaused()
+    {
+        bool paused;
+        FMODUnity.RuntimeManager.Instances.Find(e => e.Path == "event:/Music/hometown").getPaused(out paused);
+        return paused;
     }
 }
