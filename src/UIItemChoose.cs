@@ -49,7 +49,7 @@ public class UIItemChoose : UIDialogBase
     void OnEnable()
     {
         Refresh();
-        // The first brief after the tutorial level keeps its buttons locked but this one.
+        // After the tutorial level the map and brief stay locked; the chooser opens its own buttons.
         if (IsGuide())
         {
             EventLockerManager.GetSingleton().Open(EVENT_ID.ITEM_CHOOSE_CLOSE | EVENT_ID.ITEM_CHOOSE_COMFIRM | EVENT_ID.ITEM_CHOOSE_DISABLE);
