@@ -292,7 +292,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void TheTutorialLevelStepsThroughItsDialogueAndFreesTheTownCamera()
+    public void TheTutorialLevelStepsThroughItsDialogueAndItsEndFreesTheTownCamera()
     {
         Fresh.Run(() =>
         {
@@ -313,11 +313,15 @@ public class BattleTests
                 }
             }
             Assert.Equal(new[] { "03", "04", "06", "07", "06", "07", "08" }, said);
+            Assert.Equal(GAMESTATE.GAME_STATE_TOWN, StateManager.GetSingleton().GetCurrentGAMESTATE());
             Assert.Equal(GUIDE_STEP.STEP_5, PlayerGuideManager.GetSingleton().GetGuideFlowStep());
             Assert.True(PlayerDataPrefs.GetSingleton().GetPlayerData().GuideCottageOnce);
 
-            Fresh.Do("wait 3", "tap UIRoot/UIMap/mBack", "wait 1", "drag 800 300 400 300", "wait 1");
-            Assert.Equal(GAMESTATE.GAME_STATE_TOWN, StateManager.GetSingleton().GetCurrentGAMESTATE());
+            // The guide's next steps: 1-1's brief (its boost chooser closed), in, and back out.
+            Fresh.Do("wait 3", "tap UIRoot/UIMap/mStages_1/mCottages_0", "wait 2", "tap UIRoot/UITarget_plot/items_0/btn", "wait 1",
+                "tap UIRoot/UIItemChoose/btnClose", "wait 1", "tap UIRoot/UITarget_plot/enter", "wait 4",
+                "tap UIRoot/UIBattle/pauseButton", "tap UIRoot/UIPause/ButtonQuit", "wait 3", "tap UIRoot/UIMap/mBack", "wait 1");
+            Fresh.Do("drag 800 300 400 300", "wait 1");
             Assert.Equal(60, camera.position.x, 1);
             Assert.Empty(EngineLoop.Exceptions);
         });
