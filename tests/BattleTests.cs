@@ -151,6 +151,29 @@ public class BattleTests
     }
 
     [Fact]
+    public void AHerosGoldTalentRaisesTheGoldOfSomeKills()
+    {
+        Fresh.Run(() =>
+        {
+            // The hero bought (shop) and chosen: 3 kills in 10 bring 120% gold.
+            ProxyManager.heroGameDataProxy.AddHero(201);
+            ProxyManager.heroGameDataProxy.SetMainHero(ProxyManager.heroGameDataProxy.SearchHero(201));
+            Random.InitState(1);
+            EnterLevel(1001);
+            for (int i = 0; i < 16; i++)
+            {
+                Touch(0);
+            }
+            // Plain gold of the level's monsters (5 and 8) is 95.
+            Fresh.Do("wait 1");
+            int gold = BattleManager.GetSingleton().GoldCountInGame / 100;
+            Assert.InRange(gold, 96, 114);
+            Assert.Equal("buff_02", UIBattleMain.GetSingleton().talentSprite.spriteName);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
     public void JudgementWindowsSidesAndComboReset()
     {
         Fresh.Run(() =>
