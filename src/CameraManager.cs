@@ -62,6 +62,7 @@ public class CameraManager : MonoBehaviour
         mActorCamera.orthographic = true;
         mActorCamera.orthographicSize = mActorCameraSize;
         mActorCamera.depth = GameDefine.DEPTH_CAMERA_DEFAULT;
+        actor.AddComponent<CameraAdapter>();
         mCameraEffect = actor.AddComponent<CameraEffect>();
         mCameraEffect.mAnim = actor.AddComponent<TweenOnRenderImage>();
         mCameraEffect.mAnim.enabled = false;

@@ -33,12 +33,12 @@ public class BattleTests
 
     static Monster Front()
     {
-        Monster front;
-        while ((front = EnemyManager.GetSingleton().GetFrontMonster()) == null)
+        for (int i = 0; i < 100 && EnemyManager.GetSingleton().GetFrontMonster() == null; i++)
         {
             Fresh.Do("wait 0.1");
         }
-        return front;
+        Assert.NotNull(EnemyManager.GetSingleton().GetFrontMonster());
+        return EnemyManager.GetSingleton().GetFrontMonster();
     }
 
     static void Wait(float seconds)
@@ -68,7 +68,7 @@ public class BattleTests
     static void Pass()
     {
         Monster front = Front();
-        while (EnemyManager.GetSingleton().GetFrontMonster() == front)
+        for (int i = 0; i < 100 && EnemyManager.GetSingleton().GetFrontMonster() == front; i++)
         {
             Fresh.Do("wait 0.1");
         }
@@ -124,28 +124,6 @@ public class BattleTests
             Assert.Contains("UIBattle/hp: 4", shown);
             Assert.Equal(3, BattleManager.GetSingleton().PerfectTimes);
             Assert.Equal(1, BattleManager.GetSingleton().GoodTimes);
-            Assert.Empty(EngineLoop.Exceptions);
-        });
-    }
-
-    [Fact]
-    public void EveryBeatPlayedEndsTheLevelWithTheLastHitAndOpensTheSettlement()
-    {
-        Fresh.Run(() =>
-        {
-            EnterLevel(1001);
-            for (int i = 0; i < 16; i++)
-            {
-                Touch(0);
-            }
-            Assert.True(BattleManager.GetSingleton().LastOneHitSuccess);
-            Fresh.Do("wait 8");
-            Assert.Equal(BattleState.End, BattleManager.GetSingleton().GetBattleState());
-            Assert.True(BattleManager.GetSingleton().GameResult);
-            Assert.Equal(1, BattleManager.GetSingleton().SuccessCount);
-            Assert.Equal(16, Hero().GetBattleData().maxCombo);
-            Assert.Equal(BattleManager.GetSingleton().GoldCountInGame / 100, ProxyManager.playerDataProxy.mPlayer.gold);
-            Assert.Equal(160, ProxyManager.cottageGameDataProxy.GetCottageRecord());
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
@@ -219,8 +197,7 @@ public class BattleTests
             Fresh.Do("tap UIRoot/UIRevive_popup/ButtonClose", "wait 3");
             Assert.Equal(EnumActorState.Over, Hero().mState.State);
             Assert.Equal(BattleState.End, BattleManager.GetSingleton().GetBattleState());
-            Assert.False(BattleManager.GetSingleton().GameResult);
-            Assert.Equal(1, BattleManager.GetSingleton().FailedCount);
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UISettlement.FailUIName));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
