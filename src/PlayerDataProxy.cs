@@ -191,6 +191,7 @@ public class PlayerDataProxy
         // The daily date check runs before VIPType is loaded from saved data.
         CheckStartLoginReward();
         VIPType = PlayerDataPrefs.GetSingleton().GetPlayerData().VIPType;
+        CheckStartPower();
     }
 
 	public void RequestShopDiscount()
@@ -650,6 +651,11 @@ public class PlayerDataProxy
 
     void CheckStartPower()
     {
+        // Energy left below the limit goes on recovering from the saved clock.
+        if (mPlayer.power < PlayerDataPrefs.GetSingleton().GetPlayerData().GetPowerLimit())
+        {
+            TimeManager.GetSingleton().AddUpdateExec(UpdatePowerReveal);
+        }
     }
 
     /// <summary>
