@@ -14,4 +14,12 @@ public class UIHeroTrailItem : MonoBehaviour
     {
         TrailItemState = ProxyManager.heroGameDataProxy.Exist(HeroId, false) ? TRAIL_ITEM_STATE.ITEM : TRAIL_ITEM_STATE.HERO;
     }
+
+    /// <summary>
+    /// The slot's rewarded ad; the trial (or the item) comes when it ends.
+    /// </summary>
+    void OnClick()
+    {
+        PlayerDataPrefs.GetSingleton().GetPlayerData().ShowAdWithIncentivized(WAY_OF_WATCH.HeroTrail, true);
+    }
 }
