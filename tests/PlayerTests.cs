@@ -79,4 +79,67 @@ public class PlayerTests
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
+
+    static string ConfirmNewHero()
+    {
+        return Fresh.Do("wait 1", "tap UIRoot/UIHeroConfirm/ButtonComfirm", "wait 1", "tap UIRoot/UIText_popup/btnConfirm", "wait 1");
+    }
+
+    [Fact]
+    public void ANewHeroBecomesMainAndADuplicateRefundsAThirdOfItsPrice()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            ProxyManager.playerDataProxy.GoldChange(-3000);
+            // The shop's hero row bought with gold.
+            Assert.True(ProxyManager.shopGameDataProxy.Buy(ProxyManager.shopDataProxy.GetTemplateById(1), 1, PAYMENT_TYPE.COIN));
+            ConfirmNewHero();
+            Assert.Equal(201, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
+            Assert.Equal(0, Data.heroes.Find(x => x.templateid == 101).status);
+
+            // The same hero as a reward (the roulette's): a third of its price comes back.
+            ProxyManager.bagDataProxy.AddHeroByReward(201);
+            Assert.Contains("You already own this hero", Fresh.Do("wait 1", "show"));
+            Assert.Equal(1000, Data.MainPlayer.gold);
+            Assert.Equal(2, Data.heroes.Count);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void ATrialHeroFromTheAltarEndsAtItsExpiry()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Data.GuideFlowStep = GUIDE_STEP.STEP_5;
+            // Nothing in the town opens the altar.
+            UIPanelManager.Instance.OpenUI(UIHeroAltar.UIName);
+            Fresh.Do("wait 1", "tap UIRoot/UIHeroAltar/ShopItemFreeAd");
+            ConfirmNewHero();
+            HeroData trial = ProxyManager.heroGameDataProxy.GetMainHero();
+            Assert.Equal(401, trial.templateid);
+            Assert.Equal(1, trial.Trail);
+            Assert.InRange(Data.TrailHeroDuration - Utility.GetCurrentLocalTime(), 1790, 1800);
+
+            // Restarted before the expiry: the trial goes on.
+            Utility.SaveData();
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Assert.Equal(401, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
+            Data.TrailHeroDuration = Utility.GetCurrentLocalTime();
+            Utility.SaveData();
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Assert.Null(ProxyManager.heroGameDataProxy.SearchHero(401));
+            Assert.Equal(101, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
+            Assert.False(Data.TrailHero);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
 }
