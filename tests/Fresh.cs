@@ -35,12 +35,36 @@ static class Fresh
         AppDomain domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
         try
         {
-            domain.DoCallBack(Start);
-            domain.DoCallBack(body);
+            Runner runner = (Runner)domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
+            string failure = runner.Run(body);
+            if (failure != null)
+            {
+                throw new Xunit.Sdk.XunitException(failure);
+            }
         }
         finally
         {
             AppDomain.Unload(domain);
+        }
+    }
+
+    /// <summary>
+    /// Runs in the game's domain; a failure comes back as text (xunit's exceptions don't cross domains).
+    /// </summary>
+    class Runner : MarshalByRefObject
+    {
+        public string Run(CrossAppDomainDelegate body)
+        {
+            try
+            {
+                Start();
+                body();
+                return null;
+            }
+            catch (Exception e)
+            {
+                return e.ToString();
+            }
         }
     }
 
