@@ -40,42 +40,77 @@ public class PlayerTests
         });
     }
 
+    /// <summary>
+    /// Level 1-1 won by the battle's auto-play, from the town and back; returns the gold it gave.
+    /// </summary>
+    static int WinFirstLevel()
+    {
+        int gold = Data.MainPlayer.gold;
+        Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 2",
+            "tap UIRoot/UIMap/mStages_1/mCottages_0", "wait 2", "tap UIRoot/UITarget_plot/enter", "wait 6");
+        BattleController.GetSingleton().HandOfGod = true;
+        Fresh.Do("wait 45", "tap UIRoot/UISettlement/btn_back", "wait 5", "tap UIRoot/UIMap/mBack", "wait 1");
+        return Data.MainPlayer.gold - gold;
+    }
+
+    /// <summary>
+    /// The shop's first hero (201) bought with gold.
+    /// </summary>
+    static string BuyHero()
+    {
+        return Fresh.Do("tap UIRoot/UITown/ButtonShop", "wait 1", "tap UIRoot/UIShop/mToggleItems_0", "wait 1",
+            "tap UIRoot/UIShop/mShopItems_0/Grid/1/buttonBuy", "wait 1", "show",
+            "tap UIRoot/UIShopPOP/btnBuy", "wait 1", "tap UIRoot/UISecondConfirm/btnConfirm", "wait 1");
+    }
+
     [Fact]
-    public void DiamondVipHasTheConfigDiscountAndBonusAndADailyReward()
+    public void DiamondVipWinsMoreGoldAndPaysLessAsTheConfigSays()
     {
         Fresh.Run(() =>
         {
-            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
-            Data.GuideFlowStep = GUIDE_STEP.STEP_5;
+            SettlementTests.StartInTown();
+            int won = WinFirstLevel();
             // The subscription confirmed by the store.
+            ProxyManager.playerDataProxy.ActiviteVIPSubscription(2);
+            Assert.Contains("UITitle/LabelPower: 10/10", Fresh.Do("show"));
+            Assert.Equal(won * 120 / 100, WinFirstLevel());
+
+            ProxyManager.playerDataProxy.GoldChange(Data.MainPlayer.gold - 3000);
+            Assert.Contains("UIShopPOP/LabelPriceGold: 2400", BuyHero());
+            Assert.True(ProxyManager.heroGameDataProxy.Exist(201));
+            Assert.Equal(600, Data.MainPlayer.gold);
+
+            // A gold VIP has the first rows of the config.
+            ProxyManager.playerDataProxy.ActiviteVIPSubscription(1);
+            Assert.Equal(90, ProxyManager.playerDataProxy.GetVipDiscount());
+            Assert.Equal(10, ProxyManager.playerDataProxy.GetVIPGoldAdded());
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TheDiamondVipRewardIsPaidOnceADay()
+    {
+        Fresh.Run(() =>
+        {
+            SettlementTests.StartInTown();
             ProxyManager.playerDataProxy.ActiviteVIPSubscription(2);
             Fresh.Do("wait 1", "tap UIRoot/UIVIPReward/ButtonGet", "wait 1");
             Assert.Contains("UITitle/LabelGold: 2000", Fresh.Do("show"));
-            Assert.Contains("UITitle/LabelPower: 10/10", Fresh.Do("show"));
             Assert.Equal(1, Data.GetItemCount((int)ITEM_TYPE.ENERGY));
-
-            Assert.Equal(20, ProxyManager.playerDataProxy.GetVIPGoldAdded());
-            ProxyManager.playerDataProxy.GoldChange(-1000);
-            Assert.True(ProxyManager.shopGameDataProxy.Buy(ProxyManager.shopDataProxy.GetTemplateById(1), 1, PAYMENT_TYPE.COIN));
-            Assert.Equal(3000 - 3000 * 80 / 100, Data.MainPlayer.gold);
         });
         Fresh.Again(() =>
         {
             Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
-            // The same day: no second reward.
             Assert.DoesNotContain("[UIVIPReward]", Fresh.Do("show"));
+            // The next day.
             Data.Day--;
             Utility.SaveData();
         });
         Fresh.Again(() =>
         {
             Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UIVIPReward/ButtonGet", "wait 1");
-            Assert.Equal(600 + 2000, Data.MainPlayer.gold);
-
-            // A gold VIP has the first rows of the config.
-            ProxyManager.playerDataProxy.ActiviteVIPSubscription(1);
-            Assert.Equal(90, ProxyManager.playerDataProxy.GetVipDiscount());
-            Assert.Equal(10, ProxyManager.playerDataProxy.GetVIPGoldAdded());
+            Assert.Equal(4000, Data.MainPlayer.gold);
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
@@ -90,19 +125,23 @@ public class PlayerTests
     {
         Fresh.Run(() =>
         {
-            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            SettlementTests.StartInTown();
             ProxyManager.playerDataProxy.GoldChange(-3000);
-            // The shop's hero row bought with gold.
-            Assert.True(ProxyManager.shopGameDataProxy.Buy(ProxyManager.shopDataProxy.GetTemplateById(1), 1, PAYMENT_TYPE.COIN));
+            BuyHero();
             ConfirmNewHero();
             Assert.Equal(201, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
             Assert.Equal(0, Data.heroes.Find(x => x.templateid == 101).status);
 
-            // The same hero as a reward (the roulette's): a third of its price comes back.
-            ProxyManager.bagDataProxy.AddHeroByReward(201);
-            Assert.Contains("You already own this hero", Fresh.Do("wait 1", "show"));
-            Assert.Equal(1000, Data.MainPlayer.gold);
-            Assert.Equal(2, Data.heroes.Count);
+            // A wheel of hero 301 in every slot: the second spin refunds a third of its price.
+            for (int i = 0; i < 2; i++)
+            {
+                PlayerPrefs.SetString("rouletteData", "1,1,1,1,1,1,1,1");
+                Fresh.Do("tap UIRoot/UITown/ButtonFreeCoin", "wait 1", "tap UIRoot/UIPopup_advertisement/ButtonPlay", "wait 10",
+                    "tap UIRoot/UIPopup_advertisement/ObjBack", "wait 1");
+            }
+            Assert.Contains("You already own this hero", Fresh.Do("show"));
+            Assert.Equal(8000 / 3, Data.MainPlayer.gold);
+            Assert.Equal(new[] { 101, 201, 301 }, Data.heroes.ConvertAll(x => x.templateid));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
@@ -112,8 +151,7 @@ public class PlayerTests
     {
         Fresh.Run(() =>
         {
-            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
-            Data.GuideFlowStep = GUIDE_STEP.STEP_5;
+            SettlementTests.StartInTown();
             // Nothing in the town opens the altar.
             UIPanelManager.Instance.OpenUI(UIHeroAltar.UIName);
             Fresh.Do("wait 1", "tap UIRoot/UIHeroAltar/ShopItemFreeAd");
