@@ -59,11 +59,24 @@ public class UIAchievement : UIDialogBase {
     }
 
     /// <summary>
-    /// Only the gold label is redrawn.
+    /// Redraws the gold label and one row per achievement (the rows are made from Start on).
     /// </summary>
     void Refresh()
     {
         UpdateCost();
+        if (achievements == null)
+        {
+            return;
+        }
+        List<TaskData> data = ProxyManager.taskGameDataProxy.GetAchievements();
+        for (int i = 0; i < data.Count; i++)
+        {
+            if (i == achievements.Count)
+            {
+                achievements.Add(GenerateObj().GetComponent<UIAchievementItem>());
+            }
+            achievements[i].InitAchivement(data[i]);
+        }
     }
 
     /// <summary>

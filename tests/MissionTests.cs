@@ -1,0 +1,99 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 18 and 19: daily missions, achievements, the 7-day login reward and the gift panels.
+/// </summary>
+public class MissionTests
+{
+    /// <summary>
+    /// Into the town as a player past the tutorial.
+    /// </summary>
+    internal static PlayerData Town()
+    {
+        PlayerData data = PlayerDataPrefs.GetSingleton().GetPlayerData();
+        data.GuideFlowStep = GUIDE_STEP.STEP_5;
+        Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+        return data;
+    }
+
+    [Fact]
+    public void DailyMissionsShowRefreshAndPayOutOnceWhenAllAreFinished()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerData data = Town();
+            Fresh.Do("tap UIRoot/UITown/ButtonDailyMission", "wait 1");
+            string shown = Fresh.Do("show");
+            Assert.Contains("[UIPopup_daily_mission]", shown);
+            Assert.Equal(3, data.tasks.Count);
+            Assert.Contains("DailyMissionLists_0/LabelProgress: 0/", shown);
+
+            // the ad refreshes the unfinished missions from the day's pool
+            int before = data.tasks[0].taskId;
+            Fresh.Do("tap UIRoot/UIPopup_daily_mission/ButtonAd", "wait 1");
+            System.Console.WriteLine(Fresh.Do("show"));
+            Assert.NotEqual(before, data.tasks[0].taskId);
+
+            int gold = data.MainPlayer.gold;
+            foreach (TaskData task in data.tasks)
+            {
+                task.Finish();
+            }
+            Fresh.Do("tap UIRoot/UIPopup_daily_mission/back", "tap UIRoot/UITown/ButtonDailyMission");
+            Fresh.Do("tap UIRoot/UIPopup_daily_mission/ButtonReward", "tap UIRoot/UIPopup_daily_mission/ButtonReward");
+            Assert.Equal(gold + 1000, data.MainPlayer.gold);
+            Fresh.Do("tap UIRoot/UIPopup_daily_mission/back", "tap UIRoot/UITown/ButtonDailyMission");
+            Fresh.Do("tap UIRoot/UIPopup_daily_mission/ButtonReward");
+            Assert.Equal(gold + 1000, data.MainPlayer.gold);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void AnAchievementRewardIsClaimedOnce()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerData data = Town();
+            TaskData first = ProxyManager.taskGameDataProxy.GetAchievements()[0];
+            first.Finish();
+            Fresh.Do("tap UIRoot/UITown/ButtonAchievement", "wait 1");
+            UIAchievementItem[] rows = Fresh.Panel<UIAchievement>(UIAchievement.UIName).GetComponentsInChildren<UIAchievementItem>();
+            Assert.Equal(ProxyManager.achivementProxy.GetDataCount(), rows.Length);
+            int gold = data.MainPlayer.gold;
+            Fresh.Do("tap UIRoot/UIAchievement/grid/1/getReward", "tap UIRoot/UIAchievement/grid/1/getReward");
+            Assert.Equal(gold + 1000, data.MainPlayer.gold);
+            Assert.Equal(TaskStatus.ACHIEVE, first.status);
+            Assert.False(rows[0].getReward.isEnabled);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TheLoginRewardIsClaimedOnANewDayAndNotTwiceTheSameDay()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerData data = Town();
+            Fresh.Do("tap UIRoot/UITown/ButtonDailyBonus", "wait 1");
+            int gold = data.MainPlayer.gold;
+            Fresh.Do("tap UIRoot/UIPopup_dailybonus/loginreward_0/ButtonGet", "tap UIRoot/UIPopup_dailybonus/loginreward_0/ButtonGet");
+            Assert.Equal(gold + 500, data.MainPlayer.gold);
+            Fresh.Do("tap UIRoot/UIPopup_dailybonus/loginreward_1/ButtonGet");
+            Assert.Equal(0, data.GetItemCount(2));
+            Assert.Equal(new[] { 2, 0, 0, 0, 0, 0, 0 }, data.loginReward.ToArray());
+
+            // the next day
+            System.DateTime yesterday = System.DateTime.Now.AddDays(-1);
+            data.Year = yesterday.Year;
+            data.Month = yesterday.Month;
+            data.Day = yesterday.Day;
+            Fresh.Do("tap UIRoot/UIPopup_dailybonus/back", "tap UIRoot/UITown/ButtonDailyBonus");
+            Fresh.Do("tap UIRoot/UIPopup_dailybonus/loginreward_1/ButtonGet", "tap UIRoot/UIPopup_dailybonus/loginreward_1/ButtonGet");
+            Assert.Equal(1, data.GetItemCount(2));
+            Assert.Equal(2, data.DailyRewardCount);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+}
