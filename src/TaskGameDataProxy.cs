@@ -12,6 +12,13 @@ public class TaskGameDataProxy
 {
     public const int DAILY_MISSION_COUNT = 3;
 
+    /// <summary>
+    /// Friends invited and likes, as the social service last reported them (it posts
+    /// GotInviteCount and GotLikeCount).
+    /// </summary>
+    public int InviteCount;
+    public int LikeCount;
+
     public TaskGameDataProxy()
     {
     }
@@ -33,6 +40,29 @@ public class TaskGameDataProxy
             }
             return null;
         }
+    }
+
+    /// <summary>
+    /// The invite (firstId 200000) or like (300000) tasks, counted to the reported number.
+    /// </summary>
+    public List<TaskData> GetSocialTasks(int firstId, int count)
+    {
+        List<TaskData> tasks = new List<TaskData>();
+        for (int i = 0; i < ProxyManager.taskProxy.GetDataCount(); i++)
+        {
+            TaskTemplate template = ProxyManager.taskProxy.GetTemplateByIndex(i);
+            if (template.Id > firstId && template.Id < firstId + 100000)
+            {
+                TaskData data = new TaskData(template);
+                data.taskVal = count;
+                if (count >= data.taskTargetVal)
+                {
+                    data.status = TaskStatus.GOT;
+                }
+                tasks.Add(data);
+            }
+        }
+        return tasks;
     }
 
     /// <summary>

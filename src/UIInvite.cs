@@ -34,8 +34,17 @@ public class UIInvite : MonoBehaviour
         Init();
     }
 
+    /// <summary>
+    /// One row per invite task under the grid.
+    /// </summary>
     private void Init()
     {
+        for (int i = 0; i < ProxyManager.taskProxy.GetInviteTaskCount(); i++)
+        {
+            GameObject item = (GameObject)Instantiate(UIInviteItemObj, ItemParent);
+            Items.Add(item.GetComponent<UIFacebookItemBase>());
+        }
+        RefreshUI();
     }
 
     private void OnbtnInviteClick()
@@ -51,8 +60,16 @@ public class UIInvite : MonoBehaviour
         // Shows the activity text in a confirm popup with no callback.
         UIUtility.PopupConfirm(msg, null, false, 1.5f);
     }
+    /// <summary>
+    /// The rows show the invite tasks counted to the friends invited so far.
+    /// </summary>
     public void RefreshUI()
     {
+        List<TaskData> tasks = ProxyManager.taskGameDataProxy.GetSocialTasks(200000, ProxyManager.taskGameDataProxy.InviteCount);
+        for (int i = 0; i < Items.Count; i++)
+        {
+            Items[i].SetData(tasks[i]);
+        }
     }
 
     void OnDestroy()

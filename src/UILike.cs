@@ -34,8 +34,17 @@ public class UILike : MonoBehaviour
         Init();
     }
 
+    /// <summary>
+    /// One row per like task under the grid.
+    /// </summary>
     private void Init()
     {
+        for (int i = 0; i < ProxyManager.taskProxy.GetLikeTaskCount(); i++)
+        {
+            GameObject item = (GameObject)Instantiate(UILikeItemObj, ItemParent);
+            Items.Add(item.GetComponent<UIFacebookItemBase>());
+        }
+        RefreshUI();
     }
 
     private void OnbtnLikeClick()
@@ -49,8 +58,18 @@ public class UILike : MonoBehaviour
         UIUtility.PopupConfirm(msg, null, false, 1.5f);
     }
 
+    /// <summary>
+    /// The like count and the rows of the like tasks counted to it.
+    /// </summary>
     public void RefreshUI()
     {
+        int count = ProxyManager.taskGameDataProxy.LikeCount;
+        lab_likeCount.text = count.ToString();
+        List<TaskData> tasks = ProxyManager.taskGameDataProxy.GetSocialTasks(300000, count);
+        for (int i = 0; i < Items.Count; i++)
+        {
+            Items[i].SetData(tasks[i]);
+        }
     }
 
     void OnDestroy()

@@ -1,5 +1,7 @@
 // Stands in for NGUI's EventDelegate: a callback kept in a widget's event list (onClick, onChange, onFinished).
 using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
 
 [System.Serializable]
 public class EventDelegate
@@ -10,14 +12,26 @@ public class EventDelegate
 
 	EventDelegate() { }
 
+	// A prefab's delegate: a method of a component, called by name.
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
+
 	public EventDelegate(Callback call)
 	{
 		mCallback = call;
 	}
 
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		mTarget = target;
+		mMethodName = methodName;
+	}
+
 	public void Execute()
 	{
 		if (mCallback != null) mCallback();
+		else if (mTarget != null)
+			mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(mTarget, null);
 	}
 
 	// Adds the callback unless the list already holds it.

@@ -202,6 +202,10 @@ namespace UnityEngine
                 return list;
             }
             if (t == typeof(string) || t == typeof(object)) return v;
+            // <Class>.<method>: a method of the root's component, for a type built from one (an NGUI EventDelegate)
+            var call = t.GetConstructor(new[] { typeof(MonoBehaviour), typeof(string) });
+            if (call != null && v.Contains("."))
+                return call.Invoke(new object[] { Add(root, v.Substring(0, v.LastIndexOf('.'))), v.Substring(v.LastIndexOf('.') + 1) });
             if (t.IsEnum) return Enum.Parse(t, v, true);
             if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Vector4) || t == typeof(Color) || t == typeof(Rect) || t == typeof(Quaternion))
             {

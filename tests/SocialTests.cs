@@ -1,0 +1,69 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 23: mail and the social window.
+/// </summary>
+public class SocialTests
+{
+    [Fact]
+    public void TheMailPanelListsEachTabAndAnAttachmentGoesToTheBagOnce()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerData data = MissionTests.Town();
+            Fresh.Do("tap UIRoot/UITown/ButtonMail", "wait 1");
+            string shown = Fresh.Do("show");
+            Assert.Contains("MailFriendItem(Clone)/lbl_name: Mia", shown);
+            Assert.Contains("MailFriendItem(Clone)/lbl_btnMail: Send energy", shown);
+            Assert.DoesNotContain("Welcome gift", shown);
+
+            Fresh.Do("tap UIRoot/UIMail/tabSystem", "wait 1");
+            shown = Fresh.Do("show");
+            Assert.Contains("MailSystemItem(Clone)/lbl_name: Welcome gift", shown);
+            Assert.DoesNotContain("Mia", shown);
+
+            int gold = data.MainPlayer.gold;
+            Fresh.Do("tap UIRoot/UIMail/UIGrid/MailSystemItem(Clone)/btn_mail", "wait 1");
+            Assert.Contains("UIMailContentPanel/lbl_title: System mail", Fresh.Do("show"));
+            Fresh.Do("tap UIRoot/UIMailContentPanel/btn_confirm", "tap UIRoot/UIMailContentPanel/btn_confirm");
+            Assert.Equal(2, data.GetItemCount(3));
+            Assert.Equal(gold + 500, data.MainPlayer.gold);
+
+            // the mail read again from the box keeps no attachment
+            Fresh.Do("tap UIRoot/UIMailContentPanel/btn_close", "tap UIRoot/UIMail/btn_close", "tap UIRoot/UITown/ButtonMail");
+            Fresh.Do("tap UIRoot/UIMail/UIGrid/MailSystemItem(Clone)/btn_mail", "tap UIRoot/UIMailContentPanel/btn_confirm");
+            Assert.Equal(2, data.GetItemCount(3));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TheSocialPanelsShowTheirTasksAndGrantEachGiftBagOnce()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerData data = MissionTests.Town();
+            Fresh.Do("tap UIRoot/UITown/ButtonSocial", "wait 1");
+            string shown = Fresh.Do("show");
+            Assert.Contains("Grid/popup_facebook_invite_item(Clone)/lbl_description: Invite 5 friends", shown);
+            Assert.Contains("Grid/popup_facebook_like_item(Clone)/lbl_description: Get 50 likes", shown);
+            int gold = data.MainPlayer.gold;
+            Fresh.Do("tap UIRoot/UIFriend/invite/scrollView/Grid/popup_facebook_invite_item(Clone)/btn_GetReward");
+            Assert.Equal(gold, data.MainPlayer.gold);
+
+            // the social service reports one friend invited and the share done
+            ProxyManager.taskGameDataProxy.InviteCount = 1;
+            MessageDispatcher.PostMessage(RSMessageType.GotInviteCount);
+            ProxyManager.playerDataProxy.FacebookShare();
+            string[] taps = {
+                "tap UIRoot/UIFriend/invite/scrollView/Grid/popup_facebook_invite_item(Clone)/btn_GetReward",
+                "tap UIRoot/UIFriend/share/btn_GetReward" };
+            Fresh.Do(taps);
+            Fresh.Do(taps);
+            Assert.Equal(gold + 1000, data.MainPlayer.gold);
+            Assert.Contains("invite_item(Clone)/lbl_GetReward: Claimed", Fresh.Do("show"));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+}
