@@ -42,6 +42,14 @@ public class UINetConnecting : UIDialogBase
         _instance = null;
 
     }
+    /// <summary>
+    /// The timeout counts from each show.
+    /// </summary>
+    void OnEnable()
+    {
+        duration = 0.0f;
+    }
+
     // Use this for initialization
     void Start()
     {
@@ -88,7 +96,6 @@ public class UINetConnecting : UIDialogBase
                     UIPanelManager.Instance.CloseUI(UIName);
                     // Reset to 0 so the next show starts in the waiting state.
                     HttpNetManager.Instance.NetConnectingState = 0;
-                    duration = 0.0f;
 
                     if (HttpNetManager.Instance.NetConnectionFailed)
                     {

@@ -1,0 +1,80 @@
+using PBMessage;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 24: server replies handed to HttpNetManager.AddMsgType, and the connecting overlay.
+/// </summary>
+public class ServerTests
+{
+    static int discounts;
+
+    static void CountDiscount()
+    {
+        discounts++;
+    }
+
+    [Fact]
+    public void ARepliesCaseDoesWhatItSays()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerData data = MissionTests.Town();
+            HttpNetManager net = HttpNetManager.Instance;
+            int gold = data.MainPlayer.gold;
+            ProxyManager.playerDataProxy.AddCoinsByRedeemCode = 300;
+            net.AddMsgType(MsgType.RedeemCodeConfirm);
+            net.AddMsgType(MsgType.RedeemCodeConfirm);
+            Fresh.Do("wait 0.1");
+            Assert.Equal(gold + 300, data.MainPlayer.gold);
+            ProxyManager.playerDataProxy.AddCoinsByRedeemCode = 0;
+            net.AddMsgType(MsgType.RedeemCodeConfirm);
+            Fresh.Do("wait 0.1");
+            Assert.Equal(gold + 300, data.MainPlayer.gold);
+            Assert.Contains("This code is not valid.", Fresh.Do("show"));
+
+            MessageDispatcher.AddObserver(CountDiscount, RSMessageType.UpdateDiscount);
+            net.AddMsgType(MsgType.RequestShopDiscount);
+            Fresh.Do("wait 0.1");
+            Assert.Equal(1, discounts);
+
+            // a trial VIP's info reply grants its daily reward
+            ProxyManager.playerDataProxy.TrailVIP();
+            net.AddMsgType(MsgType.RequestVIPInfo);
+            Fresh.Do("wait 0.1");
+            Assert.True(data.VipDailyReward);
+            Assert.False(ProxyManager.playerDataProxy.ActiviteTripVIP);
+
+            // data sync builds the tables and proxies anew over the same save
+            TaskDataProxy tasks = ProxyManager.taskProxy;
+            net.AddMsgType(MsgType.GameDataSyncConfirm);
+            Fresh.Do("wait 0.1");
+            Assert.NotSame(tasks, ProxyManager.taskProxy);
+            Assert.Same(data.MainPlayer, ProxyManager.playerDataProxy.mPlayer);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TheConnectingOverlayClosesOnSuccessAndTimesOutFromEachShow()
+    {
+        Fresh.Run(() =>
+        {
+            MissionTests.Town();
+            Utility.ShowConnectionForAdPrepare();
+            Fresh.Do("wait 5");
+            Assert.Contains("UINetConnecting/LabelLoading: Connecting", Fresh.Do("show"));
+            HttpNetManager.Instance.NetConnectingState = 1;
+            Fresh.Do("wait 0.1");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UINetConnecting.UIName));
+
+            Utility.ShowConnectionForAdPrepare();
+            Fresh.Do("wait 5");
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UINetConnecting.UIName));
+            Fresh.Do("wait 4");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UINetConnecting.UIName));
+            Assert.Contains("Connection failed.", Fresh.Do("show"));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+}
