@@ -17,6 +17,18 @@ public class MissionTests
         return data;
     }
 
+    /// <summary>
+    /// The save dated yesterday, and the login reward panel opened again.
+    /// </summary>
+    static void NextDay(PlayerData data)
+    {
+        System.DateTime yesterday = System.DateTime.Now.AddDays(-1);
+        data.Year = yesterday.Year;
+        data.Month = yesterday.Month;
+        data.Day = yesterday.Day;
+        Fresh.Do("tap UIRoot/UIPopup_dailybonus/back", "tap UIRoot/UITown/ButtonDailyBonus");
+    }
+
     [Fact]
     public void DailyMissionsShowRefreshAndPayOutOnceWhenAllAreFinished()
     {
@@ -84,15 +96,17 @@ public class MissionTests
             Assert.Equal(0, data.GetItemCount(2));
             Assert.Equal(new[] { 2, 0, 0, 0, 0, 0, 0 }, data.loginReward.ToArray());
 
-            // the next day
-            System.DateTime yesterday = System.DateTime.Now.AddDays(-1);
-            data.Year = yesterday.Year;
-            data.Month = yesterday.Month;
-            data.Day = yesterday.Day;
-            Fresh.Do("tap UIRoot/UIPopup_dailybonus/back", "tap UIRoot/UITown/ButtonDailyBonus");
+            NextDay(data);
             Fresh.Do("tap UIRoot/UIPopup_dailybonus/loginreward_1/ButtonGet", "tap UIRoot/UIPopup_dailybonus/loginreward_1/ButtonGet");
             Assert.Equal(1, data.GetItemCount(2));
-            Assert.Equal(2, data.DailyRewardCount);
+
+            // three days claimed pay the accumulated 10000 gold once
+            NextDay(data);
+            Fresh.Do("tap UIRoot/UIPopup_dailybonus/loginreward_2/ButtonGet");
+            gold = data.MainPlayer.gold;
+            Fresh.Do("tap UIRoot/UIPopup_dailybonus/ButtonReward", "tap UIRoot/UIPopup_dailybonus/ButtonReward");
+            Assert.Equal(gold + 10000, data.MainPlayer.gold);
+            Assert.Equal(0, data.DailyRewardCount);
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
