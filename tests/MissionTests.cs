@@ -18,14 +18,19 @@ public class MissionTests
     }
 
     /// <summary>
-    /// The save dated yesterday, and the login reward panel opened again.
+    /// The save dated yesterday.
     /// </summary>
-    static void NextDay(PlayerData data)
+    static void Yesterday(PlayerData data)
     {
         System.DateTime yesterday = System.DateTime.Now.AddDays(-1);
         data.Year = yesterday.Year;
         data.Month = yesterday.Month;
         data.Day = yesterday.Day;
+    }
+
+    static void NextDay(PlayerData data)
+    {
+        Yesterday(data);
         Fresh.Do("tap UIRoot/UIPopup_dailybonus/back", "tap UIRoot/UITown/ButtonDailyBonus");
     }
 
@@ -108,6 +113,69 @@ public class MissionTests
             Assert.Equal(gold + 10000, data.MainPlayer.gold);
             Assert.Equal(0, data.DailyRewardCount);
             Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void MissionRefreshIsRefusedWhenThePoolRunsOutAndANewDayDealsAgain()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerData data = Town();
+            int[] shown = data.tasks.ConvertAll(t => t.taskId).ToArray();
+            foreach (TaskData pooled in data.DailyTaskDataList.FindAll(t => System.Array.IndexOf(shown, t.taskId) < 0))
+            {
+                pooled.Finish();
+            }
+            Fresh.Do("tap UIRoot/UITown/ButtonDailyMission", "tap UIRoot/UIPopup_daily_mission/ButtonAd", "wait 1");
+            Assert.Contains("No more missions to refresh today.", Fresh.Do("show"));
+            Assert.Equal(shown, data.tasks.ConvertAll(t => t.taskId).ToArray());
+
+            foreach (TaskData task in data.tasks)
+            {
+                task.Finish();
+            }
+            Fresh.Do("tap UIRoot/UIPopup_daily_mission/back", "tap UIRoot/UITown/ButtonDailyMission");
+            Fresh.Do("tap UIRoot/UIPopup_daily_mission/ButtonReward");
+            Assert.Equal(1, PlayerPrefs.GetInt(GameDefine.PREFS_KEY_MISSION_REWARD));
+            Yesterday(data);
+            Assert.True(ProxyManager.playerDataProxy.CheckStartLoginReward());
+            Assert.Equal(0, data.GetCompletedDailyTaskCount());
+            Assert.True(data.tasks.TrueForAll(t => !t.IsFinished()));
+            Assert.Equal(0, PlayerPrefs.GetInt(GameDefine.PREFS_KEY_MISSION_REWARD));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void GameEventsCountTowardTheirTasksByKindAndParam()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerData data = Town();
+            TaskGameDataProxy proxy = ProxyManager.taskGameDataProxy;
+            TaskData best = new TaskData { taskId = data.tasks[0].taskId, subType = (int)Task_SubType.ScoreCount, taskTargetVal = 3000 };
+            TaskData sum = new TaskData { taskId = data.tasks[1].taskId, subType = (int)Task_SubType.PerfectCount, taskTargetVal = 10 };
+            TaskData tied = new TaskData { taskId = data.tasks[2].taskId, subType = (int)Task_SubType.Cottage, param = 1005, taskTargetVal = 1 };
+            data.tasks[0] = best;
+            data.tasks[1] = sum;
+            data.tasks[2] = tied;
+
+            proxy.TaskDataRefresh(Task_SubType.ScoreCount, 2000, true);
+            proxy.TaskDataRefresh(Task_SubType.ScoreCount, 1500, true);
+            proxy.TaskDataRefresh(Task_SubType.PerfectCount, 6);
+            proxy.TaskDataRefresh(Task_SubType.Cottage, 1, true, 1001);
+            Assert.Equal(new[] { 2000, 6, 0 }, new[] { best.taskVal, sum.taskVal, tied.taskVal });
+            Assert.Equal(0, data.GetCompletedDailyTaskCount());
+
+            proxy.TaskDataRefresh(Task_SubType.PerfectCount, 6);
+            proxy.TaskDataRefresh(Task_SubType.Cottage, 1, true, 1005);
+            proxy.TaskDataRefresh(Task_SubType.PerfectCount, 6);
+            Assert.Equal(12, sum.taskVal);
+            Assert.Equal(TaskStatus.GOT, sum.status);
+            Assert.Equal(TaskStatus.GOT, tied.status);
+            Assert.Equal(2, data.GetCompletedDailyTaskCount());
+            Assert.Equal(18, proxy.GetAchievements().Find(a => a.subType == (int)Task_SubType.PerfectCount).taskVal);
         });
     }
 }
