@@ -178,4 +178,22 @@ public class MissionTests
             Assert.Equal(18, proxy.GetAchievements().Find(a => a.subType == (int)Task_SubType.PerfectCount).taskVal);
         });
     }
+
+    [Fact]
+    public void EveryFifthLossOfALevelOffersTheLevelGiftBag()
+    {
+        Fresh.Run(() =>
+        {
+            Town();
+            GiftBagManager gifts = GiftBagManager.Instance;
+            for (int i = 0; i < 4; i++)
+            {
+                gifts.SaveLevelDieCount(1001);
+            }
+            gifts.SaveLevelDieCount(1002);
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIBuyGiftBag.UIName));
+            gifts.SaveLevelDieCount(1001);
+            Assert.Contains("UIBuyGiftBag/lbl_discount: 30% OFF", Fresh.Do("show"));
+        });
+    }
 }
