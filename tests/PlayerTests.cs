@@ -1,0 +1,183 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 20, 21 and 22: energy, VIP, heroes. Energy and trials keep the device clock, so time
+/// passing is a saved clock moved back.
+/// </summary>
+public class PlayerTests
+{
+    static PlayerData Data
+    {
+        get { return PlayerDataPrefs.GetSingleton().GetPlayerData(); }
+    }
+
+    [Fact]
+    public void SpentEnergyComesBackWithTimeAlsoAfterARestart()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            // A level's cost (the brief charges none: the first commit sets it to 0).
+            ProxyManager.playerDataProxy.PowerChange(2);
+            Fresh.Do("wait 1");
+            Assert.Contains("UITitle/LabelPower: 3/5", Fresh.Do("show"));
+
+            Data.ConsumeEnergyTime -= ProxyManager.dataConfigDataProxy.PowerReveal;
+            Fresh.Do("wait 1");
+            Assert.Contains("UITitle/LabelPower: 4/5", Fresh.Do("show"));
+
+            // One more point's time passes while the game is closed.
+            Data.ConsumeEnergyTime -= ProxyManager.dataConfigDataProxy.PowerReveal;
+            Utility.SaveData();
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Assert.Contains("UITitle/LabelPower: 5/5", Fresh.Do("show"));
+            Assert.Equal(0, Data.ConsumeEnergyTime);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    /// <summary>
+    /// Level 1-1 won by the battle's auto-play, from the town and back; returns the gold it gave.
+    /// </summary>
+    static int WinFirstLevel()
+    {
+        int gold = Data.MainPlayer.gold;
+        Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 2",
+            "tap UIRoot/UIMap/mStages_1/mCottages_0", "wait 2", "tap UIRoot/UITarget_plot/enter", "wait 6");
+        BattleController.GetSingleton().HandOfGod = true;
+        Fresh.Do("wait 45", "tap UIRoot/UISettlement/btn_back", "wait 5", "tap UIRoot/UIMap/mBack", "wait 1");
+        return Data.MainPlayer.gold - gold;
+    }
+
+    /// <summary>
+    /// The shop's first hero (201) bought with gold.
+    /// </summary>
+    static string BuyHero()
+    {
+        return Fresh.Do("tap UIRoot/UITown/ButtonShop", "wait 1", "tap UIRoot/UIShop/mToggleItems_0", "wait 1",
+            "tap UIRoot/UIShop/mShopItems_0/Grid/1/buttonBuy", "wait 1", "show",
+            "tap UIRoot/UIShopPOP/btnBuy", "wait 1", "tap UIRoot/UISecondConfirm/btnConfirm", "wait 1");
+    }
+
+    [Fact]
+    public void DiamondVipWinsMoreGoldAndPaysLessAsTheConfigSays()
+    {
+        Fresh.Run(() =>
+        {
+            SettlementTests.StartInTown();
+            int won = WinFirstLevel();
+            // The subscription confirmed by the store.
+            ProxyManager.playerDataProxy.ActiviteVIPSubscription(2);
+            Assert.Contains("UITitle/LabelPower: 10/10", Fresh.Do("show"));
+            Assert.Equal(won * 120 / 100, WinFirstLevel());
+
+            ProxyManager.playerDataProxy.GoldChange(Data.MainPlayer.gold - 3000);
+            Assert.Contains("UIShopPOP/LabelPriceGold: 2400", BuyHero());
+            Assert.True(ProxyManager.heroGameDataProxy.Exist(201));
+            Assert.Equal(600, Data.MainPlayer.gold);
+
+            // A gold VIP has the first rows of the config.
+            ProxyManager.playerDataProxy.ActiviteVIPSubscription(1);
+            Assert.Equal(90, ProxyManager.playerDataProxy.GetVipDiscount());
+            Assert.Equal(10, ProxyManager.playerDataProxy.GetVIPGoldAdded());
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TheDiamondVipRewardIsPaidOnceADay()
+    {
+        Fresh.Run(() =>
+        {
+            SettlementTests.StartInTown();
+            ProxyManager.playerDataProxy.ActiviteVIPSubscription(2);
+            Fresh.Do("wait 1", "tap UIRoot/UIVIPReward/ButtonGet", "wait 1");
+            Assert.Contains("UITitle/LabelGold: 2000", Fresh.Do("show"));
+            Assert.Equal(1, Data.GetItemCount((int)ITEM_TYPE.ENERGY));
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Assert.DoesNotContain("[UIVIPReward]", Fresh.Do("show"));
+            // The next day.
+            Data.Day--;
+            Utility.SaveData();
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UIVIPReward/ButtonGet", "wait 1");
+            Assert.Equal(4000, Data.MainPlayer.gold);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    static string ConfirmNewHero()
+    {
+        return Fresh.Do("wait 1", "tap UIRoot/UIHeroConfirm/ButtonComfirm", "wait 1", "tap UIRoot/UIText_popup/btnConfirm", "wait 1");
+    }
+
+    [Fact]
+    public void ANewHeroBecomesMainAndADuplicateRefundsAThirdOfItsPrice()
+    {
+        Fresh.Run(() =>
+        {
+            SettlementTests.StartInTown();
+            ProxyManager.playerDataProxy.GoldChange(-3000);
+            BuyHero();
+            ConfirmNewHero();
+            Assert.Equal(201, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
+            Assert.Equal(0, Data.heroes.Find(x => x.templateid == 101).status);
+
+            // A wheel of hero 301 in every slot: the second spin refunds a third of its price.
+            for (int i = 0; i < 2; i++)
+            {
+                PlayerPrefs.SetString("rouletteData", "1,1,1,1,1,1,1,1");
+                Fresh.Do("tap UIRoot/UITown/ButtonFreeCoin", "wait 1", "tap UIRoot/UIPopup_advertisement/ButtonPlay", "wait 10",
+                    "tap UIRoot/UIPopup_advertisement/ObjBack", "wait 1");
+            }
+            Assert.Contains("You already own this hero", Fresh.Do("show"));
+            Assert.Equal(8000 / 3, Data.MainPlayer.gold);
+            Assert.Equal(new[] { 101, 201, 301 }, Data.heroes.ConvertAll(x => x.templateid));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void ATrialHeroFromTheAltarEndsAtItsExpiry()
+    {
+        Fresh.Run(() =>
+        {
+            SettlementTests.StartInTown();
+            // Nothing in the town opens the altar.
+            UIPanelManager.Instance.OpenUI(UIHeroAltar.UIName);
+            Fresh.Do("wait 1", "tap UIRoot/UIHeroAltar/ShopItemFreeAd");
+            ConfirmNewHero();
+            HeroData trial = ProxyManager.heroGameDataProxy.GetMainHero();
+            Assert.Equal(401, trial.templateid);
+            Assert.Equal(1, trial.Trail);
+            Assert.InRange(Data.TrailHeroDuration - Utility.GetCurrentLocalTime(), 1790, 1800);
+
+            // Restarted before the expiry: the trial goes on.
+            Utility.SaveData();
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Assert.Equal(401, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
+            Data.TrailHeroDuration = Utility.GetCurrentLocalTime();
+            Utility.SaveData();
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Assert.Null(ProxyManager.heroGameDataProxy.SearchHero(401));
+            Assert.Equal(101, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
+            Assert.False(Data.TrailHero);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+}
