@@ -50,6 +50,12 @@ public class OperateManager
         if (data != null)
         {
             mHero.SetHeroInfor(data);
+            // The brief's invincibility ad lasts the one level it was watched for.
+            if (UIBattleEnterPop.UseInviciable)
+            {
+                mHero.AddTalentWithLifeAdd();
+                UIBattleEnterPop.UseInviciable = false;
+            }
         }
 
         Transform start = GetStartPoint();

@@ -203,6 +203,22 @@ public class BattleTests
     }
 
     [Fact]
+    public void TheBriefsInvincibilityAdSparesTheHeroForOneLevel()
+    {
+        Fresh.Run(() =>
+        {
+            SettlementTests.StartInTown();
+            Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 2",
+                "tap UIRoot/UIMap/mStages_1/mCottages_0", "wait 2", "tap UIRoot/UITarget_plot/ButtonAd", "wait 1",
+                "tap UIRoot/UITarget_plot/enter", "wait 1");
+            Pass();
+            Assert.Equal(5, Hero().mActorInfor.mHp);
+            Assert.False(UIBattleEnterPop.UseInviciable);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
     public void ReviveByGoldNeedsTheGoldAndByItemNeedsTheItem()
     {
         Fresh.Run(() =>
