@@ -63,7 +63,8 @@ public class BagDataProxy
             }
             else if (template != null)
             {
-                UIUtility.ShowItemConfirm(TEXT_DEFINES.ID.describe_04, template.Icon, count);
+                UIUtility.ShowItemConfirm(TEXT_DEFINES.ID.describe_04, template.Icon, count,
+                    Utility.GetString((TEXT_DEFINES.ID)int.Parse(template.Name)));
             }
         }
 

@@ -56,14 +56,14 @@ public static class UIUtility
     /// <summary>
     /// Shows what was received: "COIN" with the amount in the text index, or an item icon.
     /// </summary>
-    public static void ShowItemConfirm(TEXT_DEFINES.ID index, string spriteName, int count)
+    public static void ShowItemConfirm(TEXT_DEFINES.ID index, string spriteName, int count, string itemName = "")
     {
         UIConfirm confirm = OpenPanel(UIConfirm.UIItemName) as UIConfirm;
         if (confirm == null)
         {
             return;
         }
-        confirm.UpdateItem(index, spriteName, string.Empty, count);
+        confirm.UpdateItem(index, spriteName, itemName, count);
     }
 
     /// <summary>

@@ -23,6 +23,9 @@ public class DialogTests
             Assert.Contains("UIItemConfirm/desc: You got 500 gold!", Fresh.Do("show"));
             Fresh.Do("tap UIRoot/UIItemConfirm/btnOk", "wait 1");
             Assert.False(UIPanelManager.Instance.IsUIOpened(UIConfirm.UIItemName));
+            ProxyManager.bagDataProxy.AddItemByReward(4, 1);
+            Assert.Contains("UIItemConfirm/desc: You got Gold Magnet!", Fresh.Do("wait 1", "show"));
+            Fresh.Do("tap UIRoot/UIItemConfirm/btnOk", "wait 1");
 
             Assert.True(Utility.PopUpRateUs());
             Fresh.Do("wait 1");
