@@ -158,6 +158,10 @@ public class ShopGameDataProxy
                 {
                     break;
                 }
+                if (template.Itemsid == (int)GiftBagType.Newcommer)
+                {
+                    ProxyManager.playerDataProxy.GotNewcommerGiftBag();
+                }
                 if (gift.coinCount > 0)
                 {
                     ProxyManager.playerDataProxy.AddGoldByCurrency(gift.coinCount);

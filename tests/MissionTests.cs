@@ -180,6 +180,25 @@ public class MissionTests
     }
 
     [Fact]
+    public void TheNewcomerGiftBagIsOfferedUntilItIsBought()
+    {
+        Fresh.Run(() =>
+        {
+            Town();
+            GiftBagManager.Instance.ShowGiftBagPanel(GiftBagType.Newcommer, null);
+            Fresh.Do("tap UIRoot/UIBuyGiftBag/BuyBtn", "wait 1");
+            Assert.False(ProxyManager.playerDataProxy.IsGotNewcommerGiftBag());
+            Stores.StandInStore.ApproveNext(ProxyManager.shopDataProxy.GetTemplateById(401).ProductIdentifier.ToLower());
+            Fresh.Do("tap UIRoot/UIBuyGiftBag/BuyBtn", "wait 1");
+            Assert.True(ProxyManager.playerDataProxy.IsGotNewcommerGiftBag());
+            UIPanelManager.Instance.CloseUI(UIBuyGiftBag.UIName);
+            GiftBagManager.Instance.ShowGiftBagPanel(GiftBagType.Newcommer, null);
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIBuyGiftBag.UIName));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
     public void EveryFifthLossOfALevelOffersTheLevelGiftBag()
     {
         Fresh.Run(() =>
