@@ -164,16 +164,6 @@ public class Actor : MonoBehaviour
         mFlag |= flag;
     }
 
-    public void ClearFlag(ActorFlag flag)
-    {
-        mFlag &= ~flag;
-    }
-
-    public bool HasFlag(ActorFlag flag)
-    {
-        return (mFlag & flag) != 0;
-    }
-
     public void SetTimeScale(float scale)
     {
         mAnimation.SetTimeScale(scale);

@@ -30,7 +30,6 @@ public class ActorAnimation : MonoBehaviour
     private string mDefaultAnimation;
     private CONTINUOUS_ACTION mContinuousAction = CONTINUOUS_ACTION.WALK;
     private bool mOver = true;
-    private bool mPaused = false;
 
     void Awake()
     {
@@ -67,11 +66,6 @@ public class ActorAnimation : MonoBehaviour
     public SkeletonAnimation Skeleton
     {
         get { Init(); return mSkeleton; }
-    }
-
-    public string CurrentAnimation
-    {
-        get { return mCurrent == null ? null : mCurrent.Animation.Name; }
     }
 
     /// <summary>
@@ -161,11 +155,6 @@ public class ActorAnimation : MonoBehaviour
         return mOver;
     }
 
-    public bool IsPlaying(string aniName)
-    {
-        return mCurrent != null && mCurrent.Animation.Name == aniName && !mOver;
-    }
-
     public void SetTimeScale(float scale)
     {
         Skeleton.timeScale = scale;
@@ -178,19 +167,12 @@ public class ActorAnimation : MonoBehaviour
 
     public void Pause()
     {
-        mPaused = true;
         Skeleton.AnimationState.TimeScale = 0;
     }
 
     public void Resume()
     {
-        mPaused = false;
         Skeleton.AnimationState.TimeScale = 1;
-    }
-
-    public bool IsPaused()
-    {
-        return mPaused;
     }
 
     public void SetAlpha(float alpha)

@@ -20,11 +20,6 @@ public enum ActorType
     None,
     Hero,
     Soldier,
-    Monster,
-    Boss,
-    Pet,
-    TD,
-    Effect,
 }
 
 [System.Flags]

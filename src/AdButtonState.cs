@@ -6,7 +6,6 @@ using UnityEngine;
 public class AdButtonState : MonoBehaviour
 {
     public UIButton mButton;
-    public bool IsEnable = true;
 
     void Awake()
     {
@@ -28,7 +27,6 @@ public class AdButtonState : MonoBehaviour
 
     private void SetState(bool enable)
     {
-        IsEnable = enable;
         if (mButton != null)
         {
             mButton.isEnabled = enable;

@@ -146,17 +146,6 @@ public class BagDataProxy
     }
 
     /// <summary>
-    /// The boost item chosen for a slot of the brief (slots 0..2); -1 empties the slot.
-    /// </summary>
-    public void SetDelayUse(int slot, int itemId)
-    {
-        if (slot >= 0 && slot < mDelayUse.Length)
-        {
-            mDelayUse[slot] = itemId;
-        }
-    }
-
-    /// <summary>
     /// When the level loads: the chosen items still in the bag are taken and take effect.
     /// </summary>
     public void ProcessDelayUse()

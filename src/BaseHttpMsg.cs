@@ -4,10 +4,6 @@
 /// </summary>
 public class BaseHttpMsg
 {
-    public BaseHttpMsg()
-    {
-    }
-
     public virtual void Destroy()
     {
     }

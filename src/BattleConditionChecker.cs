@@ -23,11 +23,6 @@ public class BattleConditionChecker
         }
     }
 
-    public List<int> GetTasks()
-    {
-        return mTasks;
-    }
-
     public void CheckCondition()
     {
         CottageData cottage = ProxyManager.cottageGameDataProxy.GetCottageData(BattleManager.DifficultyMode);

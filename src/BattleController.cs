@@ -36,11 +36,6 @@ public class BattleController : UIPanelBase
         return _instance;
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     new void Awake()
     {
         base.Awake();

@@ -24,7 +24,6 @@ public class BeatManager : MonoBehaviour
     private float mBeatTime = 0;
     private int mNextBeat = 0;
     private bool mBeatOn = false;
-    private bool mMarkerEvent = false;
     private SectionBeat mSection;
 
     public static BeatManager GetSingleton()
@@ -104,7 +103,6 @@ public class BeatManager : MonoBehaviour
     /// </summary>
     public void RegisterMarkerEvent()
     {
-        mMarkerEvent = true;
         ResetCounter();
     }
 

@@ -42,11 +42,6 @@ public class CameraManager : MonoBehaviour
         return _instance;
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     void Awake()
     {
         _instance = this;

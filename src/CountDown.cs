@@ -19,11 +19,6 @@ public class CountDown : MonoBehaviour
     private int mShown;
     private bool mSelfUpdate = false;
 
-    public float TimeLeft
-    {
-        get { return StopUpdate ? 0 : mTimeLeft; }
-    }
-
     public void SetCallBackDelegate(Action begin, Action end)
     {
         mBegin = begin;

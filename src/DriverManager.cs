@@ -37,11 +37,6 @@ public class DriverManager : MonoBehaviour
     /// </summary>
     public CountDown CountDown;
 
-    /// <summary>
-    /// The last screenshot taken for sharing.
-    /// </summary>
-    public Texture2D DisplayPanelScreenShot;
-
     public static DriverManager GetSingleton()
     {
         return _instance;
@@ -158,7 +153,6 @@ public class DriverManager : MonoBehaviour
         Texture2D texture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
         texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         texture.Apply();
-        DisplayPanelScreenShot = texture;
 
         if (UICapture.IsInitialized())
         {

@@ -105,23 +105,6 @@ public class EffectManager : MonoBehaviour
         hero.StartIceFreeze();
     }
 
-    /// <summary>
-    /// The scene's weather (GameDefine.SCENE_EFFECT: sand, water, snow ...).
-    /// </summary>
-    public void PlayScenseEffect(int index)
-    {
-        StopScenseEffect();
-        if (index < 0 || index >= GameDefine.SCENE_EFFECT.Length)
-        {
-            return;
-        }
-        GameObject prefab = Resources.Load<GameObject>("Effect/" + GameDefine.SCENE_EFFECT[index]);
-        if (prefab != null)
-        {
-            mScenseEffect = (GameObject)Instantiate(prefab);
-        }
-    }
-
     public void StopScenseEffect()
     {
         if (mScenseEffect != null)

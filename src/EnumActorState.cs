@@ -29,7 +29,6 @@ public enum EnumActorState
 public enum EnumActorSubState
 {
     None,
-    Skill,
 }
 
 /// <summary>

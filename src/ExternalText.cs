@@ -13,7 +13,6 @@ public class ExternalText
     public const string TEXT_PATH = "Text/";
 
     // LanguageManager.GetLanguageIndex values
-    public const int LANGUAGE_CHINESE = 0;
     public const int LANGUAGE_ENGLISH = 1;
 
     private static readonly string[] LanguageNames = { "Chinese", "English", "ChineseTraditional", "Indonesian", "Thai", "Korean" };

@@ -4,5 +4,4 @@
 public enum MapState
 {
     Overview,
-    StageOpen,
 }

@@ -10,7 +10,6 @@ public class Monster : Actor
 {
     public BeatType BeatType = BeatType.Attack;
     public MonsterTemplate mTemplate;
-    public BeatInfor mBeat;
     public float HitTime;
     public bool IsBoss = false;
     public float RunAwaySpeed = 30f;
@@ -23,15 +22,9 @@ public class Monster : Actor
         mAICommponent.mSkillInfors = new List<SkillInfor>();
     }
 
-    public override ActorType mActorType
-    {
-        get { return IsBoss ? ActorType.Boss : ActorType.Monster; }
-    }
-
     public void Init(MonsterTemplate template, BeatInfor beat, float hitTime)
     {
         mTemplate = template;
-        mBeat = beat;
         HitTime = hitTime;
         BeatType = beat.Type;
         if (template != null)

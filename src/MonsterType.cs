@@ -1,6 +1,4 @@
 public enum MonsterType
 {
     Normal,
-    Elite,
-    Boss,
 }

@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Pet : Actor
 {
-    public override ActorType mActorType
-    {
-        get { return ActorType.Pet; }
-    }
-
     void Start()
     {
         mAnimation.SetDefaultAnimation(mAnimation.DefaultLayerAnim[0], true);

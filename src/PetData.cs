@@ -17,12 +17,4 @@ public class PetData
     {
         this.templateid = templateid;
     }
-
-    public PetTemplate Template
-    {
-        get
-        {
-            return ProxyManager.petDataProxy.GetTemplateById(templateid);
-        }
-    }
 }

@@ -8,11 +8,6 @@ public class Reminder : Actor
 {
     public string AttackAnim = "def_0";
 
-    public override ActorType mActorType
-    {
-        get { return ActorType.Effect; }
-    }
-
     public override bool SetState(EnumActorState _state, EnumActorSubState _subState = EnumActorSubState.None, bool forceSet = false, params object[] param)
     {
         base.SetState(_state, _subState, forceSet, param);

@@ -17,7 +17,6 @@ public class ScenseManager : MonoBehaviour
     public Transform mHeroStartPoint;
     public string mMask = string.Empty;
     public MapInfor mMapInfor;
-    public string mScenseName = string.Empty;
     public int CurrentMap = 0;
 
     /// <summary>
@@ -82,7 +81,6 @@ public class ScenseManager : MonoBehaviour
     private IEnumerator LoadMap(string scenseName, float heroX)
     {
         Reset();
-        mScenseName = scenseName;
 
         GameObject prefab = string.IsNullOrEmpty(scenseName) ? null : Resources.Load<GameObject>(MapFolder + scenseName);
         if (prefab != null)
@@ -146,7 +144,6 @@ public class ScenseManager : MonoBehaviour
         mHeroStartPoint = null;
         mMapInfor = null;
         mMask = string.Empty;
-        mScenseName = string.Empty;
         CurrentMap = 0;
         mDistanceCount = false;
         Distance = 0;

@@ -8,11 +8,6 @@ public class SimpleEffect : Actor
 {
     public bool HideOnOver = false;
 
-    public override ActorType mActorType
-    {
-        get { return ActorType.Effect; }
-    }
-
     public void SetScale(float scale)
     {
         transform.localScale = new Vector3(scale, scale, 1);

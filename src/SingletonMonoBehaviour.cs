@@ -22,11 +22,6 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : SingletonMonoBe
         }
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     protected void Awake()
     {
         _instance = (T)this;

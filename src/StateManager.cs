@@ -23,11 +23,6 @@ public class StateManager
         return _instance;
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     public StateManager()
     {
         AddState(new StateLogo());

@@ -8,17 +8,10 @@ using UNetPkg;
 public class TDActor : Actor
 {
     public Vector3 Offset;
-    public TowerDefenceTemplate mTemplate;
     public string CheerAnim = "cheer";
-
-    public override ActorType mActorType
-    {
-        get { return ActorType.TD; }
-    }
 
     public void Init(TowerDefenceTemplate template)
     {
-        mTemplate = template;
         mActorInfor.mHp = template.hp;
         mActorInfor.OriginalHp = template.hp;
         string[] values = (template.offset ?? "0,0").Split(',');

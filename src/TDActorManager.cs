@@ -78,7 +78,6 @@ public class TDActorManager : MonoBehaviour
         {
             mActors[i].transform.position = start + mActors[i].Offset;
         }
-        TDStory.StoryComplete = false;
     }
 
     public void ShowTDActors()

@@ -3,14 +3,11 @@
 /// </summary>
 public class TDStory
 {
-    public bool StoryComplete = false;
-
     /// <summary>
     /// The hero reached its post: the TD actors come out.
     /// </summary>
     public void TDActorStoryComplete()
     {
-        StoryComplete = true;
         if (TDActorManager.IsInitialized())
         {
             TDActorManager.GetSingleton().ShowTDActors();

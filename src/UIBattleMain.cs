@@ -26,7 +26,6 @@ public class UIBattleMain : UIPanelBase
     public GameObject beatPoint;
     public UISprite talentSprite;
 
-
     public override string GetUIName()
     {
         return UIName;
@@ -40,11 +39,6 @@ public class UIBattleMain : UIPanelBase
     public static UIBattleMain GetSingleton()
     {
         return _instance;
-    }
-
-    public static bool IsInitialized()
-    {
-        return _instance != null;
     }
 
     new void Awake()

@@ -29,11 +29,6 @@ public class UIClapperBoard : UIPanelBase
         return _instance;
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     new void Awake()
     {
         base.Awake();

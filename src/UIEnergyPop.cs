@@ -14,11 +14,6 @@ public class UIEnergyPop : UIPanelBase
         return _instance;
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     public override string GetUIName()
     {
         return UIName;

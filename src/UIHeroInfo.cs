@@ -10,9 +10,6 @@ public class UIHeroInfo : MonoBehaviour
     public UISprite SpriteIcon;
     public UILabel LabelStar;
 
-    [HideInInspector]
-    public int HeroId;
-
     /// <summary>
     /// An id without template leaves the widgets as they were.
     /// </summary>
@@ -27,7 +24,6 @@ public class UIHeroInfo : MonoBehaviour
 
     public void InitByTemplate(UNetPkg.HeroTemplate template)
     {
-        HeroId = template.Type;
         LabelName.text = Utility.GetString((TEXT_DEFINES.ID)int.Parse(template.Name));
         SpriteIcon.spriteName = template.Icon;
         LabelStar.text = template.Star.ToString();

@@ -31,11 +31,6 @@ public class UIItemInfo : UIPanelBase
         return _instance;
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     void Awake()
     {
         base.Awake();

@@ -14,16 +14,10 @@ public abstract class UIPanelBase : MonoBehaviour
     public List<UITweener> OpenAnims = new List<UITweener>();
 
     private UIPanelState mState = UIPanelState.Closed;
-    private bool mHasFocus = false;
 
     public UIPanelState State
     {
         get { return mState; }
-    }
-
-    public bool HasFocus
-    {
-        get { return mHasFocus; }
     }
 
     /// <summary>
@@ -55,7 +49,6 @@ public abstract class UIPanelBase : MonoBehaviour
     /// </summary>
     public virtual void OnFocusStateChange(bool gotFocus, UIPanelBase ui)
     {
-        mHasFocus = gotFocus;
     }
 
     protected virtual void OnPlayOpenAnimBegine()
@@ -103,7 +96,6 @@ public abstract class UIPanelBase : MonoBehaviour
     internal void SetClosed()
     {
         mState = UIPanelState.Closed;
-        mHasFocus = false;
     }
 
     private IEnumerator WaitOpenAnims()

@@ -8,8 +8,6 @@ public class UIPause : UIPanelBase
 {
     public const string UIName = "UIPause";
 
-    private static UIPause _instance;
-
     public UIButton ButtonResume;
     public UIButton ButtonRestart;
     public UIButton ButtonQuit;
@@ -26,15 +24,9 @@ public class UIPause : UIPanelBase
         get { return false; }
     }
 
-    public static UIPause GetSingleton()
-    {
-        return _instance;
-    }
-
     new void Awake()
     {
         base.Awake();
-        _instance = this;
         EventDelegate.Add(ButtonResume.onClick, OnClickResume);
         EventDelegate.Add(ButtonRestart.onClick, OnClickRestart);
         EventDelegate.Add(ButtonQuit.onClick, OnClickQuit);
@@ -43,10 +35,6 @@ public class UIPause : UIPanelBase
 
     void OnDestroy()
     {
-        if (_instance == this)
-        {
-            _instance = null;
-        }
         Destroy();
     }
 

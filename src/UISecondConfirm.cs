@@ -23,11 +23,6 @@ public class UISecondConfirm : UIDialogBase
         return _instance;
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     public override string GetUIName()
     {
         return UIName;

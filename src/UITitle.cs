@@ -14,11 +14,6 @@ public class UITitle : UIPanelBase
 
     private static UITitle _instance;
 
-    public static UITitle GetSingleton()
-    {
-        return _instance;
-    }
-
     public static bool IsInitialized()
     {
         return _instance != null;

@@ -33,11 +33,6 @@ public class UITown : UIPanelBase
         return _instance;
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     public override string GetUIName()
     {
         return UIName;

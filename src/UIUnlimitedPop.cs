@@ -21,11 +21,6 @@ public class UIUnlimitedPop : UIDialogBase
         return _instance;
     }
 
-    public static bool IsInitialized()
-    {
-        return _instance != null;
-    }
-
     public override string GetUIName()
     {
         return UIName;

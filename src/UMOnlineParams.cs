@@ -7,8 +7,6 @@ public class UMOnlineParams
 {
     private static UMOnlineParams _instance;
 
-    public bool Initialized;
-
     public static UMOnlineParams Instance()
     {
         if (_instance == null)
@@ -20,7 +18,6 @@ public class UMOnlineParams
 
     public void Init()
     {
-        Initialized = true;
         Debug.Log("Online params: no server, defaults kept");
     }
 }
