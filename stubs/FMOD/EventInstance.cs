@@ -15,10 +15,7 @@ namespace FMOD.Studio
     public enum PLAYBACK_STATE
     {
         PLAYING,
-        SUSTAINING,
-        STOPPED,
-        STARTING,
-        STOPPING
+        STOPPED
     }
 
     public class ParameterInstance
@@ -28,12 +25,6 @@ namespace FMOD.Studio
         public RESULT setValue(float value)
         {
             this.value = value;
-            return RESULT.OK;
-        }
-
-        public RESULT getValue(out float value, out float finalvalue)
-        {
-            value = finalvalue = this.value;
             return RESULT.OK;
         }
     }
@@ -133,12 +124,6 @@ namespace FMOD.Studio
             return RESULT.OK;
         }
 
-        public RESULT getVolume(out float volume, out float finalvolume)
-        {
-            volume = finalvolume = this.volume;
-            return RESULT.OK;
-        }
-
         public RESULT getParameter(string name, out ParameterInstance instance)
         {
             if (!parameters.TryGetValue(name, out instance))
@@ -154,13 +139,6 @@ namespace FMOD.Studio
             ParameterInstance parameter;
             getParameter(name, out parameter);
             return parameter.setValue(value);
-        }
-
-        public RESULT getParameterValue(string name, out float value, out float finalvalue)
-        {
-            ParameterInstance parameter;
-            getParameter(name, out parameter);
-            return parameter.getValue(out value, out finalvalue);
         }
     }
 }

@@ -28,13 +28,6 @@ namespace FMODUnity
             }
             return new EventInstance(path, length);
         }
-
-        public static void PlayOneShot(string path, Vector3 position = new Vector3())
-        {
-            EventInstance instance = CreateInstance(path);
-            instance.start();
-            instance.release();
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

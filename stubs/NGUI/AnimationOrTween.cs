@@ -1,5 +1,5 @@
 // Stands in for NGUI's AnimationOrTween namespace: the play direction of an animation or tween.
 namespace AnimationOrTween
 {
-	public enum Direction { Reverse = -1, Toggle = 0, Forward = 1 }
+	public enum Direction { Forward = 1 }
 }

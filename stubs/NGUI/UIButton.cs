@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	public enum State { Normal, Hover, Pressed, Disabled }
+	public enum State { Normal, Pressed, Disabled }
 
 	public static UIButton current;
 
@@ -16,8 +16,6 @@ public class UIButton : MonoBehaviour
 	public string disabledSprite;
 	[SerializeField] string mNormalSprite;
 	State mState = State.Normal;
-
-	public State state { get { return mState; } }
 
 	public string normalSprite
 	{
@@ -60,11 +58,6 @@ public class UIButton : MonoBehaviour
 	{
 		UISprite sprite = GetComponent<UISprite>();
 		if (sprite != null && !string.IsNullOrEmpty(name)) sprite.spriteName = name;
-	}
-
-	void OnPress(bool pressed)
-	{
-		if (isEnabled) SetState(pressed ? State.Pressed : State.Normal);
 	}
 
 	void OnClick()

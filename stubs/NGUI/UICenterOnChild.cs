@@ -10,8 +10,6 @@ public class UICenterOnChild : MonoBehaviour
 	public SpringPanel.OnFinished onFinished;
 	GameObject mCenteredObject;
 
-	public GameObject centeredObject { get { return mCenteredObject; } }
-
 	public void CenterOn(Transform target)
 	{
 		if (target == null) return;

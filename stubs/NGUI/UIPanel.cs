@@ -1,10 +1,9 @@
-// Stands in for NGUI's UIPanel: alpha, depth and the clip region (in local coordinates).
+// Stands in for NGUI's UIPanel: alpha and the clip region (in local coordinates).
 using UnityEngine;
 
 public class UIPanel : UIRect
 {
 	float mAlpha = 1f;
-	public int depth;
 	// x, y: centre; z, w: size. A zero size means no clipping: the panel covers the screen.
 	public Vector4 baseClipRegion;
 	public Vector2 clipOffset;

@@ -25,12 +25,6 @@ public class UITweener : MonoBehaviour
 	float mFactor;
 	float mDirection = 1f;
 
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
 	float amountPerDelta { get { return duration > 0f ? mDirection / duration : mDirection * 1000f; } }
 
 	void Update()
@@ -102,8 +96,6 @@ public class UITweener : MonoBehaviour
 	}
 
 	public void PlayForward() { Play(true); }
-
-	public void PlayReverse() { Play(false); }
 
 	public void ResetToBeginning()
 	{

@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIWidget: a widget's colour, size and depth (nothing is drawn).
+// Stands in for NGUI's UIWidget: a widget's colour and size (nothing is drawn).
 using UnityEngine;
 
 public class UIWidget : UIRect
@@ -6,7 +6,6 @@ public class UIWidget : UIRect
 	public Color color = Color.white;
 	public int width = 100;
 	public int height = 100;
-	public int depth;
 
 	public override float alpha
 	{

@@ -7,8 +7,6 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
-        Consumable,
-        NonConsumable,
         Subscription
     }
 

@@ -25,22 +25,6 @@ namespace Spine
             get { return Animation.Duration; }
         }
 
-        public float AnimationTime
-        {
-            get
-            {
-                if (Loop && AnimationEnd > 0f)
-                {
-                    return TrackTime % AnimationEnd;
-                }
-                return System.Math.Min(TrackTime, AnimationEnd);
-            }
-        }
-
-        public bool IsComplete
-        {
-            get { return TrackTime >= AnimationEnd; }
-        }
     }
 
     public class AnimationState
@@ -73,31 +57,6 @@ namespace Spine
             return entry;
         }
 
-        // A delay <= 0 counts from the end of the last queued animation (its next loop end when looping).
-        public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
-        {
-            TrackEntry last = GetCurrent(trackIndex);
-            TrackEntry entry = NewEntry(trackIndex, animationName, loop);
-            if (last == null)
-            {
-                entry.Delay = System.Math.Max(delay, 0f);
-                SetCurrent(trackIndex, entry);
-                return entry;
-            }
-            while (last.Next != null)
-            {
-                last = last.Next;
-            }
-            if (delay <= 0f)
-            {
-                float duration = last.AnimationEnd;
-                delay += last.Loop && duration > 0f ? duration * (1 + (int)(last.TrackTime / duration)) : duration;
-            }
-            entry.Delay = delay;
-            last.Next = entry;
-            return entry;
-        }
-
         public void ClearTrack(int trackIndex)
         {
             TrackEntry current = GetCurrent(trackIndex);
@@ -105,14 +64,6 @@ namespace Spine
             {
                 tracks[trackIndex] = null;
                 Fire(End, current.End, current);
-            }
-        }
-
-        public void ClearTracks()
-        {
-            for (int i = 0; i < tracks.Count; i++)
-            {
-                ClearTrack(i);
             }
         }
 

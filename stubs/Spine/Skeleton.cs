@@ -55,17 +55,6 @@ namespace Spine
         }
     }
 
-    public class Bone
-    {
-        public string Name { get; private set; }
-        public float X, Y, WorldX, WorldY;
-
-        public Bone(string name)
-        {
-            Name = name;
-        }
-    }
-
     public class SkeletonData
     {
         readonly Dictionary<string, Animation> animations = new Dictionary<string, Animation>();
@@ -84,26 +73,12 @@ namespace Spine
 
     public class Skeleton
     {
-        readonly Dictionary<string, Bone> bones = new Dictionary<string, Bone>();
-
         public SkeletonData Data { get; private set; }
-        public bool FlipX, FlipY;
-        public float R = 1f, G = 1f, B = 1f, A = 1f;
+        public float A = 1f;
 
         public Skeleton(SkeletonData data)
         {
             Data = data;
-        }
-
-        public Bone FindBone(string boneName)
-        {
-            Bone bone;
-            if (!bones.TryGetValue(boneName, out bone))
-            {
-                bone = new Bone(boneName);
-                bones[boneName] = bone;
-            }
-            return bone;
         }
     }
 }

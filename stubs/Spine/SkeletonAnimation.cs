@@ -27,28 +27,6 @@ namespace Spine.Unity
             get { Initialize(false); return state; }
         }
 
-        // Setting it plays the animation on track 0 with the loop flag; null or empty clears the track.
-        public string AnimationName
-        {
-            get
-            {
-                TrackEntry entry = AnimationState.GetCurrent(0);
-                return entry == null ? null : entry.Animation.Name;
-            }
-            set
-            {
-                _animationName = value;
-                if (string.IsNullOrEmpty(value))
-                {
-                    AnimationState.ClearTrack(0);
-                }
-                else
-                {
-                    AnimationState.SetAnimation(0, value, loop);
-                }
-            }
-        }
-
         public virtual void Initialize(bool overwrite)
         {
             if (valid && !overwrite)

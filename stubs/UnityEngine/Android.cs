@@ -16,25 +16,15 @@ namespace UnityEngine
             if (typeof(T) == typeof(string)) return (T)(object)"";
             return default(T);
         }
-        public void Call(string method, params object[] args) { Answer<object>(className + "." + method); }
-        public T Call<T>(string method, params object[] args) { return Answer<T>(className + "." + method); }
         public void CallStatic(string method, params object[] args) { Answer<object>(className + "." + method); }
-        public T CallStatic<T>(string method, params object[] args) { return Answer<T>(className + "." + method); }
         public T Get<T>(string field) { return Answer<T>(className + "." + field); }
         public T GetStatic<T>(string field) { return Answer<T>(className + "." + field); }
         public void Set<T>(string field, T value) { Answer<object>(className + "." + field + " = " + value); }
-        public void SetStatic<T>(string field, T value) { Answer<object>(className + "." + field + " = " + value); }
         public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className) { }
-    }
-
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterface;
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
     }
 }

@@ -21,19 +21,9 @@ namespace UnityEngine
             }
         }
         public static string dataPath { get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'); } }
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-        public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), "Program"); } }
 
         public static RuntimePlatform platform { get { return EngineLoop.Platform; } }
         public static SystemLanguage systemLanguage { get { return EngineLoop.SystemLanguage; } }
-        public static bool isMobilePlatform
-        {
-            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-        }
-        public static bool isEditor
-        {
-            get { var p = platform; return p == RuntimePlatform.WindowsEditor || p == RuntimePlatform.OSXEditor || p == RuntimePlatform.LinuxEditor; }
-        }
 
         public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.QuitRequested = true; }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
@@ -51,7 +41,6 @@ namespace UnityEngine
             loadedLevelName = pendingLevel;
             pendingLevel = null;
         }
-        public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { return new AsyncOperation(); }
     }
 
@@ -73,12 +62,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogError("Assertion failed: " + message); }
     }
 }

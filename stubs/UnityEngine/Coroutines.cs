@@ -36,16 +36,11 @@ namespace UnityEngine
     public sealed class WaitForSecondsRealtime : CustomYieldInstruction
     {
         readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
         public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
     }
 
     // Scene loads and resource loads finish at once: there is nothing to load.
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 }

@@ -13,9 +13,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text) { return pressed.Remove(text); }
         public static void Label(Rect position, string text) { }
         public static string TextField(Rect position, string text, int maxLength) { return text; }
-        public static string TextField(Rect position, string text) { return text; }
         public static Rect Window(int id, Rect rect, WindowFunction func, string title) { func(id); return rect; }
         public static void DragWindow() { }
-        public static void DragWindow(Rect position) { }
     }
 }

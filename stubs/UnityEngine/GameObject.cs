@@ -63,8 +63,6 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             if (type == typeof(Transform)) return tr;
-            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in r.types) if (t != null && GetComponent(t) == null) AddComponent(t);
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             c.Sync();
@@ -83,30 +81,16 @@ namespace UnityEngine
             foreach (var c in components) if (!Dead(c) && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in components) if (!Dead(c) && c.GetType().Name == type) return c;
-            return null;
-        }
         public T[] GetComponents<T>() { return Collect(typeof(T), false, false).Cast<T>().ToArray(); }
-        public Component[] GetComponents(Type type) { return Collect(type, false, false).ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
         public Component GetComponentInChildren(Type type, bool includeInactive = false) { return Collect(type, true, includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Collect(typeof(T), true, includeInactive).Cast<T>().ToArray(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Collect(type, true, includeInactive).ToArray(); }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
         public Component GetComponentInParent(Type type)
         {
             for (var t = tr; t != null; t = t.parentT)
                 if (t.gameObject.activeInHierarchy || isAsset) { var c = t.gameObject.GetComponent(type); if (c != null) return c; }
             return null;
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (var t = tr; t != null; t = t.parentT)
-                if (includeInactive || t.gameObject.activeInHierarchy || isAsset) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
         }
 
         List<Component> Collect(Type type, bool children, bool includeInactive, List<Component> into = null)
@@ -131,12 +115,6 @@ namespace UnityEngine
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineLoop.objects.Where(g => !Dead(g) && g.tag == tag && g.activeInHierarchy).ToArray();
         }
 
         public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)

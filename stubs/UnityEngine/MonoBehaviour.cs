@@ -91,8 +91,6 @@ namespace UnityEngine
             if (c != null) c.methodName = methodName;
             return c;
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) Stop(c => c == routine); }
-        public void StopCoroutine(IEnumerator routine) { Stop(c => c.routine == routine); }
         public void StopCoroutine(string methodName) { Stop(c => c.methodName == methodName); }
         public void StopAllCoroutines() { Stop(c => true); }
         void Stop(Func<Coroutine, bool> which)
@@ -106,9 +104,5 @@ namespace UnityEngine
         {
             EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
         }
-        public void CancelInvoke() { EngineLoop.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking() { return EngineLoop.invokes.Any(i => i.owner == this); }
-        public bool IsInvoking(string methodName) { return EngineLoop.invokes.Any(i => i.owner == this && i.method == methodName); }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
         public readonly string url;
         public WWW(string url) { this.url = url; Debug.Log("WWW " + url + " (no network)"); }
         public override bool keepWaiting { get { return false; } }
-        public bool isDone { get { return true; } }
         public string error { get { return "no network"; } }
         public string text { get { return ""; } }
         public byte[] bytes { get { return new byte[0]; } }
@@ -24,19 +23,14 @@ namespace UnityEngine.Networking
         public string url { get; set; }
         public UnityWebRequest(string url) { this.url = url; }
         public static UnityWebRequest Get(string url) { return new UnityWebRequest(url); }
-        public AsyncOperation SendWebRequest() { Debug.Log("UnityWebRequest " + url + " (no network)"); return new AsyncOperation(); }
-        public bool isDone { get { return true; } }
-        public bool isNetworkError { get { return true; } }
-        public string error { get { return "no network"; } }
         public void Dispose() { }
     }
 }
 
+// uGUI's namespace, imported by src/FaceBookManager.cs; nothing in it is called.
 namespace UnityEngine.UI
 {
-    // uGUI text: holds its text.
-    public class Text : Behaviour
+    internal static class Placeholder
     {
-        public string text = "";
     }
 }

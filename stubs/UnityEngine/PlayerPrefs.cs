@@ -46,13 +46,9 @@ namespace UnityEngine
         static T Get<T>(Dictionary<string, T> d, string key, T fallback) { T v; return d.TryGetValue(key, out v) ? v : fallback; }
 
         public static void SetInt(string key, int value) { Set(Data.ints, key, value); }
-        public static void SetFloat(string key, float value) { Set(Data.floats, key, value); }
         public static void SetString(string key, string value) { Set(Data.strings, key, value); }
         public static int GetInt(string key, int defaultValue = 0) { return Get(Data.ints, key, defaultValue); }
         public static float GetFloat(string key, float defaultValue = 0f) { return Get(Data.floats, key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(Data.strings, key, defaultValue); }
-        public static bool HasKey(string key) { var s = Data; return s.ints.ContainsKey(key) || s.floats.ContainsKey(key) || s.strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { var s = Data; s.ints.Remove(key); s.floats.Remove(key); s.strings.Remove(key); Save(); }
-        public static void DeleteAll() { store = new Store(); loadedFrom = FilePath; Save(); }
     }
 }

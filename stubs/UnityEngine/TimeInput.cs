@@ -34,18 +34,6 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
-        public TouchPhase phase { get; set; }
-    }
-
     public static class Input
     {
         // One step a frame: 1 pressed, 3 held, 2 released (EngineLoop.Touch queues 1 then 2; Drag 1, 3s, 2).
@@ -64,27 +52,15 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && (state == 1 || state == 3); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && state == 1; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && state == 2; }
-        public static int touchCount { get { return state == 0 ? 0 : 1; } }
-        public static Touch GetTouch(int index)
-        {
-            return new Touch { position = point, tapCount = 1, phase = state == 1 ? TouchPhase.Began : state == 3 ? TouchPhase.Moved : TouchPhase.Ended };
-        }
-        public static Touch[] touches { get { return state == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         // "Fire1" is mouse button 0, as in Unity's default input settings.
         public static bool GetButton(string name) { return name == "Fire1" && GetMouseButton(0); }
         public static bool GetButtonDown(string name) { return name == "Fire1" && GetMouseButtonDown(0); }
         public static bool GetButtonUp(string name) { return name == "Fire1" && GetMouseButtonUp(0); }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Mouse0 = 323 }
-
     public static class Screen
     {
         public static int width { get { return 1334; } }
         public static int height { get { return 750; } }
-        public static float dpi { get { return 326f; } }
     }
 }

@@ -45,7 +45,6 @@ namespace UnityEngine
 
         public void Translate(Vector3 t) { Translate(t, Space.Self); }
         public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : rotation * t; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
         public void SetParent(Transform p) { SetParent(p, true); }
@@ -70,7 +69,6 @@ namespace UnityEngine
         public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
         public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
 
         // Finds a child by name or by a path of names ("a/b/c"), inactive ones included.
