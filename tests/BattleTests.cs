@@ -10,12 +10,12 @@ using Xunit;
 public class BattleTests
 {
     /// <summary>
-    /// The town past the tutorial (SettlementTests.StartInTown) with the levels before this one
+    /// The town past the tutorial (Fresh.Town) with the levels before this one
     /// passed, then map, chapter 1, the level, its brief's enter.
     /// </summary>
     static void EnterLevel(int cottage)
     {
-        SettlementTests.StartInTown();
+        Fresh.Town();
         OpenLevel(cottage);
     }
 
@@ -207,7 +207,7 @@ public class BattleTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 2",
                 "tap UIRoot/UIMap/mStages_1/mCottages_0", "wait 2", "tap UIRoot/UITarget_plot/ButtonAd", "wait 1",
                 "tap UIRoot/UITarget_plot/enter", "wait 1");
@@ -363,7 +363,7 @@ public class BattleTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             Transform camera = CameraManager.GetSingleton().mForeCamera.mCameraA.transform;
             Fresh.Do("drag 800 300 400 300");
             Assert.Equal(20, camera.position.x, 1);

@@ -8,9 +8,10 @@ public class BriefTests
     {
         Fresh.Run(() =>
         {
-            PastGuide.Set(1000);
+            Fresh.LevelsPassed(1000);
             ProxyManager.bagDataProxy.AddItem(4, 2);
-            PastGuide.ToMap();
+            Fresh.Town();
+            Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2");
             Fresh.Do("tap UIRoot/UIMap/mStages_1", "wait 1", "tap UIRoot/UIMap/mStages_1/mCottages_1", "wait 1");
             UIBattleEnterPop brief = Fresh.Panel<UIBattleEnterPop>(UIBattleEnterPop.UIName);
             PlayerData pd = PlayerDataPrefs.GetSingleton().GetPlayerData();
@@ -53,8 +54,8 @@ public class BriefTests
     {
         Fresh.Run(() =>
         {
-            PastGuide.Set(0);
-            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Fresh.LevelsPassed(0);
+            Fresh.Town();
             ProxyManager.cottageGameDataProxy.UnlockCottage(DIFFICULTY_MODE.EASY, 1006);
             Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 1",
                 "tap UIRoot/UIMap/mStages_1/mCottages_5", "wait 0.5");

@@ -13,7 +13,7 @@ public class DebugWindowTests
     {
         Fresh.Run(() =>
         {
-            PlayerData data = MissionTests.Town();
+            PlayerData data = Fresh.Town();
             GUI.Press("Money:");
             Fresh.Do("wait 0.1");
             Assert.False(DebugInfoWindow.GetInstance().DebugOverlay);
@@ -25,7 +25,7 @@ public class DebugWindowTests
         {
             Fresh.Run(() =>
             {
-                PlayerData data = MissionTests.Town();
+                PlayerData data = Fresh.Town();
                 GUI.Press("Money:");
                 Fresh.Do("wait 0.1");
                 Assert.Equal(10000000, data.MainPlayer.gold);

@@ -8,8 +8,9 @@ public class DialogTests
     {
         Fresh.Run(() =>
         {
-            PastGuide.Set(0);
-            PastGuide.ToMap();
+            Fresh.LevelsPassed(0);
+            Fresh.Town();
+            Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2");
             UIMap map = UIMap.GetSingleton();
             Fresh.Do("tap UIRoot/UIMap/mStages_1", "wait 1", "tap UIRoot/UIMap/mStages_1/mCottages_3", "wait 1");
             Assert.Contains("UIConfirm/desc: Clear this level first: 1-3", Fresh.Do("show"));
@@ -55,8 +56,8 @@ public class DialogTests
     {
         Fresh.Run(() =>
         {
-            PastGuide.Set(0);
-            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Fresh.LevelsPassed(0);
+            Fresh.Town();
             // Nothing in the game opens these two screens; they are opened by name.
             Assert.True(UIPanelManager.Instance.OpenUI(UIPlot.UIName));
             Fresh.Do("tap UIRoot/UIPlot/Common", "wait 1");

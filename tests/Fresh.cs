@@ -87,6 +87,33 @@ static class Fresh
         return output;
     }
 
+    /// <summary>
+    /// Into the town as a player past the tutorial, chapter 1 open (the rule of the guide level).
+    /// </summary>
+    public static PlayerData Town()
+    {
+        PlayerData data = PlayerDataPrefs.GetSingleton().GetPlayerData();
+        data.GuideFlowStep = GUIDE_STEP.STEP_5;
+        ProxyManager.unlockGameDataProxy.CheckChapterUnlock();
+        Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+        return data;
+    }
+
+    /// <summary>
+    /// Set before Town: the guide level and 1-1 (two stars) passed, 1-2 open, and that much gold.
+    /// </summary>
+    public static void LevelsPassed(int gold)
+    {
+        PlayerData pd = PlayerDataPrefs.GetSingleton().GetPlayerData();
+        pd.UnlockChapterEasy.Add(1);
+        CottageData passed = new CottageData(1001) { highScore = 100 };
+        passed.task[0] = passed.task[1] = 1;
+        pd.CottageDataEasy.Add(new CottageData(9998));
+        pd.CottageDataEasy.Add(passed);
+        pd.CottageDataEasy.Add(new CottageData(1002));
+        pd.MainPlayer.gold = gold;
+    }
+
     public static T Panel<T>(string name) where T : UIPanelBase
     {
         return (T)UIPanelManager.Instance.GetUI(name);

@@ -1,31 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// A save past the tutorial: the guide level and 1-1 (two stars) passed, 1-2 open. Set before the
-/// start is tapped, so the town loads with it.
-/// </summary>
-static class PastGuide
-{
-    public static void Set(int gold)
-    {
-        PlayerData pd = PlayerDataPrefs.GetSingleton().GetPlayerData();
-        pd.GuideFlowStep = GUIDE_STEP.STEP_5;
-        pd.UnlockChapterEasy.Add(1);
-        CottageData passed = new CottageData(1001) { highScore = 100 };
-        passed.task[0] = passed.task[1] = 1;
-        pd.CottageDataEasy.Add(new CottageData(9998));
-        pd.CottageDataEasy.Add(passed);
-        pd.CottageDataEasy.Add(new CottageData(1002));
-        pd.MainPlayer.gold = gold;
-    }
-
-    public static void ToMap()
-    {
-        Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UITown/ButtonMap", "wait 2");
-    }
-}
-
 public class MapTests
 {
     [Fact]
@@ -33,8 +8,9 @@ public class MapTests
     {
         Fresh.Run(() =>
         {
-            PastGuide.Set(0);
-            PastGuide.ToMap();
+            Fresh.LevelsPassed(0);
+            Fresh.Town();
+            Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2");
             Fresh.Do("tap UIRoot/UIMap/mStages_1", "wait 1");
             Assert.Contains("UIMap/starCount/starCountNumber: X2", Fresh.Do("show"));
             UIStage chapter = UIMap.GetSingleton().mStages[1];
@@ -98,8 +74,8 @@ public class MapTests
     {
         Fresh.Run(() =>
         {
-            PastGuide.Set(0);
-            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Fresh.LevelsPassed(0);
+            Fresh.Town();
             // What passing 1-2 leaves: the level played and the next one unlocked.
             ProxyManager.cottageGameDataProxy.CottageID = 1002;
             ProxyManager.cottageGameDataProxy.UnlockCottage(DIFFICULTY_MODE.EASY, 1003);

@@ -7,17 +7,6 @@ using Xunit;
 public class MissionTests
 {
     /// <summary>
-    /// Into the town as a player past the tutorial.
-    /// </summary>
-    internal static PlayerData Town()
-    {
-        PlayerData data = PlayerDataPrefs.GetSingleton().GetPlayerData();
-        data.GuideFlowStep = GUIDE_STEP.STEP_5;
-        Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
-        return data;
-    }
-
-    /// <summary>
     /// The save dated yesterday.
     /// </summary>
     static void Yesterday(PlayerData data)
@@ -39,7 +28,7 @@ public class MissionTests
     {
         Fresh.Run(() =>
         {
-            PlayerData data = Town();
+            PlayerData data = Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonDailyMission", "wait 1");
             string shown = Fresh.Do("show");
             Assert.Contains("[UIPopup_daily_mission]", shown);
@@ -72,7 +61,7 @@ public class MissionTests
     {
         Fresh.Run(() =>
         {
-            PlayerData data = Town();
+            PlayerData data = Fresh.Town();
             TaskData first = ProxyManager.taskGameDataProxy.GetAchievements()[0];
             first.Finish();
             Fresh.Do("tap UIRoot/UITown/ButtonAchievement", "wait 1");
@@ -92,7 +81,7 @@ public class MissionTests
     {
         Fresh.Run(() =>
         {
-            PlayerData data = Town();
+            PlayerData data = Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonDailyBonus", "wait 1");
             int gold = data.MainPlayer.gold;
             Fresh.Do("tap UIRoot/UIPopup_dailybonus/loginreward_0/ButtonGet", "tap UIRoot/UIPopup_dailybonus/loginreward_0/ButtonGet");
@@ -121,7 +110,7 @@ public class MissionTests
     {
         Fresh.Run(() =>
         {
-            PlayerData data = Town();
+            PlayerData data = Fresh.Town();
             int[] shown = data.tasks.ConvertAll(t => t.taskId).ToArray();
             foreach (TaskData pooled in data.DailyTaskDataList.FindAll(t => System.Array.IndexOf(shown, t.taskId) < 0))
             {
@@ -152,7 +141,7 @@ public class MissionTests
     {
         Fresh.Run(() =>
         {
-            PlayerData data = Town();
+            PlayerData data = Fresh.Town();
             TaskGameDataProxy proxy = ProxyManager.taskGameDataProxy;
             TaskData best = new TaskData { taskId = data.tasks[0].taskId, subType = (int)Task_SubType.ScoreCount, taskTargetVal = 3000 };
             TaskData sum = new TaskData { taskId = data.tasks[1].taskId, subType = (int)Task_SubType.PerfectCount, taskTargetVal = 10 };
@@ -184,7 +173,7 @@ public class MissionTests
     {
         Fresh.Run(() =>
         {
-            Town();
+            Fresh.Town();
             GiftBagManager.Instance.ShowGiftBagPanel(GiftBagType.Newcommer, null);
             Fresh.Do("tap UIRoot/UIBuyGiftBag/BuyBtn", "wait 1");
             Assert.False(ProxyManager.playerDataProxy.IsGotNewcommerGiftBag());
@@ -203,7 +192,7 @@ public class MissionTests
     {
         Fresh.Run(() =>
         {
-            Town();
+            Fresh.Town();
             GiftBagManager gifts = GiftBagManager.Instance;
             for (int i = 0; i < 4; i++)
             {

@@ -68,7 +68,7 @@ public class PlayerTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             int won = WinFirstLevel();
             // The subscription confirmed by the store.
             ProxyManager.playerDataProxy.ActiviteVIPSubscription(2);
@@ -93,7 +93,7 @@ public class PlayerTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             ProxyManager.playerDataProxy.ActiviteVIPSubscription(2);
             Fresh.Do("wait 1", "tap UIRoot/UIVIPReward/ButtonGet", "wait 1");
             Assert.Contains("UITitle/LabelGold: 2000", Fresh.Do("show"));
@@ -125,7 +125,7 @@ public class PlayerTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             ProxyManager.playerDataProxy.GoldChange(-3000);
             BuyHero();
             ConfirmNewHero();
@@ -151,7 +151,7 @@ public class PlayerTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             // Nothing in the town opens the altar.
             UIPanelManager.Instance.OpenUI(UIHeroAltar.UIName);
             Fresh.Do("wait 1", "tap UIRoot/UIHeroAltar/ShopItemFreeAd");

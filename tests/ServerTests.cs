@@ -19,7 +19,7 @@ public class ServerTests
     {
         Fresh.Run(() =>
         {
-            PlayerData data = MissionTests.Town();
+            PlayerData data = Fresh.Town();
             HttpNetManager net = HttpNetManager.Instance;
             int gold = data.MainPlayer.gold;
             ProxyManager.playerDataProxy.AddCoinsByRedeemCode = 300;
@@ -60,7 +60,7 @@ public class ServerTests
     {
         Fresh.Run(() =>
         {
-            MissionTests.Town();
+            Fresh.Town();
             Utility.ShowConnectionForAdPrepare();
             Fresh.Do("wait 5");
             Assert.Contains("UINetConnecting/LabelLoading: Connecting", Fresh.Do("show"));

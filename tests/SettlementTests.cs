@@ -8,17 +8,6 @@ using Xunit;
 public class SettlementTests
 {
     /// <summary>
-    /// A precondition outside these jobs: the tutorial is done and chapter 1 open (the rule of the
-    /// guide level), then the town.
-    /// </summary>
-    internal static void StartInTown()
-    {
-        PlayerDataPrefs.GetSingleton().GetPlayerData().GuideFlowStep = GUIDE_STEP.STEP_5;
-        ProxyManager.unlockGameDataProxy.CheckChapterUnlock();
-        Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
-    }
-
-    /// <summary>
     /// Map, chapter 1, its cottage at that place, enter; then plays it to the settlement.
     /// </summary>
     static void Play(int cottage, bool win)
@@ -38,7 +27,7 @@ public class SettlementTests
     {
         Fresh.Run(() =>
         {
-            StartInTown();
+            Fresh.Town();
             // Every goblin drops its energy potion, so the level has loot.
             ProxyManager.monsterDataProxy.GetTemplateById(102).DropRatio = 100;
             int gold = ProxyManager.playerDataProxy.mPlayer.gold;
@@ -85,7 +74,7 @@ public class SettlementTests
     {
         Fresh.Run(() =>
         {
-            StartInTown();
+            Fresh.Town();
             Play(0, false);
             Assert.True(UIPanelManager.Instance.IsUIOpened(UISettlement.FailUIName));
             Assert.False(UIPanelManager.Instance.IsUIOpened(UISettlement.UIName));
@@ -108,7 +97,7 @@ public class SettlementTests
     {
         Fresh.Run(() =>
         {
-            StartInTown();
+            Fresh.Town();
             ProxyManager.cottageGameDataProxy.UnlockCottage(DIFFICULTY_MODE.EASY, 1002);
             Play(1, true);
             int gold = ProxyManager.playerDataProxy.mPlayer.gold;
@@ -140,7 +129,7 @@ public class SettlementTests
     {
         Fresh.Run(() =>
         {
-            StartInTown();
+            Fresh.Town();
             Play(0, true);
             UISettlement settlement = Fresh.Panel<UISettlement>(UISettlement.UIName);
             Fresh.Do("tap UIRoot/UISettlement/ButtonCaptureScreenshot", "wait 1");

@@ -41,7 +41,7 @@ public class ShopTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonShop", "wait 1");
             string shown = Fresh.Do("show");
             Assert.Contains("Grid/11/mName: Revive Heart\n", shown);
@@ -82,7 +82,7 @@ public class ShopTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonShop", "wait 1", "tap UIRoot/UIShop/mToggleItems_2", "wait 1");
             Fresh.Do("tap " + Coins + "21/buttonBuy", "wait 1");
             Assert.Equal(0, Gold);
@@ -123,7 +123,7 @@ public class ShopTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonShop", "wait 1", "tap " + Items + "16/ButonAdFreeCoin", "wait 1");
             Assert.Equal(1, Props());
             Fresh.Do("tap UIRoot/UIShop/mBack", "wait 1");
@@ -143,7 +143,7 @@ public class ShopTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             // Slot 0 holds 5000 gold with 5 percent, the others 200 gold with 15: a draw of 4
             // falls in slot 0, a draw of 5 in slot 1.
             int[] draws = { 4, 5 };
@@ -173,7 +173,7 @@ public class ShopTests
     {
         Fresh.Run(() =>
         {
-            SettlementTests.StartInTown();
+            Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonShop", "wait 1");
             for (int i = 0; i < GameDefine.AD_LIMIT_SHOP_ITEM + 1; i++)
             {

@@ -11,7 +11,7 @@ public class SocialTests
     {
         Fresh.Run(() =>
         {
-            PlayerData data = MissionTests.Town();
+            PlayerData data = Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonMail", "wait 1");
             string shown = Fresh.Do("show");
             Assert.Contains("MailFriendItem(Clone)/lbl_name: Mia", shown);
@@ -43,7 +43,7 @@ public class SocialTests
     {
         Fresh.Run(() =>
         {
-            PlayerData data = MissionTests.Town();
+            PlayerData data = Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonSocial", "wait 1");
             string shown = Fresh.Do("show");
             Assert.Contains("Grid/popup_facebook_invite_item(Clone)/lbl_description: Invite 5 friends", shown);
