@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
-using UNetPkg;
 
 /// <summary>
 /// Typed values of the DataConfig table (read by DATA_CONFIG_DEFINES position) and the gift

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The hero's pet: it walks beside the hero (Hero.SetPet parents it) and copies the hero's loop.
 /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using UNetPkg;
 
 /// <summary>
 /// An owned pet in the save; its name and resource come from its PetTemplate.

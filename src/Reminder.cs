@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The beat reminder over the monsters' path (the tutorial countdown "atk_3" .. "atk_0"):
 /// DefaultAction shows the cue named in param[0]; Attack shows the defence warning.

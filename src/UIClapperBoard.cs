@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The clapper board shown as a level's play begins: chapter and level number and the song.
 /// Interrupt is set when play is left before the board came up, so it stays away.

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Energy potion popup; it closes by itself once energy is full again.
 /// </summary>

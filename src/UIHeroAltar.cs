@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Hero altar panel: shows the hero in use and holds the free-ad trial slot.
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A yes/no question; the confirm callback runs on yes, the cancel one (if any) on no.
 /// </summary>

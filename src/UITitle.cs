@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The town's top bar: gold, energy and the time to the next energy point, kept up to date by the
 /// gold, power and energy-time messages.

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The entry of a special cottage ("UIPlot_popup"): the endless level unless SetCottageID names an
 /// event cottage; shows its best score and enters it.

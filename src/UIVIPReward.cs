@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The diamond VIP's daily reward, opened once a day by PlayerDataProxy.CheckVIPDailyReward: the
 /// config's reward ("id,count" entries), paid when claimed.

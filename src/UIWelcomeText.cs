@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A text alert with an OK button (and a cancel button when asked): the tutorial's welcome text
 /// ("UIWelcome_popup") and the plain text alert ("UIText_popup", whose view sets PanelName).

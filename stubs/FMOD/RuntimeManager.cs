@@ -2,7 +2,6 @@
 // sound device, and the [EventRef] attribute. No sound is made; instances keep the state asked of them.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 using FMOD.Studio;
 
 namespace FMODUnity

@@ -2,7 +2,6 @@
 // and Debug (writes to the console). Plain code that lets the game's code run on Mono; not a rebuilt engine.
 using System;
 using System.IO;
-using System.Linq;
 
 namespace UnityEngine
 {

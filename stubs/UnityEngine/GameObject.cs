@@ -1,10 +1,8 @@
 // Stand-in for the Unity engine: GameObject (components, activation, Find, messages).
 // Plain code that lets the game's code run on Mono; not a rebuilt engine.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {

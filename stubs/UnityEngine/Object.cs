@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.Object, Component and Behaviour.
 // Plain code that lets the game's code run on Mono; not a rebuilt engine.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
