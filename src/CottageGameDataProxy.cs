@@ -153,9 +153,6 @@ public class CottageGameDataProxy
         return count;
     }
 
-    /// <summary>
-    /// The best score of the endless level.
-    /// </summary>
     public int GetInfinteLevelHighestScore()
     {
         int best = 0;

@@ -405,9 +405,6 @@ public class EnemyManager : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Removes every monster on screen.
-    /// </summary>
     public void Clear()
     {
         ForAll(m => Destroy(m.gameObject));

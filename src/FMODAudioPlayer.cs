@@ -115,9 +115,6 @@ public class FMODAudioPlayer
         }
     }
 
-    /// <summary>
-    /// Puts the music back to its normal volume.
-    /// </summary>
     public void ResumeBgMusicVolume()
     {
         if (mBgMusic != null)

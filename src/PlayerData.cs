@@ -182,9 +182,6 @@ public class PlayerData
         return vip ? ProxyManager.dataConfigDataProxy.PowerLimit : GameDefine.DEFAULT_POWER_COUNTS;
     }
 
-    /// <summary>
-    /// Keeps the energy and its recovery clock.
-    /// </summary>
     public void SaveEnergyData()
     {
         Utility.SaveData();

@@ -18,9 +18,6 @@ public class PlayerDataPrefs
         return _instance;
     }
 
-    /// <summary>
-    /// The game saves with the binary formatter.
-    /// </summary>
     private ISerializeFactory mSerializeFactory = new BinarySerializeFactory();
     private PlayerData mPlayerData;
 

@@ -66,9 +66,6 @@ public class UIItem : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Shows an item template.
-    /// </summary>
     public void Init(int templateId)
     {
         mID = templateId;

@@ -11,7 +11,6 @@ namespace Spine
         public AnimationState.TrackEntryDelegate Start, End, Complete;
         public AnimationState.TrackEntryEventDelegate Event;
 
-        public int TrackIndex { get; internal set; }
         public Animation Animation { get; internal set; }
         public TrackEntry Next { get; internal set; }
         public bool Loop { get; set; }
@@ -52,7 +51,7 @@ namespace Spine
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            TrackEntry entry = NewEntry(trackIndex, animationName, loop);
+            TrackEntry entry = new TrackEntry { Animation = data.FindAnimation(animationName), Loop = loop, TimeScale = 1f };
             SetCurrent(trackIndex, entry);
             return entry;
         }
@@ -103,11 +102,6 @@ namespace Spine
                     Passed(next, 0f, carry);
                 }
             }
-        }
-
-        TrackEntry NewEntry(int trackIndex, string animationName, bool loop)
-        {
-            return new TrackEntry { TrackIndex = trackIndex, Animation = data.FindAnimation(animationName), Loop = loop, TimeScale = 1f };
         }
 
         void SetCurrent(int trackIndex, TrackEntry entry)

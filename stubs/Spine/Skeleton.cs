@@ -1,7 +1,7 @@
-// Stands in for the Spine runtime's skeleton data (namespace Spine): Skeleton, SkeletonData, Bone,
-// Animation, Event and EventData. No skeleton files ship: every animation or bone asked for by name
-// exists, an animation lasts Animation.DefaultDuration unless set, and its keyed events are the ones
-// a caller adds to Animation.Events.
+// Stands in for the Spine runtime's skeleton data (namespace Spine): Skeleton, SkeletonData,
+// Animation, Event and EventData. No skeleton files ship: every animation asked for by name exists,
+// lasting Animation.DefaultDuration unless set, and its keyed events are the ones a caller adds to
+// Animation.Events.
 using System.Collections.Generic;
 
 namespace Spine
@@ -9,9 +9,6 @@ namespace Spine
     public class EventData
     {
         public string Name { get; private set; }
-        public int Int;
-        public float Float;
-        public string String;
 
         public EventData(string name)
         {
@@ -23,17 +20,11 @@ namespace Spine
     {
         public EventData Data { get; private set; }
         public float Time { get; private set; }
-        public int Int;
-        public float Float;
-        public string String;
 
         public Event(float time, EventData data)
         {
             Time = time;
             Data = data;
-            Int = data.Int;
-            Float = data.Float;
-            String = data.String;
         }
     }
 

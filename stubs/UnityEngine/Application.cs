@@ -29,7 +29,6 @@ namespace UnityEngine
 
         // Scenes add nothing: loading one (at the end of the frame, as Unity does) destroys every root object
         // not kept by DontDestroyOnLoad.
-        public static string loadedLevelName { get; internal set; } = "";
         internal static string pendingLevel;
         public static void LoadLevel(string name) { pendingLevel = name; }
         internal static void FinishLoadLevel()
@@ -37,7 +36,6 @@ namespace UnityEngine
             if (pendingLevel == null) return;
             foreach (var go in EngineLoop.objects.ToArray())
                 if (!go.destroyed && go.transform.parentT == null && !go.keepOnLoad) EngineLoop.DestroyNow(go);
-            loadedLevelName = pendingLevel;
             pendingLevel = null;
         }
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { return new AsyncOperation(); }

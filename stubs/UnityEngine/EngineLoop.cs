@@ -51,7 +51,6 @@ namespace UnityEngine
             GUI.pressed.Clear();
             Resources.cache.Clear();
             PlayerPrefs.loadedFrom = null;
-            Application.loadedLevelName = "";
             Application.pendingLevel = null;
         }
 
