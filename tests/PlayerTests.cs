@@ -17,6 +17,7 @@ public class PlayerTests
     {
         Fresh.Run(() =>
         {
+            Data.GuideFlowStep = GUIDE_STEP.STEP_5;
             Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
             // A level's cost (the brief charges none: the first commit sets it to 0).
             ProxyManager.playerDataProxy.PowerChange(2);
@@ -26,6 +27,14 @@ public class PlayerTests
             Data.ConsumeEnergyTime -= ProxyManager.dataConfigDataProxy.PowerReveal;
             Fresh.Do("wait 1");
             Assert.Contains("UITitle/LabelPower: 4/5", Fresh.Do("show"));
+
+            // The energy popup closes by itself once energy is full.
+            Fresh.Do("tap UIRoot/UITown/ButtonPower", "wait 1");
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UIEnergyPop.UIName));
+            Data.ConsumeEnergyTime -= ProxyManager.dataConfigDataProxy.PowerReveal;
+            Fresh.Do("wait 1");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIEnergyPop.UIName));
+            ProxyManager.playerDataProxy.PowerChange(1);
 
             // One more point's time passes while the game is closed.
             Data.ConsumeEnergyTime -= ProxyManager.dataConfigDataProxy.PowerReveal;
