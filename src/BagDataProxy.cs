@@ -169,6 +169,14 @@ public class BagDataProxy
         Utility.SaveData();
     }
 
+    /// <summary>
+    /// The item chosen in a slot of the brief (-1: none), taken from the bag when the level loads.
+    /// </summary>
+    public void SetDelayUse(int slot, int id)
+    {
+        mDelayUse[slot] = id;
+    }
+
     public bool IsDelayUseClear()
     {
         return Array.TrueForAll(mDelayUse, x => x < 0);

@@ -166,11 +166,7 @@ public class UIItemChoose : UIDialogBase
             UIBattleEnterPop brief = UIBattleEnterPop.GetSingleton();
             for (int i = 0; i < brief.items.Count; i++)
             {
-                int id = i == brief.CurrentChooseItemId ? itemId : brief.items[i].mID;
-                if (id >= 0)
-                {
-                    bag.UseItem(id);
-                }
+                bag.SetDelayUse(i, i == brief.CurrentChooseItemId ? itemId : brief.items[i].mID);
             }
         }
         else if (itemId >= 0)

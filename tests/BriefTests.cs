@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +36,7 @@ public class BriefTests
                 "tap UIRoot/UIItemChoose/btnConfirm", "wait 1");
             Assert.Contains("UITarget_plot/items_1/nameLabel: Gold Magnet", Fresh.Do("show"));
             Assert.Equal(4, brief.items[1].mID);
+            Assert.Equal(2, ProxyManager.bagDataProxy.GetItemCount(4));
 
             Fresh.Do("tap UIRoot/UITarget_plot/ButtonAd", "wait 1");
             Assert.True(UIBattleEnterPop.UseInviciable);
@@ -45,6 +47,10 @@ public class BriefTests
             Assert.NotNull(GameObject.Find("FightingLoading"));
             Assert.Equal(1002, ProxyManager.cottageGameDataProxy.CottageID);
             Assert.Equal(1, pd.CottageDataEasy.Find(c => c.cottageID == 1002).playCount);
+            // The chosen boost is taken from the bag as the level loads, and is in effect there.
+            Fresh.Do("wait 3");
+            Assert.Equal(1, ProxyManager.bagDataProxy.GetItemCount(4));
+            Assert.Equal(4, ProxyManager.bagDataProxy.CottageItem.Single().Id);
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
