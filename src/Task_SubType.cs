@@ -4,8 +4,8 @@
 public enum Task_SubType
 {
     None = 0,
-    Cottage = 1,                    // pass a cottage (Param: cottage id, 0 any)
-    HeroSpecify = 2,                // pass with a hero (Param: hero id)
+    Cottage = 1,                    // pass a cottage, once (Param: cottage id, 0 any)
+    HeroSpecify = 2,                // levels passed with a hero (Param: hero id, 0 any)
     LessMiss = 3,                   // at most Val misses
     PerfectCount = 4,               // Val perfects
     MoreCombo = 5,                  // a combo of Val

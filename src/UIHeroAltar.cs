@@ -29,11 +29,13 @@ public class UIHeroAltar : UIPanelBase
     {
         base.Awake();
         _instance = this;
+        MessageDispatcher.AddObserver(SetUsedHero, RSMessageType.UsedHero);
     }
 
     void OnDestroy()
     {
         _instance = null;
+        MessageDispatcher.RemoveObserver(SetUsedHero, RSMessageType.UsedHero);
     }
 
     void OnEnable()
@@ -42,7 +44,7 @@ public class UIHeroAltar : UIPanelBase
     }
 
     /// <summary>
-    /// Shows the main hero's icon.
+    /// Shows the main hero's icon; redrawn when the hero in use changes (UsedHero).
     /// </summary>
     public void SetUsedHero()
     {

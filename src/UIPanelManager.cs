@@ -30,7 +30,8 @@ public class UIPanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the panel above the others. False when it has no view or is open already.
+    /// Shows the panel above the others. False when it has no view or is open already; an open
+    /// panel plays its opening again (the shop takes the tab asked for).
     /// </summary>
     public bool OpenUI(string name)
     {
@@ -42,6 +43,7 @@ public class UIPanelManager : MonoBehaviour
         RemoveDead();
         if (mOpened.Contains(panel))
         {
+            panel.PlayOpenAnim();
             return false;
         }
 

@@ -61,7 +61,7 @@ public class UITown : UIPanelBase
     {
         EventDelegate.Add(ButtonMap.onClick, OnClickMap);
         EventDelegate.Add(ButtonShop.onClick, () => OpenLocked(EVENT_ID.SHOP, UIShop.UIName));
-        EventDelegate.Add(ButtonHero.onClick, () => OpenLocked(EVENT_ID.HERO_SELECT, UIShop.UIName));
+        EventDelegate.Add(ButtonHero.onClick, OnClickHero);
         EventDelegate.Add(ButtonDailyMission.onClick, () => OpenLocked(EVENT_ID.NONE, UIDailyMission.UIName));
         EventDelegate.Add(ButtonDailyBonus.onClick, () => OpenLocked(EVENT_ID.DAILY_REWARD, UI7DayReward.UIName));
         EventDelegate.Add(ButtonAchievement.onClick, () => OpenLocked(EVENT_ID.ACHIEVEMENT, UIAchievement.UIName));
@@ -89,6 +89,19 @@ public class UITown : UIPanelBase
         {
             StartCoroutine(UIGuideGameFlow.GetSingleton().NextStep());
         }
+    }
+
+    /// <summary>
+    /// The shop on its heroes tab.
+    /// </summary>
+    void OnClickHero()
+    {
+        if (!IsOpen(EVENT_ID.HERO_SELECT))
+        {
+            return;
+        }
+        UIShop.OpenTableItemId = 0;
+        OpenLocked(EVENT_ID.NONE, UIShop.UIName);
     }
 
     void OnClickInfinite()

@@ -165,6 +165,18 @@ public class MissionTests
             Assert.Equal(TaskStatus.GOT, tied.status);
             Assert.Equal(2, data.GetCompletedDailyTaskCount());
             Assert.Equal(18, proxy.GetAchievements().Find(a => a.subType == (int)Task_SubType.PerfectCount).taskVal);
+
+            // Each level won (BattleManager.EndBattle's calls) counts toward the table's "clear 3
+            // levels" mission and "clear 5 levels" achievement.
+            TaskData clears = new TaskData(ProxyManager.taskProxy.GetTemplateById(100001));
+            data.tasks[0] = clears;
+            for (int i = 0; i < 5; i++)
+            {
+                proxy.TaskDataRefresh(Task_SubType.Cottage, 1, true, 1001);
+                proxy.TaskDataRefresh(Task_SubType.HeroSpecify, 1, false, 101);
+            }
+            Assert.Equal(TaskStatus.GOT, clears.status);
+            Assert.Equal(TaskStatus.GOT, proxy.GetAchievements()[0].status);
         });
     }
 

@@ -168,6 +168,7 @@ public class PlayerTests
             HeroData trial = ProxyManager.heroGameDataProxy.GetMainHero();
             Assert.Equal(401, trial.templateid);
             Assert.Equal(1, trial.Trail);
+            Assert.Equal("head_401", Fresh.Panel<UIHeroAltar>(UIHeroAltar.UIName).SpriteUsedHero.spriteName);
             Assert.InRange(Data.TrailHeroDuration - Utility.GetCurrentLocalTime(), 1790, 1800);
 
             // Restarted before the expiry: the trial goes on.

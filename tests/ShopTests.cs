@@ -42,7 +42,9 @@ public class ShopTests
         Fresh.Run(() =>
         {
             Fresh.Town();
-            Fresh.Do("tap UIRoot/UITown/ButtonShop", "wait 1");
+            Fresh.Do("tap UIRoot/UITown/ButtonHero", "wait 1");
+            Assert.Contains("Grid/1/heroinfo/LabelName: Melody\n", Fresh.Do("show"));
+            Fresh.Do("tap UIRoot/UIShop/mBack", "wait 1", "tap UIRoot/UITown/ButtonShop", "wait 1");
             string shown = Fresh.Do("show");
             Assert.Contains("Grid/11/mName: Revive Heart\n", shown);
             Assert.Contains("Grid/11/uiPrice: 500\n", shown);
@@ -53,14 +55,16 @@ public class ShopTests
             Assert.Contains("Grid/1/heroinfo/LabelName: Melody\n", shown);
             Assert.Contains("Grid/1/uiPrice: 3000\n", shown);
 
-            // Without enough gold the confirmed buy is refused.
+            // Without enough gold the confirmed buy is refused and the shop turns to its coins.
             Fresh.Do("tap " + Heroes + "1/buttonBuy", "wait 1");
             Assert.Contains("UIShopPOP/LabelPriceGold: 3000\n", Fresh.Do("show"));
             Fresh.Do("tap UIRoot/UIShopPOP/btnBuy", "wait 1", "tap UIRoot/UISecondConfirm/btnConfirm", "wait 1");
             Assert.False(ProxyManager.heroGameDataProxy.Exist(201, true));
             Assert.Equal(0, Gold);
+            Assert.Contains("Grid/21/uiPrice: $ 0.99\n", Fresh.Do("show"));
 
             ProxyManager.playerDataProxy.GoldChange(-5000);
+            Fresh.Do("tap UIRoot/UIShop/mToggleItems_0", "wait 1");
             Fresh.Do("tap " + Heroes + "1/buttonBuy", "wait 1", "tap UIRoot/UIShopPOP/btnBuy", "wait 1");
             Assert.False(ProxyManager.heroGameDataProxy.Exist(201, true));
             Fresh.Do("tap UIRoot/UISecondConfirm/btnConfirm", "wait 1");
@@ -134,6 +138,29 @@ public class ShopTests
             Assert.Equal(200, Gold);
             Fresh.Do("tap UIRoot/UIPopup_advertisement/ObjBack", "wait 1");
             Assert.False(UIPanelManager.Instance.IsUIOpened(UIFreeCoin.UIName));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TheRouletteCoolDownGoesOnAfterARestartUntilItsTimeIsUp()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.Town();
+            for (int i = 0; i < 2; i++)
+            {
+                Fresh.Do("tap UIRoot/UITown/ButtonFreeCoin", "wait 1", "tap UIRoot/UIPopup_advertisement/ButtonPlay", "wait 10",
+                    "tap UIRoot/UIPopup_advertisement/ObjBack", "wait 1");
+            }
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UITown/ButtonFreeCoin", "wait 1");
+            Assert.Contains("The wheel is cooling down.", Fresh.Do("show"));
+            // Five minutes of the device clock.
+            PlayerDataPrefs.GetSingleton().GetPlayerData().ConsumeDailyRewardTime -= GameDefine.DAILY_REWARD_AD_TIME_LIMIT;
+            Assert.Contains("Watch an ad to spin the wheel!", Fresh.Do("wait 1", "show"));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
