@@ -187,7 +187,18 @@ public class TaskGameDataProxy
 
     static bool Progress(TaskData data, Task_SubType subType, int val, bool max, int param)
     {
-        if (data.IsFinished() || data.subType != (int)subType)
+        // "At most Val misses" is judged as a level is cleared, on the level's misses (the
+        // LessMiss events are the same misses).
+        if (!data.IsFinished() && data.subType == (int)Task_SubType.LessMiss && subType == Task_SubType.Cottage)
+        {
+            if (BattleManager.GetSingleton().MissTimes > data.taskTargetVal)
+            {
+                return false;
+            }
+            data.Finish();
+            return true;
+        }
+        if (data.IsFinished() || data.subType != (int)subType || subType == Task_SubType.LessMiss)
         {
             return false;
         }

@@ -63,13 +63,26 @@ public class UITown : UIPanelBase
         EventDelegate.Add(ButtonShop.onClick, () => OpenLocked(EVENT_ID.SHOP, UIShop.UIName));
         EventDelegate.Add(ButtonHero.onClick, OnClickHero);
         EventDelegate.Add(ButtonDailyMission.onClick, () => OpenLocked(EVENT_ID.NONE, UIDailyMission.UIName));
-        EventDelegate.Add(ButtonDailyBonus.onClick, () => OpenLocked(EVENT_ID.DAILY_REWARD, UI7DayReward.UIName));
+        // The daily bonus and the roulette, once opened, offer the week's heroes (once a session).
+        EventDelegate.Add(ButtonDailyBonus.onClick, () =>
+        {
+            if (OpenLocked(EVENT_ID.DAILY_REWARD, UI7DayReward.UIName))
+            {
+                UI7DayReward.GetSingleton().StartCoroutine(UI7DayReward.GetSingleton().ShowWeekHero());
+            }
+        });
         EventDelegate.Add(ButtonAchievement.onClick, () => OpenLocked(EVENT_ID.ACHIEVEMENT, UIAchievement.UIName));
         EventDelegate.Add(ButtonMail.onClick, () => OpenLocked(EVENT_ID.NONE, UIMail.UIName));
         EventDelegate.Add(ButtonSocial.onClick, () => OpenLocked(EVENT_ID.SOCIAL_APP, UIFriend.UIName));
         EventDelegate.Add(ButtonInfinite.onClick, OnClickInfinite);
         EventDelegate.Add(ButtonPower.onClick, () => OpenLocked(EVENT_ID.ADD_POWER, "UIEnergy_potionPOP"));
-        EventDelegate.Add(ButtonFreeCoin.onClick, () => OpenLocked(EVENT_ID.NONE, UIFreeCoin.UIName));
+        EventDelegate.Add(ButtonFreeCoin.onClick, () =>
+        {
+            if (OpenLocked(EVENT_ID.NONE, UIFreeCoin.UIName))
+            {
+                UIFreeCoin.GetSingleton().StartCoroutine(UIFreeCoin.GetSingleton().ShowWeekHero());
+            }
+        });
     }
 
     void Update()
@@ -126,15 +139,17 @@ public class UITown : UIPanelBase
         }
     }
 
-    private void OpenLocked(EVENT_ID id, string panel)
+    private bool OpenLocked(EVENT_ID id, string panel)
     {
         if (id != EVENT_ID.NONE && !IsOpen(id))
         {
-            return;
+            return false;
         }
-        if (UIPanelManager.Instance.OpenUI(panel))
+        if (!UIPanelManager.Instance.OpenUI(panel))
         {
-            FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click");
+            return false;
         }
+        FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click");
+        return true;
     }
 }

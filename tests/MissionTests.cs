@@ -83,6 +83,9 @@ public class MissionTests
         {
             PlayerData data = Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonDailyBonus", "wait 1");
+            // The week's heroes not owned come with it.
+            Assert.Equal(3, Fresh.Panel<UIWeekHero>(UIWeekHero.UIName).WeekHeroItems.Count);
+            Fresh.Do("tap UIRoot/UIPopup_weekhero/back");
             int gold = data.MainPlayer.gold;
             Fresh.Do("tap UIRoot/UIPopup_dailybonus/loginreward_0/ButtonGet", "tap UIRoot/UIPopup_dailybonus/loginreward_0/ButtonGet");
             Assert.Equal(gold + 500, data.MainPlayer.gold);
@@ -167,13 +170,19 @@ public class MissionTests
             Assert.Equal(18, proxy.GetAchievements().Find(a => a.subType == (int)Task_SubType.PerfectCount).taskVal);
 
             // Each level won (BattleManager.EndBattle's calls) counts toward the table's "clear 3
-            // levels" mission and "clear 5 levels" achievement.
+            // levels" mission and "clear 5 levels" achievement; "clear a level missing at most 3
+            // beats" is met by a level won with 3 misses, not 4 (each miss also sends LessMiss -1).
             TaskData clears = new TaskData(ProxyManager.taskProxy.GetTemplateById(100001));
+            TaskData misses = new TaskData(ProxyManager.taskProxy.GetTemplateById(100007));
             data.tasks[0] = clears;
+            data.tasks[1] = misses;
             for (int i = 0; i < 5; i++)
             {
+                BattleManager.GetSingleton().MissTimes = 4 - i / 4;
+                proxy.TaskDataRefresh(Task_SubType.LessMiss, -1);
                 proxy.TaskDataRefresh(Task_SubType.Cottage, 1, true, 1001);
                 proxy.TaskDataRefresh(Task_SubType.HeroSpecify, 1, false, 101);
+                Assert.Equal(i < 4 ? TaskStatus.OPEN : TaskStatus.GOT, misses.status);
             }
             Assert.Equal(TaskStatus.GOT, clears.status);
             Assert.Equal(TaskStatus.GOT, proxy.GetAchievements()[0].status);
