@@ -73,12 +73,17 @@ public class BagDataProxy
     }
 
     /// <summary>
-    /// A hero reward; an owned hero is refunded in gold (HeroGameDataProxy.AddHero).
+    /// A hero reward; an owned hero is refunded in gold (HeroGameDataProxy.AddHero). The hero confirm
+    /// then offers the new hero as the hero in use, or tells that it was owned.
     /// </summary>
     public void AddHeroByReward(int heroId)
     {
-        ProxyManager.heroGameDataProxy.AddHero(heroId, true, true);
+        bool added = ProxyManager.heroGameDataProxy.AddHero(heroId, true, false);
         Utility.SaveData();
+        if (UIPanelManager.Instance.OpenUI(UIHeroConfirm.UIName))
+        {
+            UIHeroConfirm.GetSingleton().SetHeroData(heroId, !added, null);
+        }
     }
 
     /// <summary>

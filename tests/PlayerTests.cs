@@ -141,13 +141,16 @@ public class PlayerTests
             Assert.Equal(201, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
             Assert.Equal(0, Data.heroes.Find(x => x.templateid == 101).status);
 
-            // A wheel of hero 301 in every slot: the second spin refunds a third of its price.
+            // A wheel of hero 301 in every slot: the hero won is offered as the hero in use; the
+            // second spin's, owned, refunds a third of its price.
             for (int i = 0; i < 2; i++)
             {
                 PlayerPrefs.SetString("rouletteData", "1,1,1,1,1,1,1,1");
                 Fresh.Do("tap UIRoot/UITown/ButtonFreeCoin", "wait 1", "tap UIRoot/UIPopup_advertisement/ButtonPlay", "wait 10",
-                    "tap UIRoot/UIPopup_advertisement/ObjBack", "wait 1");
+                    "tap UIRoot/UIPopup_advertisement/ObjBack");
+                ConfirmNewHero();
             }
+            Assert.Equal(301, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
             Assert.Contains("You already own this hero", Fresh.Do("show"));
             Assert.Equal(8000 / 3, Data.MainPlayer.gold);
             Assert.Equal(new[] { 101, 201, 301 }, Data.heroes.ConvertAll(x => x.templateid));
