@@ -52,7 +52,7 @@ public class DialogTests
     }
 
     [Fact]
-    public void ModeAndLevelSelectScreensLeadToTheMapTheEndlessLevelAndABattle()
+    public void TheModesScreenLeadsToTheMapAndTheEndlessLevel()
     {
         Fresh.Run(() =>
         {
@@ -67,11 +67,23 @@ public class DialogTests
             Assert.True(UIPanelManager.Instance.IsUIOpened(UIUnlimitedPop.UIName));
             Fresh.Do("tap UIRoot/UIPlot/mBack", "wait 1");
             Assert.False(UIPanelManager.Instance.IsUIOpened(UIPlot.UIName));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
 
+    [Fact]
+    public void TheLevelSelectScreenLoadsAndStartsTheChosenLevel()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.Town();
             UIPanelManager.Instance.OpenUI(UICottageSelect.UIName);
             Fresh.Do("wait 1", "tap UIRoot/UICottageSelect/btn_EnterBattle3");
             Assert.Equal(4, ProxyManager.cottageGameDataProxy.CottageID);
             Assert.Equal(GAMESTATE.GAME_STATE_BATTLE, StateManager.GetSingleton().GetCurrentGAMESTATE());
+            // The chosen level loads and starts.
+            Assert.Contains("UIClapperBoard/LabelLevel: 0-4", Fresh.Do("wait 5", "show"));
+            Assert.Equal(BattleState.Normal, BattleManager.GetSingleton().GetBattleState());
             Assert.Empty(EngineLoop.Exceptions);
         });
     }

@@ -39,6 +39,25 @@ public class MapTests
     }
 
     [Fact]
+    public void BackInTownFromAHardLevelTheMapStaysHardAndEasyTakesTheFirstTap()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.LevelsPassed(0);
+            Fresh.Town();
+            // Back from a hard level: the town reloads with the map rebuilt.
+            ProxyManager.cottageGameDataProxy.SwitchDifficulty();
+            ScenseManager.GetSingleton().BackToHomeTown();
+            Fresh.Do("wait 5", "tap UIRoot/UITown/ButtonMap", "wait 2");
+            Assert.Contains("UIMap/LabelDifficulty: Hard", Fresh.Do("show"));
+            Fresh.Do("tap UIRoot/UIMap/easy", "wait 1");
+            Assert.Equal(DIFFICULTY_MODE.EASY, ProxyManager.cottageGameDataProxy.Difficulty);
+            Assert.Contains("UIMap/LabelDifficulty: Easy", Fresh.Do("show"));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
     public void TheTutorialLeadsToItsLevelAndAfterItToTheFirstBrief()
     {
         Fresh.Run(() =>

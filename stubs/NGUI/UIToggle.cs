@@ -12,11 +12,20 @@ public class UIToggle : MonoBehaviour
 	public bool optionCanBeNone;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] bool mIsActive;
+	bool mStarted;
 
 	public bool value
 	{
 		get { return mIsActive; }
 		set { Set(value); }
+	}
+
+	// NGUI applies the starting state in Start: a toggle that starts on switches its group then and
+	// fires its onChange.
+	void Start()
+	{
+		mStarted = true;
+		if (mIsActive) { mIsActive = false; Set(true); }
 	}
 
 	void OnEnable() { if (!list.Contains(this)) list.Add(this); }
@@ -32,6 +41,8 @@ public class UIToggle : MonoBehaviour
 
 	void Set(bool state)
 	{
+		// Before Start the value is only recorded as the starting state.
+		if (!mStarted) { mIsActive = state; return; }
 		if (mIsActive == state) return;
 		// In a group one option stays on unless the group allows none.
 		if (!state && group != 0 && !optionCanBeNone) return;
