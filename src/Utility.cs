@@ -177,11 +177,17 @@ public class Utility
 
     #region app
     /// <summary>
-    /// Opens the rate-us dialog; false when it could not open.
+    /// Opens the rate-us dialog, once a battle (RateUsCancel, cleared as a level loads); false when
+    /// it could not open.
     /// </summary>
     public static bool PopUpRateUs()
     {
-        return UIPanelManager.Instance.OpenUI(UIConfirm.UIRATEUSName);
+        if (!UIPanelManager.Instance.OpenUI(UIConfirm.UIRATEUSName))
+        {
+            return false;
+        }
+        DriverManager.RateUsCancel = true;
+        return true;
     }
 
     public static void OpenDownloadURL()

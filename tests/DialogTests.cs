@@ -39,6 +39,26 @@ public class DialogTests
     }
 
     [Fact]
+    public void AWinAsksForARatingOnceThenTheSettlementGoesBack()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.Town();
+            // This win is the third counted one.
+            ProxyManager.playerDataProxy.PlayerSuccessCountForRateUs = 2;
+            Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 2",
+                "tap UIRoot/UIMap/mStages_1/mCottages_0", "wait 2", "tap UIRoot/UITarget_plot/enter", "wait 6");
+            BattleController.GetSingleton().HandOfGod = true;
+            Fresh.Do("wait 45", "tap UIRoot/UISettlement/btn_back", "wait 1");
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UIConfirm.UIRATEUSName));
+            Fresh.Do("tap UIRoot/UIRateus/ButtonClose", "wait 1", "tap UIRoot/UISettlement/btn_back", "wait 5");
+            Assert.Equal(GAMESTATE.GAME_STATE_TOWN, StateManager.GetSingleton().GetCurrentGAMESTATE());
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UIMap.UIName));
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
     public void LoadingScreenShowsWhileTheTownLoads()
     {
         Fresh.Run(() =>
