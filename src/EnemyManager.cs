@@ -184,6 +184,11 @@ public class EnemyManager : MonoBehaviour
         int point = perfect ? PERFECT_POINT : GOOD_POINT;
         int realPoint = hero.CheckBuffAndTalent(TalentType.SCORE_ADD, point, ref talentActive);
         battle.AddPoint(realPoint > 0 ? realPoint : point);
+        if (!perfect)
+        {
+            // What a good misses of a perfect: the Good-to-Perfect boost adds it back at the end.
+            battle.RecordGoodPoints += PERFECT_POINT - GOOD_POINT;
+        }
 
         if (monster.mTemplate != null)
         {

@@ -86,7 +86,7 @@ public class Hero : Actor
 		t.ratio = 1000;
 		t.talentId = 121;
 		t.talentType = TalentType.LIFE_ADD;
-		talent.Add(t);
+		talent.Insert(0, t);
 	}
 
 	public void RemoveTalentWithLifeAdd()

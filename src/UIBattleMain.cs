@@ -197,7 +197,8 @@ public class UIBattleMain : UIPanelBase
         yield return new WaitForSeconds(START_ANIM_TIME);
         startAnim.SetActive(false);
         BattleManager battle = BattleManager.GetSingleton();
-        if (battle.GetBattleState() == BattleState.Ready)
+        // A pause in the animation resumes to the last play state, not to Ready; a quit stays paused.
+        if (battle.GetBattleState() != BattleState.Pause && battle.isScenseActive())
         {
             battle.SetBattleState(battle.CottageBattleState);
         }

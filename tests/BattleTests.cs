@@ -178,6 +178,31 @@ public class BattleTests
     }
 
     [Fact]
+    public void TheGoodToPerfectBoostTurnsGoodsIntoPerfectsWithTheirScore()
+    {
+        Fresh.Run(() =>
+        {
+            ProxyManager.bagDataProxy.AddItem(6, 1);
+            Fresh.Town();
+            Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 2",
+                "tap UIRoot/UIMap/mStages_1/mCottages_0", "wait 2", "tap UIRoot/UITarget_plot/items_0/btn", "wait 1",
+                "tap UIRoot/UIItemChoose/items_2/btn", "tap UIRoot/UIItemChoose/btnConfirm", "wait 1",
+                "tap UIRoot/UITarget_plot/enter", "wait 1");
+            for (int i = 0; i < 16; i++)
+            {
+                Touch(i < 4 ? 0.2f : 0);
+            }
+            WaitForPanel(UISettlement.UIName);
+            // 12 perfects and 4 goods settle as 16 perfects, scored as such.
+            string shown = Fresh.Do("show");
+            Assert.Contains("UISettlement/perfect: 16\n", shown);
+            Assert.Contains("UISettlement/good: 0\n", shown);
+            Assert.Contains("UISettlement/score: 160\n", shown);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
     public void MissesHurtTheHeroUntilTheRevivePanelThenAnAdRevivesAndGivingUpFails()
     {
         Fresh.Run(() =>
@@ -207,12 +232,19 @@ public class BattleTests
     {
         Fresh.Run(() =>
         {
+            // A hero with a chance-to-spare talent of its own is spared every time too.
+            ProxyManager.heroGameDataProxy.AddHero(401);
+            ProxyManager.heroGameDataProxy.SetMainHero(ProxyManager.heroGameDataProxy.SearchHero(401));
+            Random.InitState(1);
             Fresh.Town();
             Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 2",
                 "tap UIRoot/UIMap/mStages_1/mCottages_0", "wait 2", "tap UIRoot/UITarget_plot/ButtonAd", "wait 1",
                 "tap UIRoot/UITarget_plot/enter", "wait 1");
-            Pass();
-            Assert.Equal(5, Hero().mActorInfor.mHp);
+            for (int i = 0; i < 3; i++)
+            {
+                Pass();
+            }
+            Assert.Equal(8, Hero().mActorInfor.mHp);
             Assert.False(UIBattleEnterPop.UseInviciable);
             Assert.Empty(EngineLoop.Exceptions);
         });
@@ -291,6 +323,9 @@ public class BattleTests
         Fresh.Run(() =>
         {
             EnterLevel(1001);
+            // Paused and resumed before play begins, the level still starts.
+            Assert.Equal(BattleState.Ready, BattleManager.GetSingleton().GetBattleState());
+            Fresh.Do("tap UIRoot/UIBattle/pauseButton", "tap UIRoot/UIPause/ButtonResume", "wait 4");
             Front();
             Fresh.Do("tap UIRoot/UIBattle/pauseButton");
             Assert.Contains("[UIPause]", Fresh.Do("show"));

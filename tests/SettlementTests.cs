@@ -129,6 +129,12 @@ public class SettlementTests
     {
         Fresh.Run(() =>
         {
+            // Three levels already passed with every star.
+            for (int id = 1002; id <= 1004; id++)
+            {
+                CottageData passed = new CottageData(id) { highScore = 100, task = new[] { 1, 1, 1 } };
+                PlayerDataPrefs.GetSingleton().GetPlayerData().CottageDataEasy.Add(passed);
+            }
             Fresh.Town();
             Play(0, true);
             UISettlement settlement = Fresh.Panel<UISettlement>(UISettlement.UIName);
@@ -137,8 +143,8 @@ public class SettlementTests
             Assert.True(UIPanelManager.Instance.IsUIOpened(UICapture.UIName));
             Assert.False(UIPanelManager.Instance.IsUIOpened(UIShareInfo.UIName));
             Assert.NotNull(capture.displayPanelScreenShot.mainTexture);
-            // Three stars of 100 points: grade D.
-            Assert.Equal("share_D", capture.spr_grade.spriteName);
+            // Twelve stars of 100 points: grade C.
+            Assert.Equal("share_C", capture.spr_grade.spriteName);
             Assert.False(settlement.MainPanel.activeSelf);
 
             Fresh.Do("tap UIRoot/UICapture/ButtonClose", "wait 1");
