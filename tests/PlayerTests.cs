@@ -189,4 +189,24 @@ public class PlayerTests
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
+
+    [Fact]
+    public void AChosenPetWalksBesideTheHeroAndThePetsGoRound()
+    {
+        Fresh.Run(() =>
+        {
+            Fresh.Town();
+            PetGameDataProxy pets = ProxyManager.petGameDataProxy;
+            pets.AddPet(1);
+            pets.AddPet(2);
+            Assert.Same(pets.pets[0], pets.GetNextPet(pets.pets[1]));
+            Assert.Same(pets.pets[1], pets.GetPreviousPet(pets.pets[0]));
+
+            pets.SetCurPet(pets.pets[0]);
+            Hero hero = OperateManager.GetSingleton().GetHero();
+            Assert.NotNull(hero.mPet);
+            Assert.Same(hero.transform, hero.mPet.transform.parent);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
 }
