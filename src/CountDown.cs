@@ -4,9 +4,8 @@ using System;
 /// <summary>
 /// A countdown in real time (it runs while the game's time is stopped). PlayCountDown shows 3-2-1
 /// (the owner calls UpdateCountDown every frame): the begin callback fires when it starts and the
-/// end callback after the last second. StartCountDown runs the roulette's cool-down by itself, on the
-/// save's daily reward clock (TimeManager.ResumeDailyRewardTime, the device clock, so it goes on
-/// after a restart); StopUpdate tells whether a countdown is running.
+/// end callback after the last second. StartCountDown runs a longer wait by itself (the roulette's
+/// cool-down); StopUpdate tells whether a countdown is running.
 /// </summary>
 public class CountDown : MonoBehaviour
 {
@@ -29,6 +28,7 @@ public class CountDown : MonoBehaviour
     public void PlayCountDown()
     {
         StopUpdate = false;
+        mSelfUpdate = false;
         mTimeLeft = Seconds;
         mShown = 0;
         gameObject.SetActive(true);
@@ -44,29 +44,16 @@ public class CountDown : MonoBehaviour
     /// </summary>
     public void StartCountDown()
     {
-        StartCountDown(Utility.GetCurrentLocalSecTime());
-    }
-
-    /// <summary>
-    /// The wait started at that second (a saved one goes on).
-    /// </summary>
-    public void StartCountDown(long since)
-    {
-        PlayerData data = PlayerDataPrefs.GetSingleton().GetPlayerData();
-        data.DailyRewardFlag = false;
-        data.ConsumeDailyRewardTime = since;
-        data.SaveDailyRewardData();
         StopUpdate = false;
         mSelfUpdate = true;
+        mTimeLeft = GameDefine.DAILY_REWARD_AD_TIME_LIMIT;
     }
 
     void Update()
     {
         if (mSelfUpdate)
         {
-            TimeManager.GetSingleton().ResumeDailyRewardTime();
-            StopUpdate = PlayerDataPrefs.GetSingleton().GetPlayerData().DailyRewardFlag;
-            mSelfUpdate = !StopUpdate;
+            UpdateCountDown();
         }
     }
 
@@ -80,6 +67,7 @@ public class CountDown : MonoBehaviour
         if (mTimeLeft <= 0)
         {
             StopUpdate = true;
+            mSelfUpdate = false;
             if (SpriteNum != null)
             {
                 SpriteNum.gameObject.SetActive(false);
@@ -95,7 +83,7 @@ public class CountDown : MonoBehaviour
 
     private void ShowNumber(int number)
     {
-        if (SpriteNum == null || number == mShown)
+        if (mSelfUpdate || SpriteNum == null || number == mShown)
         {
             return;
         }

@@ -75,12 +75,6 @@ public class DriverManager : MonoBehaviour
         ProxyManager.InitDataProxy();
         // Products the store reports as owned are granted again.
         ProxyManager.heroGameDataProxy.RestoreHeroWithIAP();
-        // A roulette cool-down the save left unfinished goes on.
-        PlayerData data = PlayerDataPrefs.GetSingleton().GetPlayerData();
-        if (!data.DailyRewardFlag && data.ConsumeDailyRewardTime != 0)
-        {
-            CountDown.StartCountDown(data.ConsumeDailyRewardTime);
-        }
 
         InitCompleted = true;
     }

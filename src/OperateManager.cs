@@ -7,6 +7,7 @@ using UnityEngine;
 public class OperateManager
 {
     public const string HeroFolder = "Actor/Hero/";
+    public const string PetFolder = "Actor/Pet/";
 
     private static OperateManager _instance;
     private Hero mHero = null;
@@ -58,11 +59,31 @@ public class OperateManager
             }
         }
 
+        LoadPet();
+
         Transform start = GetStartPoint();
         if (start != null)
         {
             obj.transform.position = start.position;
         }
+    }
+
+    /// <summary>
+    /// The pet chosen (PetGameDataProxy.SetCurPet) walks beside the hero: the view "Actor/Pet/" +
+    /// its resource, or a bare Pet.
+    /// </summary>
+    private void LoadPet()
+    {
+        PetData data = ProxyManager.petGameDataProxy.curPet;
+        if (data == null)
+        {
+            return;
+        }
+        UNetPkg.PetTemplate template = ProxyManager.petDataProxy.GetTemplateById(data.templateid);
+        GameObject prefab = template != null ? Resources.Load<GameObject>(PetFolder + template.Resources) : null;
+        GameObject obj = prefab != null ? Object.Instantiate(prefab) : new GameObject("Pet");
+        Pet pet = obj.GetComponent<Pet>();
+        mHero.SetPet(pet != null ? pet : obj.AddComponent<Pet>());
     }
 
     /// <summary>

@@ -118,7 +118,7 @@ namespace UnityEngine
                 AutoFill(root);
                 return root;
             }
-            finally { building = false; }
+            finally { building = false; keptEmpty.Clear(); }
         }
 
         static void Statement(GameObject root, string line)
@@ -143,6 +143,8 @@ namespace UnityEngine
                     object holder = Add(obj, names[0]);
                     for (int i = 1; i < names.Length - 1; i++) holder = Member(holder.GetType(), names[i]).Get(holder);
                     var m = Member(holder.GetType(), names[names.Length - 1]);
+                    // "null": a reference the prefab leaves empty (set at run time), so auto-fill passes it by
+                    if (value == "null") { keptEmpty.Add(new KeyValuePair<object, string>(holder, names[names.Length - 1])); m.Set(holder, null); break; }
                     m.Set(holder, Convert(value, m.Type, (Component)Add(obj, names[0]), root, names[names.Length - 1]));
                     break;
                 default: throw new FormatException("unknown statement " + words[0]);
@@ -245,6 +247,8 @@ namespace UnityEngine
         // What a prefab's own data would hold: serialized arrays, lists and strings are never null, and every
         // still-empty serialized reference gets a child object named after the field (reused when the view made
         // one), with that component; repeated for the components so added, to depth 3.
+        static readonly HashSet<KeyValuePair<object, string>> keptEmpty = new HashSet<KeyValuePair<object, string>>();
+
         static void AutoFill(GameObject root)
         {
             var queue = root.transform.SelfAndDescendants().SelectMany(t => t.gameObject.components)
@@ -256,7 +260,8 @@ namespace UnityEngine
                 for (var t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                     foreach (var f in t.GetFields(Members | BindingFlags.DeclaredOnly))
                     {
-                        if (!Cloner.Serialized(f, false) || f.IsDefined(typeof(HideInInspector), false)) continue;
+                        if (!Cloner.Serialized(f, false) || f.IsDefined(typeof(HideInInspector), false)
+                            || keptEmpty.Contains(new KeyValuePair<object, string>(c, f.Name))) continue;
                         var ft = f.FieldType;
                         var v = f.GetValue(c);
                         if (v != null && !(v is Object)) continue;
