@@ -38,7 +38,7 @@ public class ServerTests
             Fresh.Do("wait 0.1");
             Assert.Equal(1, discounts);
 
-            // a trial VIP's info reply grants its daily reward
+            // a trial VIP's info reply marks the day's VIP reward as taken
             ProxyManager.playerDataProxy.TrailVIP();
             net.AddMsgType(MsgType.RequestVIPInfo);
             Fresh.Do("wait 0.1");
