@@ -137,5 +137,6 @@ namespace TEXT_DEFINES
         Shop_name_402 = 1062,
         Item_name_16 = 1063,
         Item_desc_16 = 1064,
+        Unlock_desc_5 = 1065,
     }
 }

@@ -142,6 +142,9 @@ public class MapTests
             }
             Assert.True(cottages.HasCottageUnlock(DIFFICULTY_MODE.EASY, 2001));
             Assert.Equal(12, cottages.GetStarCountOfChapter(DIFFICULTY_MODE.EASY, 1));
+            // A hard level opens by its rule once the level before it is passed.
+            Assert.True(cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1005));
+            Assert.False(cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1006));
 
             // Tasks and cost follow the chosen difficulty.
             UNetPkg.CottageTemplate template = ProxyManager.cottageDataProxy.GetTemplateById(1001);
