@@ -7,6 +7,8 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
+        Consumable,
+        NonConsumable,
         Subscription
     }
 
