@@ -49,6 +49,7 @@ public class UIInvite : MonoBehaviour
 
     private void OnbtnInviteClick()
     {
+        FaceBookManager.Instance.Invite();
     }
 
     private void OnbtnActivityContentClick()

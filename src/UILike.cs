@@ -49,6 +49,8 @@ public class UILike : MonoBehaviour
 
     private void OnbtnLikeClick()
     {
+        Application.OpenURL(GameDefine.FACEBOOK_URL);
+        FaceBookManager.Instance.ReadLikeCount();
     }
     private void OnbtnActivityContentClick()
     {

@@ -710,7 +710,7 @@ public class UISettlement : UIPanelBase
         if (FacebookShare)
         {
             FacebookShare = false;
-            Debug.Log("调用facebook分享");
+            FaceBookManager.Instance.Share();
         }
     }
 

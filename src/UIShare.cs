@@ -34,9 +34,11 @@ public class UIShare : MonoBehaviour
 
     private void OnCopyLink()
     {
+        GUIUtility.systemCopyBuffer = Application.platform == RuntimePlatform.IPhonePlayer ? GameDefine.APP_STORE_DOWNLOAD_URL : GameDefine.GOOGLE_PLAY_DOWNLOAD_URL;
     }
     private void OnfbShare()
     {
+        FaceBookManager.Instance.Share();
     }
 
     void OnGetReward()

@@ -146,6 +146,7 @@ public class SettlementTests
             // Twelve stars of 100 points: grade C.
             Assert.Equal("share_C", capture.spr_grade.spriteName);
             Assert.False(settlement.MainPanel.activeSelf);
+            Assert.True(ProxyManager.playerDataProxy.IsFacebookShare());
 
             Fresh.Do("tap UIRoot/UICapture/ButtonClose", "wait 1");
             Assert.False(UIPanelManager.Instance.IsUIOpened(UICapture.UIName));

@@ -41,6 +41,9 @@ public class SocialTests
     [Fact]
     public void TheSocialPanelsShowTheirTasksAndGrantEachGiftBagOnce()
     {
+        // the player's world: two friends chosen in the invite dialog, two likers of the page
+        System.Environment.SetEnvironmentVariable("FACEBOOK_INVITE_FRIENDS", "Ann,Bob");
+        System.Environment.SetEnvironmentVariable("FACEBOOK_PAGE_LIKERS", "Cy,Di");
         Fresh.Run(() =>
         {
             PlayerData data = Fresh.Town();
@@ -52,18 +55,22 @@ public class SocialTests
             Fresh.Do("tap UIRoot/UIFriend/invite/scrollView/Grid/popup_facebook_invite_item(Clone)/btn_GetReward");
             Assert.Equal(gold, data.MainPlayer.gold);
 
-            // the social service reports one friend invited and the share done
-            ProxyManager.taskGameDataProxy.InviteCount = 1;
-            MessageDispatcher.PostMessage(RSMessageType.GotInviteCount);
-            ProxyManager.playerDataProxy.FacebookShare();
+            Fresh.Do("tap UIRoot/UIFriend/invite/btn_invite", "tap UIRoot/UIFriend/like/btn_like",
+                "tap UIRoot/UIFriend/share/btn_fbShare", "tap UIRoot/UIFriend/share/btn_CopyLink");
             string[] taps = {
                 "tap UIRoot/UIFriend/invite/scrollView/Grid/popup_facebook_invite_item(Clone)/btn_GetReward",
+                "tap UIRoot/UIFriend/like/scrollView/Grid/popup_facebook_like_item(Clone)/btn_GetReward",
                 "tap UIRoot/UIFriend/share/btn_GetReward" };
             Fresh.Do(taps);
             Fresh.Do(taps);
             Assert.Equal(gold + 1000, data.MainPlayer.gold);
-            Assert.Contains("invite_item(Clone)/lbl_GetReward: Claimed", Fresh.Do("show"));
+            shown = Fresh.Do("show");
+            Assert.Contains("invite_item(Clone)/lbl_GetReward: Claimed", shown);
+            Assert.Contains("UIFriend/like/lab_likeCount: 2", shown);
+            Assert.Equal(GameDefine.GOOGLE_PLAY_DOWNLOAD_URL, GUIUtility.systemCopyBuffer);
             Assert.Empty(EngineLoop.Exceptions);
         });
+        System.Environment.SetEnvironmentVariable("FACEBOOK_INVITE_FRIENDS", null);
+        System.Environment.SetEnvironmentVariable("FACEBOOK_PAGE_LIKERS", null);
     }
 }
