@@ -5,7 +5,8 @@
 //   touch <x> <y>       a press and release on the screen, read through Input
 //   drag <x1> <y1> <x2> <y2>  a press at the first point, held while it moves to the second, then released
 //   wait <seconds>      runs the frames of that much game time
-//   show                prints the open panels and the text of their active labels
+//   show                prints the open panels and the text of their active labels, then under [GUI]
+//                       what the last frame's OnGUI drew
 //   quit                ends the program
 using System;
 using System.IO;
@@ -98,6 +99,11 @@ public static class Program
                     text.AppendLine("  " + Path(label.transform, panel.transform) + ": " + label.text);
                 }
             }
+        }
+        if (GUI.Drawn.Count > 0)
+        {
+            text.AppendLine("[GUI]");
+            GUI.Drawn.ForEach(line => text.AppendLine("  " + line));
         }
         return text.ToString();
     }

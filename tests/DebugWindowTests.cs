@@ -4,19 +4,21 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 26: the debug window, off on phones, acting on the desktop.
+/// Job 26: the debug window, off on phones, seen and pressed on the desktop.
 /// </summary>
 public class DebugWindowTests
 {
+    // Screen points (y up) inside the window's buttons: Easy/Hard's OK, Money:, Pass1.
+    const string TouchOk = "touch 240 643", TouchMoney = "touch 270 528", TouchPass = "touch 70 528";
+
     [Fact]
-    public void TheDebugWindowIsOffOnPhonesAndItsGoldAndPassButtonsActOnTheDesktop()
+    public void TheDebugWindowIsOffOnPhonesAndItsButtonsActOnTheDesktop()
     {
         Fresh.Run(() =>
         {
             PlayerData data = Fresh.Town();
-            GUI.Press("Money:");
-            Fresh.Do("wait 0.1");
-            Assert.False(DebugInfoWindow.GetInstance().DebugOverlay);
+            Fresh.Do(TouchMoney);
+            Assert.DoesNotContain("[GUI]", Fresh.Do("show"));
             Assert.Equal(0, data.MainPlayer.gold);
         });
 
@@ -26,15 +28,12 @@ public class DebugWindowTests
             Fresh.Run(() =>
             {
                 PlayerData data = Fresh.Town();
-                GUI.Press("Money:");
-                Fresh.Do("wait 0.1");
+                Assert.Contains("[GUI]\n  window (10, 10, 700, 300): Debug", Fresh.Do("show"));
+                Fresh.Do(TouchMoney, TouchOk);
                 Assert.Equal(10000000, data.MainPlayer.gold);
-
-                ProxyManager.cottageGameDataProxy.CottageID = 1001;
-                StateManager.GetSingleton().SetNextState(GAMESTATE.GAME_STATE_BATTLE);
-                Fresh.Do("wait 8");
-                GUI.Press("Pass1");
-                Fresh.Do("wait 3");
+                Assert.Contains("label (10, 85, 700, 300): Hard", Fresh.Do("show"));
+                Fresh.Do(TouchOk, "tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_1", "wait 2",
+                    "tap UIRoot/UIMap/mStages_1/mCottages_0", "wait 2", "tap UIRoot/UITarget_plot/enter", "wait 6", TouchPass, "wait 3");
                 Assert.Equal(1000000, ProxyManager.cottageGameDataProxy.GetCottageData(DIFFICULTY_MODE.EASY, 1001).highScore);
                 Assert.True(data.tasks.TrueForAll(t => t.IsFinished()));
                 Assert.Contains("design:NormalLevels:Result:Success", GameAnalytics.SentEvents);

@@ -48,7 +48,7 @@ namespace UnityEngine
             platform = null; language = null;
             Time.Reset();
             Input.Reset();
-            GUI.pressed.Clear();
+            GUI.EndFrame();
             Resources.cache.Clear();
             PlayerPrefs.loadedFrom = null;
             Application.pendingLevel = null;
@@ -109,8 +109,7 @@ namespace UnityEngine
             }
             Resume(null);
             Message("LateUpdate");
-            Message("OnGUI");
-            GUI.pressed.Clear();
+            GUI.Frame(() => Message("OnGUI"));
             Resume(typeof(WaitForEndOfFrame));
             Application.FinishLoadLevel();
             foreach (var d in destroyQueue.ToArray())
