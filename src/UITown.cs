@@ -117,13 +117,17 @@ public class UITown : UIPanelBase
         OpenLocked(EVENT_ID.NONE, UIShop.UIName);
     }
 
+    /// <summary>
+    /// The modes screen: its endless entry opens the endless level's entry, entered from here.
+    /// </summary>
     void OnClickInfinite()
     {
         if (!IsOpen(EVENT_ID.INFINITE_LEVEL))
         {
             return;
         }
-        OpenEventActivityCottage(GameDefine.INFINITE_COTTAGE_ID, ENTER_TYPE.INFINITE);
+        ProxyManager.playerDataProxy.SetEnterType(ENTER_TYPE.INFINITE);
+        OpenLocked(EVENT_ID.NONE, UIPlot.UIName);
     }
 
     /// <summary>

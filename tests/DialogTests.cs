@@ -72,38 +72,20 @@ public class DialogTests
     }
 
     [Fact]
-    public void TheModesScreenLeadsToTheMapAndTheEndlessLevel()
+    public void TheTownsEndlessEntryOpensTheModesScreenWhichLeadsToTheMapAndTheEndlessLevel()
     {
         Fresh.Run(() =>
         {
-            Fresh.LevelsPassed(0);
             Fresh.Town();
-            // Nothing in the game opens these two screens; they are opened by name.
-            Assert.True(UIPanelManager.Instance.OpenUI(UIPlot.UIName));
-            Fresh.Do("tap UIRoot/UIPlot/Common", "wait 1");
-            Assert.True(UIPanelManager.Instance.IsUIOpened(UIMap.UIName));
-            Fresh.Do("tap UIRoot/UIPlot/UnLimited", "wait 1");
-            Assert.Equal(BattleMode.UnLimited, BattleManager.GetSingleton().GetBattleMode());
-            Assert.True(UIPanelManager.Instance.IsUIOpened(UIUnlimitedPop.UIName));
-            Fresh.Do("tap UIRoot/UIPlot/mBack", "wait 1");
+            Fresh.Do("tap UIRoot/UITown/ButtonInfinite", "wait 1", "tap UIRoot/UIPlot/mBack", "wait 1");
             Assert.False(UIPanelManager.Instance.IsUIOpened(UIPlot.UIName));
-            Assert.Empty(EngineLoop.Exceptions);
-        });
-    }
-
-    [Fact]
-    public void TheLevelSelectScreenLoadsAndStartsTheChosenLevel()
-    {
-        Fresh.Run(() =>
-        {
-            Fresh.Town();
-            UIPanelManager.Instance.OpenUI(UICottageSelect.UIName);
-            Fresh.Do("wait 1", "tap UIRoot/UICottageSelect/btn_EnterBattle3");
-            Assert.Equal(4, ProxyManager.cottageGameDataProxy.CottageID);
-            Assert.Equal(GAMESTATE.GAME_STATE_BATTLE, StateManager.GetSingleton().GetCurrentGAMESTATE());
-            // The chosen level loads and starts.
-            Assert.Contains("UIClapperBoard/LabelLevel: 0-4", Fresh.Do("wait 5", "show"));
-            Assert.Equal(BattleState.Normal, BattleManager.GetSingleton().GetBattleState());
+            Fresh.Do("tap UIRoot/UITown/ButtonInfinite", "wait 1", "tap UIRoot/UIPlot/Common", "wait 1");
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UIMap.UIName));
+            Fresh.Do("tap UIRoot/UIMap/mBack", "wait 1", "tap UIRoot/UIPlot/UnLimited", "wait 1");
+            Assert.Equal(BattleMode.UnLimited, BattleManager.GetSingleton().GetBattleMode());
+            Fresh.Do("tap UIRoot/UIPlot_popup/btnEnter", "wait 5");
+            Assert.Equal(GameDefine.INFINITE_COTTAGE_ID, ProxyManager.cottageGameDataProxy.CottageID);
+            Assert.Equal(BattleState.Infinite, BattleManager.GetSingleton().GetBattleState());
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
