@@ -15,6 +15,9 @@ using UnityEngine;
 public static class Program
 {
     const int DragFrames = 10;
+    const string GameServerSetting = "GAME_SERVER_URL";
+
+    public static GameServer.StandInServer Server;
 
     public static int Main(string[] args)
     {
@@ -34,6 +37,17 @@ public static class Program
     /// </summary>
     public static void Start()
     {
+        // The game server stand-in, unless the setting names a server; a test's domain stops it as it goes.
+        if (Environment.GetEnvironmentVariable(GameServerSetting) == null)
+        {
+            Server = new GameServer.StandInServer();
+            Environment.SetEnvironmentVariable(GameServerSetting, Server.Url);
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
+            {
+                Server.Stop();
+                Environment.SetEnvironmentVariable(GameServerSetting, null);
+            };
+        }
         EngineLoop.Reset();
         new GameObject("DriverManager").AddComponent<DriverManager>();
         UIPanelManager.Instance.OpenUI(GameStart.UIName);

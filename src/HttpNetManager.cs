@@ -34,6 +34,8 @@ public class HttpNetManager : MonoBehaviour {
         } else {
             URL = "http://192.168.0.225:80/gameserver/";
         }
+        // The setting points the game at a server on this machine (the example starts a stand-in).
+        URL = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? URL;
         Debug.LogError(URL + "!!!!!!!!!!!");
     }
 

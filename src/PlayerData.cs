@@ -63,6 +63,10 @@ public class PlayerData
     // VIP
     public int VIPType;
     public bool VipDailyReward;
+    /// <summary>
+    /// The store's receipts of the subscriptions bought, sent with the server's VIP check.
+    /// </summary>
+    [NonSerialized] public List<string> VIPReceipts = new List<string>();
 
     // trial hero
     public bool TrailHero;

@@ -130,6 +130,7 @@ public class PlayerDataProxy
     
     public void RequestCheckVIPMsg(bool show = false)
     {
+        ((RequestVIPInfoMsg)HttpNetManager.Instance.GetHttpMessage<RequestVIPInfoMsg>(PBMessage.MsgType.RequestVIPInfo)).Send();
     }
 
     public void TrailVIP()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UNetPkg;
 
 /// <summary>
@@ -59,6 +60,13 @@ public class ShopGameDataProxy
         }
 
         Debug.Log("CompleteTranslation:" + sku);
+        // A subscription (PropId 2): its Itemsid is the VIP type; the receipt is kept for the VIP check.
+        if (template.PropId == ((int)ProductType.Subscription).ToString())
+        {
+            PlayerDataPrefs.GetSingleton().GetPlayerData().VIPReceipts.Add(IAPManager.Instance.GetPorductInfo(sku.ToLower()).receipt);
+            ProxyManager.playerDataProxy.ActiviteVIPSubscription(template.Itemsid);
+            return;
+        }
         Buy(template, 1, PAYMENT_TYPE.CURRENCY);
     }
 

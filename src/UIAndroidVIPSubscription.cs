@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// VIP subscription popup (Android): marks the tier in force (VIPType 1 or 3 gold, 2 diamond).
+/// VIP subscription popup (Android): the gold and diamond subscriptions, bought from the store, and
+/// the mark of the tier in force (VIPType 1 or 3 gold, 2 diamond), shown once the server's VIP check
+/// asked at each opening has answered.
 /// </summary>
 public class UIAndroidVIPSubscription : UIPanelBase
 {
@@ -9,6 +11,9 @@ public class UIAndroidVIPSubscription : UIPanelBase
 
     public GameObject ObjGoldActive;
     public GameObject ObjDiamondActive;
+    public UIButton ButtonGold;
+    public UIButton ButtonDiamond;
+    public UIButton ButtonClose;
 
     private static UIAndroidVIPSubscription _instance;
 
@@ -31,6 +36,19 @@ public class UIAndroidVIPSubscription : UIPanelBase
     {
         base.Awake();
         _instance = this;
+    }
+
+    void Start()
+    {
+        EventDelegate.Add(ButtonGold.onClick, () => IAPManager.Instance.BuyConsumable(GameDefine.PRODUCT_IDENTIFIER_WITH_KERDOS));
+        EventDelegate.Add(ButtonDiamond.onClick, () => IAPManager.Instance.BuyConsumable(GameDefine.PRODUCT_IDENTIFIER_WITH_REIST));
+        EventDelegate.Add(ButtonClose.onClick, Close);
+    }
+
+    protected override void OnPlayOpenAnimBegine()
+    {
+        UpdateState(false);
+        ProxyManager.playerDataProxy.RequestCheckVIPMsg();
     }
 
     void OnDestroy()

@@ -19,6 +19,7 @@ public class UITown : UIPanelBase
     public UIButton ButtonInfinite;
     public UIButton ButtonPower;
     public UIButton ButtonFreeCoin;
+    public UIButton ButtonVIP;
     /// <summary>
     /// The hint that the town can be scrolled, shown while CheckScrollGuideFlag is set.
     /// </summary>
@@ -83,6 +84,7 @@ public class UITown : UIPanelBase
                 UIFreeCoin.GetSingleton().StartCoroutine(UIFreeCoin.GetSingleton().ShowWeekHero());
             }
         });
+        EventDelegate.Add(ButtonVIP.onClick, () => OpenLocked(EVENT_ID.NONE, UIAndroidVIPSubscription.UIName));
     }
 
     void Update()

@@ -1,7 +1,8 @@
 // Stands in for the app store behind Unity IAP (namespace Stores). Every purchase answers unpaid
 // (OnPurchaseFailed with PaymentDeclined) and nothing is owned. The only way to approve one is a test
 // calling StandInStore.ApproveNext(productId) itself: the next purchase of that product then goes to
-// the listener's ProcessPurchase, with a transaction id and receipt only while that call runs.
+// the listener's ProcessPurchase, with a transaction id and receipt (the product and the purchase time, in
+// Unix milliseconds) only while that call runs.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -57,7 +58,8 @@ namespace Stores
             Debug.Log("Store: purchase of " + id + " approved by the test");
             transactions++;
             product.transactionID = "stand-in-" + transactions;
-            product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + product.transactionID + "\"}";
+            product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + product.transactionID + "\",\"ProductId\":\"" + id
+                + "\",\"PurchaseTime\":" + System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + "}";
             listener.ProcessPurchase(new PurchaseEventArgs(product));
             product.transactionID = null;
             product.receipt = null;
