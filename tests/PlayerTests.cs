@@ -72,6 +72,16 @@ public class PlayerTests
             "tap UIRoot/UIShopPOP/btnBuy", "wait 1", "tap UIRoot/UISecondConfirm/btnConfirm", "wait 1");
     }
 
+    /// <summary>
+    /// A subscription from the town's VIP panel, its purchase approved by the store.
+    /// </summary>
+    static void Subscribe(string sku, string button)
+    {
+        Stores.StandInStore.ApproveNext(sku);
+        Fresh.Do("tap UIRoot/UITown/ButtonVIP", "wait 1", "tap UIRoot/UIPopup_vip_android/" + button, "wait 1",
+            "tap UIRoot/UIPopup_vip_android/ButtonClose");
+    }
+
     [Fact]
     public void DiamondVipWinsMoreGoldAndPaysLessAsTheConfigSays()
     {
@@ -79,8 +89,11 @@ public class PlayerTests
         {
             Fresh.Town();
             int won = WinFirstLevel();
-            // The subscription confirmed by the store.
-            ProxyManager.playerDataProxy.ActiviteVIPSubscription(2);
+            // Unpaid, the store makes no VIP.
+            Fresh.Do("tap UIRoot/UITown/ButtonVIP", "wait 1", "tap UIRoot/UIPopup_vip_android/ButtonGold",
+                "tap UIRoot/UIPopup_vip_android/ButtonDiamond", "tap UIRoot/UIPopup_vip_android/ButtonClose");
+            Assert.Equal(100, ProxyManager.playerDataProxy.GetVipDiscount());
+            Subscribe(GameDefine.PRODUCT_IDENTIFIER_WITH_REIST, "ButtonDiamond");
             Assert.Contains("UITitle/LabelPower: 10/10", Fresh.Do("show"));
             Assert.Equal(won * 120 / 100, WinFirstLevel());
 
@@ -90,7 +103,7 @@ public class PlayerTests
             Assert.Equal(600, Data.MainPlayer.gold);
 
             // A gold VIP has the first rows of the config.
-            ProxyManager.playerDataProxy.ActiviteVIPSubscription(1);
+            Subscribe(GameDefine.PRODUCT_IDENTIFIER_WITH_KERDOS, "ButtonGold");
             Assert.Equal(90, ProxyManager.playerDataProxy.GetVipDiscount());
             Assert.Equal(10, ProxyManager.playerDataProxy.GetVIPGoldAdded());
             Assert.Empty(EngineLoop.Exceptions);
@@ -103,8 +116,8 @@ public class PlayerTests
         Fresh.Run(() =>
         {
             Fresh.Town();
-            ProxyManager.playerDataProxy.ActiviteVIPSubscription(2);
-            Fresh.Do("wait 1", "tap UIRoot/UIVIPReward/ButtonGet", "wait 1");
+            Subscribe(GameDefine.PRODUCT_IDENTIFIER_WITH_REIST, "ButtonDiamond");
+            Fresh.Do("tap UIRoot/UIVIPReward/ButtonGet", "wait 1");
             Assert.Contains("UITitle/LabelGold: 2000", Fresh.Do("show"));
             Assert.Equal(1, Data.GetItemCount((int)ITEM_TYPE.ENERGY));
         });

@@ -1,9 +1,12 @@
+using System.Text.RegularExpressions;
+using GameAnalyticsSDK;
 using PBMessage;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 24: server replies handed to HttpNetManager.AddMsgType, and the connecting overlay.
+/// Job 24: server replies handed to HttpNetManager.AddMsgType, the game server's VIP check, and the
+/// connecting overlay.
 /// </summary>
 public class ServerTests
 {
@@ -51,6 +54,40 @@ public class ServerTests
             Fresh.Do("wait 0.1");
             Assert.NotSame(tasks, ProxyManager.taskProxy);
             Assert.Same(data.MainPlayer, ProxyManager.playerDataProxy.mPlayer);
+            Assert.Empty(EngineLoop.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void TheVipCheckTakesTheServersAnswerAtEachTownLoadAndPlayGoesOnWithoutIt()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerData data = Fresh.Town();
+            Stores.StandInStore.ApproveNext(GameDefine.PRODUCT_IDENTIFIER_WITH_REIST);
+            Fresh.Do("tap UIRoot/UITown/ButtonVIP", "wait 1", "tap UIRoot/UIPopup_vip_android/ButtonDiamond", "wait 1",
+                "tap UIRoot/UIPopup_vip_android/ButtonClose", "tap UIRoot/UITown/ButtonVIP", "wait 1");
+            UIAndroidVIPSubscription panel = Fresh.Panel<UIAndroidVIPSubscription>(UIAndroidVIPSubscription.UIName);
+            Assert.True(panel.ObjDiamondActive.activeSelf);
+            Assert.False(panel.ObjGoldActive.activeSelf);
+            Assert.InRange(ProxyManager.playerDataProxy.VIPRemainingTime, 29 * 86400000L, 30 * 86400000L);
+
+            // A month on, the subscription has lapsed.
+            data.VIPReceipts[0] = Regex.Replace(data.VIPReceipts[0], "\"PurchaseTime\":\\d+", "\"PurchaseTime\":0");
+            Utility.SaveData();
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Assert.Equal(0, ProxyManager.playerDataProxy.VIPType);
+            Assert.Equal(100, ProxyManager.playerDataProxy.GetVipDiscount());
+        });
+        Fresh.Again(() =>
+        {
+            Program.Server.Stop();
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UITown/ButtonMap", "wait 1");
+            Assert.Contains("design:NetworkError", GameAnalytics.SentEvents);
+            Assert.True(UIPanelManager.Instance.IsUIOpened(UIMap.UIName));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
