@@ -352,6 +352,13 @@ public class BattleTests
             Fresh.Do("drag 800 300 400 300", "wait 1");
             Assert.Equal(0, camera.position.x);
             Fresh.Do("tap UIRoot/UITown/ButtonMap", "wait 2", "tap UIRoot/UIMap/mStages_0", "wait 2", "tap UIRoot/UIMap/mStages_0/mCottages_0", "wait 1");
+            // The first line waits for its arrow: a tap as it shows goes unheard.
+            for (int i = 0; i < 50 && !UIPanelManager.Instance.IsUIOpened(UINpcTalking.UIName); i++)
+            {
+                Fresh.Do("wait 0.1");
+            }
+            Fresh.Do("tap UIRoot/UINpcTalking/DialogPanel");
+            Assert.Equal("03", Text(UINpcTalking.GetSingleton().content.text));
             List<string> said = new List<string>();
             for (int i = 0; i < 1200 && StateManager.GetSingleton().GetCurrentGAMESTATE() == GAMESTATE.GAME_STATE_BATTLE; i++)
             {

@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine: Resources. Prefabs are built from the text "prefab views" in the Resources
-// folder (format in COORD.md), once per path, as dormant assets; text assets are read from files; art is a
-// blank placeholder named after its path. Plain code that lets the game's code run on Mono; not a rebuilt engine.
+// folder, once per path, as dormant assets; text assets are read from files; art is a blank placeholder named
+// after its path. Plain code that lets the game's code run on Mono; not a rebuilt engine.
+// A view's lines ('#' starts a comment): `component <Class>...` (on the root), `child <path> <Class>...`,
+// `inactive <path>` (a child that starts hidden), `set [<path>:]<Class>.<member>[.<member>] = <value>`
+// (a value, `null`, `[n]` or `[a, b]` for arrays and lists, `@<prefab path>`, `child:<path>`, `<Class>.<method>`).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -132,6 +135,9 @@ namespace UnityEngine
                 case "child":
                     var child = Child(root, words[1]);
                     foreach (var w in words.Skip(2)) Add(child, w);
+                    break;
+                case "inactive":
+                    Child(root, words[1]).SetActive(false);
                     break;
                 case "set":
                     int eq = line.IndexOf('=');
