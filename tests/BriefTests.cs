@@ -67,7 +67,7 @@ public class BriefTests
                 "tap UIRoot/UIMap/mStages_1/mCottages_5", "wait 0.5");
             string shown = Fresh.Do("show");
             Assert.Contains("UITarget_plot/LabelStage: 1-?", shown);
-            Assert.Contains("UITarget_plot/PanelMusicCottage/task_2/desc: Reach a combo of 20.", shown);
+            Assert.Contains("UITarget_plot/PanelMusicCottage/task_2/desc: Reach a combo of 12.", shown);
             Assert.True(TownMusicPaused());
             Fresh.Do("wait 1");
             Assert.False(TownMusicPaused());

@@ -33,7 +33,7 @@ public class MapTests
             shown = Fresh.Do("show");
             Assert.Contains("UIMap/LabelDifficulty: Easy", shown);
             Assert.Contains("UITarget_plot/LabelStage: 1-2", shown);
-            Assert.Contains("PanelNoramlCottage/task_2/desc: Score 2000 points.", shown);
+            Assert.Contains("PanelNoramlCottage/task_2/desc: Score 120 points.", shown);
             Assert.Empty(EngineLoop.Exceptions);
         });
     }

@@ -100,6 +100,8 @@ public class SettlementTests
             Fresh.Town();
             ProxyManager.cottageGameDataProxy.UnlockCottage(DIFFICULTY_MODE.EASY, 1002);
             Play(1, true);
+            // Its score task is met by play too: three stars.
+            Assert.All(ProxyManager.cottageGameDataProxy.GetCottageData(DIFFICULTY_MODE.EASY, 1002).task, t => Assert.True(t > 0));
             int gold = ProxyManager.playerDataProxy.mPlayer.gold;
             string[] rewards = { "New hero", "X1000", "X2" };
             foreach (string reward in rewards)
