@@ -139,12 +139,12 @@ public class MapTests
                 MessageDispatcher.PostMessage(RSMessageType.CottageTaskSuccess);
                 Assert.Equal(id > 1001, cottages.HasChapterUnlock(DIFFICULTY_MODE.EASY, 2));
                 Assert.Equal(id > 1003, cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1001));
+                Assert.Equal(id > 1003, cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1002));
             }
             Assert.True(cottages.HasCottageUnlock(DIFFICULTY_MODE.EASY, 2001));
             Assert.Equal(12, cottages.GetStarCountOfChapter(DIFFICULTY_MODE.EASY, 1));
-            // A hard level opens by its rule once the level before it is passed.
-            Assert.True(cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1005));
-            Assert.False(cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1006));
+            // The chapter's hard levels open with its hard mode, by their rules.
+            Assert.True(cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1006));
 
             // Tasks and cost follow the chosen difficulty.
             UNetPkg.CottageTemplate template = ProxyManager.cottageDataProxy.GetTemplateById(1001);
