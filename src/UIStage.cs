@@ -94,7 +94,6 @@ public class UIStage : MonoBehaviour
         mSelected = true;
         ShowCottages(true);
         SetDifficulty(ProxyManager.cottageGameDataProxy.Difficulty);
-        map.SetStage(this);
         map.ActivateDark(true);
         map.SetMapTips(mStageID, true);
         map.SetCenter(transform);
@@ -139,6 +138,11 @@ public class UIStage : MonoBehaviour
         for (int i = 0; i < mCottages.Count; i++)
         {
             mCottages[i].Refresh(mode);
+        }
+        // The open chapter's star count and lock follow the difficulty too.
+        if (mSelected)
+        {
+            UIMap.GetSingleton().SetStage(this);
         }
     }
 

@@ -28,8 +28,10 @@ public class MapTests
             Assert.Contains("UIMap/LabelDifficulty: Hard", shown);
             Assert.Contains("chapterLockContent: Collect 12 stars in chapter 1 to open its hard mode.", shown);
 
-            Fresh.Do("tap UIRoot/UIMap/mDarkPress", "tap UIRoot/UIMap/easy", "wait 1", "tap UIRoot/UIMap/mStages_1", "wait 1",
-                "tap UIRoot/UIMap/mStages_1/mCottages_1", "wait 1");
+            // Switched with the chapter open, its star count follows the difficulty.
+            Fresh.Do("tap UIRoot/UIMap/easy", "wait 1");
+            Assert.Contains("UIMap/starCount/starCountNumber: X2", Fresh.Do("show"));
+            Fresh.Do("tap UIRoot/UIMap/mStages_1/mCottages_1", "wait 1");
             shown = Fresh.Do("show");
             Assert.Contains("UIMap/LabelDifficulty: Easy", shown);
             Assert.Contains("UITarget_plot/LabelStage: 1-2", shown);
