@@ -28,12 +28,14 @@ public class MapTests
             Assert.Contains("UIMap/LabelDifficulty: Hard", shown);
             Assert.Contains("chapterLockContent: Collect 12 stars in chapter 1 to open its hard mode.", shown);
 
-            Fresh.Do("tap UIRoot/UIMap/mDarkPress", "tap UIRoot/UIMap/easy", "wait 1", "tap UIRoot/UIMap/mStages_1", "wait 1",
-                "tap UIRoot/UIMap/mStages_1/mCottages_1", "wait 1");
+            // Switched with the chapter open, its star count follows the difficulty.
+            Fresh.Do("tap UIRoot/UIMap/easy", "wait 1");
+            Assert.Contains("UIMap/starCount/starCountNumber: X2", Fresh.Do("show"));
+            Fresh.Do("tap UIRoot/UIMap/mStages_1/mCottages_1", "wait 1");
             shown = Fresh.Do("show");
             Assert.Contains("UIMap/LabelDifficulty: Easy", shown);
             Assert.Contains("UITarget_plot/LabelStage: 1-2", shown);
-            Assert.Contains("PanelNoramlCottage/task_2/desc: Score 2000 points.", shown);
+            Assert.Contains("PanelNoramlCottage/task_2/desc: Score 120 points.", shown);
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
@@ -139,12 +141,12 @@ public class MapTests
                 MessageDispatcher.PostMessage(RSMessageType.CottageTaskSuccess);
                 Assert.Equal(id > 1001, cottages.HasChapterUnlock(DIFFICULTY_MODE.EASY, 2));
                 Assert.Equal(id > 1003, cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1001));
+                Assert.Equal(id > 1003, cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1002));
             }
             Assert.True(cottages.HasCottageUnlock(DIFFICULTY_MODE.EASY, 2001));
             Assert.Equal(12, cottages.GetStarCountOfChapter(DIFFICULTY_MODE.EASY, 1));
-            // A hard level opens by its rule once the level before it is passed.
-            Assert.True(cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1005));
-            Assert.False(cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1006));
+            // The chapter's hard levels open with its hard mode, by their rules.
+            Assert.True(cottages.HasCottageUnlock(DIFFICULTY_MODE.HARD, 1006));
 
             // Tasks and cost follow the chosen difficulty.
             UNetPkg.CottageTemplate template = ProxyManager.cottageDataProxy.GetTemplateById(1001);
