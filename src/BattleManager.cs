@@ -739,7 +739,7 @@ public class BattleManager : MonoBehaviour
                             UIPanelManager.Instance.OpenUI("UIGuideGamePlay");
                         }
 
-                        if (ProxyManager.cottageGameDataProxy.CottageID == 1001 || ProxyManager.cottageGameDataProxy.CottageID == 1002)
+                        if (ProxyManager.cottageGameDataProxy.CottageId() == 1001 || ProxyManager.cottageGameDataProxy.CottageId() == 1002)
                         {
                             UIPanelManager.Instance.OpenUI("UIGuideGamePlay");
                         }

@@ -113,8 +113,8 @@ public class CameraMover : MonoBehaviour
                 break;
             case CameraMoverState.Move:
                 // Coming from PreMove or Idle, this camera becomes the owner's main camera.
-                if (mState == CameraMoverState.PreMove
-                    || mState == CameraMoverState.Idle)
+                if (mStatePrev == CameraMoverState.PreMove
+                    || mStatePrev == CameraMoverState.Idle)
                 {
                     mOwner.MainCamera = this;
                 }

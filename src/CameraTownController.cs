@@ -235,13 +235,13 @@ public class CameraTownController : MonoBehaviour {
         Moveable = false;
         //看左边限定位置的
         var positionX = target.position.x - cameraW * 0.5f;
-        if (positionX > RightPoint)
+        if (positionX > mCameraXMax.position.x)
         {
-            positionX = RightPoint;
+            positionX = mCameraXMax.position.x - cameraW * 0.5f;
         }
-        if (positionX < LeftPoint)
+        if (positionX < mCmaeraXMin.position.x)
         {
-            positionX = LeftPoint;
+            positionX = mCmaeraXMin.position.x + cameraW * 0.5f;
         }
     
         tweenMove = mCachedTransform.DOMoveX(positionX, duration).OnComplete(OnAutoMoveComplete);

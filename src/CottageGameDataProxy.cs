@@ -37,6 +37,11 @@ public class CottageGameDataProxy
         set { mCottageID = value; }
     }
 
+    public int CottageId()
+    {
+        return mCottageID;
+    }
+
     public DIFFICULTY_MODE Difficulty
     {
         get { return mDifficulty; }

@@ -165,8 +165,8 @@ public class GameAnalyticsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This wrapper takes ints, while the others take strings or objects. Each array reaches
-    /// OnEvent as given.
+    /// This wrapper takes ints, while the others take strings or objects: they are joined into the
+    /// event's name.
     /// </summary>
     public void OnRestore(params int[] args)
     {

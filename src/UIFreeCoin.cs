@@ -397,6 +397,7 @@ public class UIFreeCoin : UIPanelBase
             "easeType", "easeOutSine",
             "time", Mathf.Abs(duration),
             "oncomplete", "RotateComplete",
+            "onupdate", "RR",
             "onupdatetarget", gameObject,
             "oncompletetarget", gameObject));
     }
