@@ -66,7 +66,7 @@ public class BattleController : UIPanelBase
             return;
         }
         BattleManager battle = BattleManager.GetSingleton();
-        if (battle == null || battle.Pause || !BeatManager.IsPlayState(battle.GetBattleState()))
+        if (battle == null || battle.Pause || battle.LastOneHitSuccess || !BeatManager.IsPlayState(battle.GetBattleState()))
         {
             return;
         }

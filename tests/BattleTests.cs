@@ -192,6 +192,8 @@ public class BattleTests
             {
                 Touch(i < 4 ? 0.2f : 0);
             }
+            // A touch while the finishing chain plays is refused: the level still settles.
+            Fresh.Do("wait 0.3", "touch 300 375");
             WaitForPanel(UISettlement.UIName);
             // 12 perfects and 4 goods settle as 16 perfects, scored as such.
             string shown = Fresh.Do("show");
