@@ -68,11 +68,7 @@ public class UIBattleMain : UIPanelBase
         bossAppearAnim.SetActive(false);
         talentSprite.gameObject.SetActive(false);
         ShowPauseButton();
-        Hero hero = OperateManager.GetSingleton().GetHero();
-        if (hero != null)
-        {
-            RefreshHp(hero.mActorInfor.mHp);
-        }
+        RefreshActorHp();
     }
 
     private void OnClickPause()
@@ -88,6 +84,19 @@ public class UIBattleMain : UIPanelBase
     public void RefreshHp(int value)
     {
         hp.text = Mathf.Max(value, 0).ToString();
+    }
+
+    /// <summary>
+    /// The hp of the one the misses hurt: the guarded actor in tower defence, else the hero.
+    /// </summary>
+    private void RefreshActorHp()
+    {
+        Actor actor = BattleManager.GetSingleton().CottageBattleState == BattleState.TD
+            ? (Actor)TDActorManager.GetSingleton().GetMainTDActor() : OperateManager.GetSingleton().GetHero();
+        if (actor != null)
+        {
+            RefreshHp(actor.mActorInfor.mHp);
+        }
     }
 
     public void ShowComboAnimation(int count)
@@ -159,11 +168,7 @@ public class UIBattleMain : UIPanelBase
     /// </summary>
     public void Reset()
     {
-        Hero hero = OperateManager.GetSingleton().GetHero();
-        if (hero != null)
-        {
-            RefreshHp(hero.mActorInfor.mHp);
-        }
+        RefreshActorHp();
         HideComboAnimation();
         ShowPauseButton();
     }

@@ -307,14 +307,20 @@ public class BattleTests
     {
         Fresh.Run(() =>
         {
+            // A hero of 7 hp (1-2's reward): the HUD shows the guarded actor's 5 from the start and after a revive.
+            ProxyManager.heroGameDataProxy.AddHero(301);
+            ProxyManager.heroGameDataProxy.SetMainHero(ProxyManager.heroGameDataProxy.SearchHero(301));
             EnterLevel(1003);
+            Assert.Contains("UIBattle/hp: 5", Fresh.Do("show"));
             TDActor guarded = TDActorManager.GetSingleton().GetMainTDActor();
             Assert.True(guarded.gameObject.activeInHierarchy);
             Pass();
             Pass();
             Assert.Equal(3, guarded.mActorInfor.mHp);
-            Assert.Equal(5, Hero().mActorInfor.mHp);
+            Assert.Equal(7, Hero().mActorInfor.mHp);
             Assert.Contains("UIBattle/hp: 3", Fresh.Do("show"));
+            WaitForPanel(UIRevivePop.UIName);
+            Assert.Contains("UIBattle/hp: 5", Fresh.Do("tap UIRoot/UIRevive_popup/ButtonAd", "wait 4", "show"));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
