@@ -60,6 +60,7 @@ public class CameraManager : MonoBehaviour
         actor.AddComponent<CameraAdapter>();
         mCameraEffect = actor.AddComponent<CameraEffect>();
         mCameraEffect.mAnim = actor.AddComponent<TweenOnRenderImage>();
+        EventDelegate.Add(mCameraEffect.mAnim.onFinished, mCameraEffect.CameraEffectPlayOver);
         mCameraEffect.mAnim.enabled = false;
         mCameraEffect.enabled = false;
         ResetActorCamera();

@@ -205,7 +205,17 @@ public class UIBattleMain : UIPanelBase
         // A pause in the animation resumes to the last play state, not to Ready; a quit stays paused.
         if (battle.GetBattleState() != BattleState.Pause && battle.isScenseActive())
         {
-            battle.SetBattleState(battle.CottageBattleState);
+            if (battle.CottageBattleState != BattleState.Boss)
+            {
+                battle.SetBattleState(battle.CottageBattleState);
+                yield break;
+            }
+            // A boss level opens on its boss: its ink darkens the screen, then it appears.
+            FMODAudioPlayer.SharedInstance().PlaySoundEffect(GameDefine.AUDIO_EVENT_OCTOPUS_INK);
+            battle.SetBattleState(BattleState.Blind);
+            yield return new WaitForSeconds(START_ANIM_TIME);
+            FMODAudioPlayer.SharedInstance().PlaySoundEffect(GameDefine.AUDIO_EVENT_BOSS_1_APPEAR);
+            battle.SetBattleState(BattleState.BossAppear);
         }
     }
 
@@ -219,6 +229,8 @@ public class UIBattleMain : UIPanelBase
     {
         yield return new WaitForSeconds(START_ANIM_TIME);
         bossAppearAnim.SetActive(false);
+        // The appearance stopped the level's music; the fight plays it again.
+        BattleManager.GetSingleton().PlayLevelBgMusic();
         BattleManager.GetSingleton().SetBattleState(BattleState.Boss);
     }
 }

@@ -285,6 +285,21 @@ public class BattleTests
         Fresh.Run(() =>
         {
             EnterLevel(1005);
+            // The boss appears first, each step with its tint (its ink, then the darkness), then the fight.
+            List<BattleState> tinted = new List<BattleState>();
+            CameraEffect effect = CameraManager.GetSingleton().mCameraEffect;
+            for (int i = 0; i < 100 && EnemyManager.GetSingleton().GetFrontMonster() == null; i++)
+            {
+                BattleState state = BattleManager.GetSingleton().GetBattleState();
+                if (effect.enabled && !tinted.Contains(state) && (state != BattleState.BossAppear || UIBattleMain.GetSingleton().bossAppearAnim.activeSelf))
+                {
+                    tinted.Add(state);
+                }
+                Fresh.Do("wait 0.1");
+            }
+            Assert.Equal(new List<BattleState> { BattleState.Blind, BattleState.BossAppear }, tinted);
+            Assert.Equal(BattleState.Boss, BattleManager.GetSingleton().GetBattleState());
+            Assert.False(effect.enabled);
             Monster boss = Front();
             Fresh.Do("wait 0.6");
             Assert.Equal(EnumActorState.Weak, boss.mState.State);
