@@ -24,7 +24,7 @@ public class UIBattleMain : UIPanelBase
     public GameObject startAnim;
     public GameObject bossAppearAnim;
     public GameObject beatPoint;
-    public UISprite talentSprite;
+    public TalentActiveItem talentItem;
 
     public override string GetUIName()
     {
@@ -66,7 +66,7 @@ public class UIBattleMain : UIPanelBase
         combo.SetActive(false);
         startAnim.SetActive(false);
         bossAppearAnim.SetActive(false);
-        talentSprite.gameObject.SetActive(false);
+        talentItem.HideImmediately();
         ShowPauseButton();
         RefreshActorHp();
     }
@@ -115,16 +115,8 @@ public class UIBattleMain : UIPanelBase
     /// </summary>
     public void TalentActive(string name)
     {
-        talentSprite.spriteName = name;
-        talentSprite.gameObject.SetActive(true);
-        StopCoroutine("HideTalent");
-        StartCoroutine("HideTalent");
-    }
-
-    private IEnumerator HideTalent()
-    {
-        yield return new WaitForSeconds(1f);
-        talentSprite.gameObject.SetActive(false);
+        talentItem.gameObject.SetActive(true);
+        talentItem.Show(name);
     }
 
     public void ShowPauseButton()

@@ -138,15 +138,24 @@ public class BattleTests
             ProxyManager.heroGameDataProxy.SetMainHero(ProxyManager.heroGameDataProxy.SearchHero(201));
             Random.InitState(1);
             EnterLevel(1001);
+            // Each time, the battle shows the talent's icon, named until it hides.
+            TalentActiveItem talent = UIBattleMain.GetSingleton().talentItem;
+            int shown = 0;
             for (int i = 0; i < 16; i++)
             {
                 Touch(0);
+                if (talent.gameObject.activeSelf)
+                {
+                    shown++;
+                    Assert.Equal("buff_02", talent.TalentStrName);
+                    Assert.Equal("buff_02", talent.SpriteTalentIcon.spriteName);
+                }
             }
+            Assert.NotEqual(0, shown);
             // Plain gold of the level's monsters (5 and 8) is 95.
             Fresh.Do("wait 1");
             int gold = BattleManager.GetSingleton().GoldCountInGame / 100;
             Assert.InRange(gold, 96, 114);
-            Assert.Equal("buff_02", UIBattleMain.GetSingleton().talentSprite.spriteName);
             Assert.Empty(EngineLoop.Exceptions);
         });
     }

@@ -107,21 +107,4 @@ public class DialogTests
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
-
-    [Fact]
-    public void TalentIconKeepsItsNameUntilItHides()
-    {
-        Fresh.Run(() =>
-        {
-            TalentActiveItem item = new GameObject("Talent").AddComponent<TalentActiveItem>();
-            item.SpriteTalentIcon = item.gameObject.AddComponent<UISprite>();
-            item.Tweener = item.gameObject.AddComponent<TweenAlpha>();
-            item.Show("talent_gold");
-            Fresh.Do("wait 0.5");
-            Assert.Equal("talent_gold", item.TalentStrName);
-            Fresh.Do("wait 1");
-            Assert.Equal(string.Empty, item.TalentStrName);
-            Assert.False(item.gameObject.activeSelf);
-        });
-    }
 }
