@@ -110,20 +110,32 @@ public class BattleTests
         {
             EnterLevel(1001);
             Assert.Contains(":perfect", Touch(-0.05f));
-            Touch(0.05f);
+            Touch(0.06f);
             Assert.Contains(":good", Touch(0.2f));
+            Touch(-0.2f);
+            Assert.Equal(4, Hero().GetBattleData().combo);
+            Pass();
+            // Too early, then on the wrong side: neither hits, both beats strike the hero.
+            Touch(-0.4f);
+            Pass();
+            Touch(0, true);
             Pass();
             Touch(0);
             BattleData data = Hero().GetBattleData();
-            Assert.Equal(new[] { 3, 1, 1 }, new[] { data.perfect, data.good, data.miss });
+            Assert.Equal(new[] { 3, 2, 3 }, new[] { data.perfect, data.good, data.miss });
             Assert.Equal(1, data.combo);
-            Assert.Equal(3, data.maxCombo);
+            Assert.Equal(4, data.maxCombo);
             string shown = Fresh.Do("wait 1", "show");
-            Assert.Contains("UIBattle/score: 35", shown);
-            Assert.Contains("UIBattle/gold: 23", shown);
-            Assert.Contains("UIBattle/hp: 4", shown);
+            Assert.Contains("UIBattle/score: 40", shown);
+            Assert.Contains("UIBattle/gold: 25", shown);
+            Assert.Contains("UIBattle/hp: 2", shown);
             Assert.Equal(3, BattleManager.GetSingleton().PerfectTimes);
-            Assert.Equal(1, BattleManager.GetSingleton().GoodTimes);
+            Assert.Equal(2, BattleManager.GetSingleton().GoodTimes);
+            for (int i = 0; i < 4; i++)
+            {
+                Touch(0);
+            }
+            Assert.Contains("UIBattle/comboLabel: 5", Fresh.Do("show"));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
@@ -156,32 +168,6 @@ public class BattleTests
             Fresh.Do("wait 1");
             int gold = BattleManager.GetSingleton().GoldCountInGame / 100;
             Assert.InRange(gold, 96, 114);
-            Assert.Empty(EngineLoop.Exceptions);
-        });
-    }
-
-    [Fact]
-    public void JudgementWindowsSidesAndComboReset()
-    {
-        Fresh.Run(() =>
-        {
-            EnterLevel(1001);
-            Touch(0.06f);
-            Touch(-0.2f);
-            Assert.Equal(2, Hero().GetBattleData().combo);
-            // Too early, then on the wrong side: neither hits, both beats strike the hero.
-            Touch(-0.4f);
-            Pass();
-            Touch(0, true);
-            Pass();
-            BattleData data = Hero().GetBattleData();
-            Assert.Equal(new[] { 1, 1, 2, 0 }, new[] { data.perfect, data.good, data.miss, data.combo });
-            Assert.Equal(3, Hero().mActorInfor.mHp);
-            for (int i = 0; i < 5; i++)
-            {
-                Touch(0);
-            }
-            Assert.Contains("UIBattle/comboLabel: 5", Fresh.Do("show"));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
