@@ -24,7 +24,7 @@ public class UIBattleMain : UIPanelBase
     public GameObject startAnim;
     public GameObject bossAppearAnim;
     public GameObject beatPoint;
-    public UISprite talentSprite;
+    public TalentActiveItem talentItem;
 
     public override string GetUIName()
     {
@@ -66,13 +66,9 @@ public class UIBattleMain : UIPanelBase
         combo.SetActive(false);
         startAnim.SetActive(false);
         bossAppearAnim.SetActive(false);
-        talentSprite.gameObject.SetActive(false);
+        talentItem.HideImmediately();
         ShowPauseButton();
-        Hero hero = OperateManager.GetSingleton().GetHero();
-        if (hero != null)
-        {
-            RefreshHp(hero.mActorInfor.mHp);
-        }
+        RefreshActorHp();
     }
 
     private void OnClickPause()
@@ -88,6 +84,19 @@ public class UIBattleMain : UIPanelBase
     public void RefreshHp(int value)
     {
         hp.text = Mathf.Max(value, 0).ToString();
+    }
+
+    /// <summary>
+    /// The hp of the one the misses hurt: the guarded actor in tower defence, else the hero.
+    /// </summary>
+    private void RefreshActorHp()
+    {
+        Actor actor = BattleManager.GetSingleton().CottageBattleState == BattleState.TD
+            ? (Actor)TDActorManager.GetSingleton().GetMainTDActor() : OperateManager.GetSingleton().GetHero();
+        if (actor != null)
+        {
+            RefreshHp(actor.mActorInfor.mHp);
+        }
     }
 
     public void ShowComboAnimation(int count)
@@ -106,16 +115,8 @@ public class UIBattleMain : UIPanelBase
     /// </summary>
     public void TalentActive(string name)
     {
-        talentSprite.spriteName = name;
-        talentSprite.gameObject.SetActive(true);
-        StopCoroutine("HideTalent");
-        StartCoroutine("HideTalent");
-    }
-
-    private IEnumerator HideTalent()
-    {
-        yield return new WaitForSeconds(1f);
-        talentSprite.gameObject.SetActive(false);
+        talentItem.gameObject.SetActive(true);
+        talentItem.Show(name);
     }
 
     public void ShowPauseButton()
@@ -159,11 +160,7 @@ public class UIBattleMain : UIPanelBase
     /// </summary>
     public void Reset()
     {
-        Hero hero = OperateManager.GetSingleton().GetHero();
-        if (hero != null)
-        {
-            RefreshHp(hero.mActorInfor.mHp);
-        }
+        RefreshActorHp();
         HideComboAnimation();
         ShowPauseButton();
     }
@@ -200,7 +197,17 @@ public class UIBattleMain : UIPanelBase
         // A pause in the animation resumes to the last play state, not to Ready; a quit stays paused.
         if (battle.GetBattleState() != BattleState.Pause && battle.isScenseActive())
         {
-            battle.SetBattleState(battle.CottageBattleState);
+            if (battle.CottageBattleState != BattleState.Boss)
+            {
+                battle.SetBattleState(battle.CottageBattleState);
+                yield break;
+            }
+            // A boss level opens on its boss: its ink darkens the screen, then it appears.
+            FMODAudioPlayer.SharedInstance().PlaySoundEffect(GameDefine.AUDIO_EVENT_OCTOPUS_INK);
+            battle.SetBattleState(BattleState.Blind);
+            yield return new WaitForSeconds(START_ANIM_TIME);
+            FMODAudioPlayer.SharedInstance().PlaySoundEffect(GameDefine.AUDIO_EVENT_BOSS_1_APPEAR);
+            battle.SetBattleState(BattleState.BossAppear);
         }
     }
 
@@ -214,6 +221,8 @@ public class UIBattleMain : UIPanelBase
     {
         yield return new WaitForSeconds(START_ANIM_TIME);
         bossAppearAnim.SetActive(false);
+        // The appearance stopped the level's music; the fight plays it again.
+        BattleManager.GetSingleton().PlayLevelBgMusic();
         BattleManager.GetSingleton().SetBattleState(BattleState.Boss);
     }
 }

@@ -110,20 +110,32 @@ public class BattleTests
         {
             EnterLevel(1001);
             Assert.Contains(":perfect", Touch(-0.05f));
-            Touch(0.05f);
+            Touch(0.06f);
             Assert.Contains(":good", Touch(0.2f));
+            Touch(-0.2f);
+            Assert.Equal(4, Hero().GetBattleData().combo);
+            Pass();
+            // Too early, then on the wrong side: neither hits, both beats strike the hero.
+            Touch(-0.4f);
+            Pass();
+            Touch(0, true);
             Pass();
             Touch(0);
             BattleData data = Hero().GetBattleData();
-            Assert.Equal(new[] { 3, 1, 1 }, new[] { data.perfect, data.good, data.miss });
+            Assert.Equal(new[] { 3, 2, 3 }, new[] { data.perfect, data.good, data.miss });
             Assert.Equal(1, data.combo);
-            Assert.Equal(3, data.maxCombo);
+            Assert.Equal(4, data.maxCombo);
             string shown = Fresh.Do("wait 1", "show");
-            Assert.Contains("UIBattle/score: 35", shown);
-            Assert.Contains("UIBattle/gold: 23", shown);
-            Assert.Contains("UIBattle/hp: 4", shown);
+            Assert.Contains("UIBattle/score: 40", shown);
+            Assert.Contains("UIBattle/gold: 25", shown);
+            Assert.Contains("UIBattle/hp: 2", shown);
             Assert.Equal(3, BattleManager.GetSingleton().PerfectTimes);
-            Assert.Equal(1, BattleManager.GetSingleton().GoodTimes);
+            Assert.Equal(2, BattleManager.GetSingleton().GoodTimes);
+            for (int i = 0; i < 4; i++)
+            {
+                Touch(0);
+            }
+            Assert.Contains("UIBattle/comboLabel: 5", Fresh.Do("show"));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
@@ -138,41 +150,24 @@ public class BattleTests
             ProxyManager.heroGameDataProxy.SetMainHero(ProxyManager.heroGameDataProxy.SearchHero(201));
             Random.InitState(1);
             EnterLevel(1001);
+            // Each time, the battle shows the talent's icon, named until it hides.
+            TalentActiveItem talent = UIBattleMain.GetSingleton().talentItem;
+            int shown = 0;
             for (int i = 0; i < 16; i++)
             {
                 Touch(0);
+                if (talent.gameObject.activeSelf)
+                {
+                    shown++;
+                    Assert.Equal("buff_02", talent.TalentStrName);
+                    Assert.Equal("buff_02", talent.SpriteTalentIcon.spriteName);
+                }
             }
+            Assert.NotEqual(0, shown);
             // Plain gold of the level's monsters (5 and 8) is 95.
             Fresh.Do("wait 1");
             int gold = BattleManager.GetSingleton().GoldCountInGame / 100;
             Assert.InRange(gold, 96, 114);
-            Assert.Equal("buff_02", UIBattleMain.GetSingleton().talentSprite.spriteName);
-            Assert.Empty(EngineLoop.Exceptions);
-        });
-    }
-
-    [Fact]
-    public void JudgementWindowsSidesAndComboReset()
-    {
-        Fresh.Run(() =>
-        {
-            EnterLevel(1001);
-            Touch(0.06f);
-            Touch(-0.2f);
-            Assert.Equal(2, Hero().GetBattleData().combo);
-            // Too early, then on the wrong side: neither hits, both beats strike the hero.
-            Touch(-0.4f);
-            Pass();
-            Touch(0, true);
-            Pass();
-            BattleData data = Hero().GetBattleData();
-            Assert.Equal(new[] { 1, 1, 2, 0 }, new[] { data.perfect, data.good, data.miss, data.combo });
-            Assert.Equal(3, Hero().mActorInfor.mHp);
-            for (int i = 0; i < 5; i++)
-            {
-                Touch(0);
-            }
-            Assert.Contains("UIBattle/comboLabel: 5", Fresh.Do("show"));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
@@ -192,6 +187,8 @@ public class BattleTests
             {
                 Touch(i < 4 ? 0.2f : 0);
             }
+            // A touch while the finishing chain plays is refused: the level still settles.
+            Fresh.Do("wait 0.3", "touch 300 375");
             WaitForPanel(UISettlement.UIName);
             // 12 perfects and 4 goods settle as 16 perfects, scored as such.
             string shown = Fresh.Do("show");
@@ -283,6 +280,21 @@ public class BattleTests
         Fresh.Run(() =>
         {
             EnterLevel(1005);
+            // The boss appears first, each step with its tint (its ink, then the darkness), then the fight.
+            List<BattleState> tinted = new List<BattleState>();
+            CameraEffect effect = CameraManager.GetSingleton().mCameraEffect;
+            for (int i = 0; i < 100 && EnemyManager.GetSingleton().GetFrontMonster() == null; i++)
+            {
+                BattleState state = BattleManager.GetSingleton().GetBattleState();
+                if (effect.enabled && !tinted.Contains(state) && (state != BattleState.BossAppear || UIBattleMain.GetSingleton().bossAppearAnim.activeSelf))
+                {
+                    tinted.Add(state);
+                }
+                Fresh.Do("wait 0.1");
+            }
+            Assert.Equal(new List<BattleState> { BattleState.Blind, BattleState.BossAppear }, tinted);
+            Assert.Equal(BattleState.Boss, BattleManager.GetSingleton().GetBattleState());
+            Assert.False(effect.enabled);
             Monster boss = Front();
             Fresh.Do("wait 0.6");
             Assert.Equal(EnumActorState.Weak, boss.mState.State);
@@ -305,14 +317,20 @@ public class BattleTests
     {
         Fresh.Run(() =>
         {
+            // A hero of 7 hp (1-2's reward): the HUD shows the guarded actor's 5 from the start and after a revive.
+            ProxyManager.heroGameDataProxy.AddHero(301);
+            ProxyManager.heroGameDataProxy.SetMainHero(ProxyManager.heroGameDataProxy.SearchHero(301));
             EnterLevel(1003);
+            Assert.Contains("UIBattle/hp: 5", Fresh.Do("show"));
             TDActor guarded = TDActorManager.GetSingleton().GetMainTDActor();
             Assert.True(guarded.gameObject.activeInHierarchy);
             Pass();
             Pass();
             Assert.Equal(3, guarded.mActorInfor.mHp);
-            Assert.Equal(5, Hero().mActorInfor.mHp);
+            Assert.Equal(7, Hero().mActorInfor.mHp);
             Assert.Contains("UIBattle/hp: 3", Fresh.Do("show"));
+            WaitForPanel(UIRevivePop.UIName);
+            Assert.Contains("UIBattle/hp: 5", Fresh.Do("tap UIRoot/UIRevive_popup/ButtonAd", "wait 4", "show"));
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
