@@ -306,7 +306,6 @@ public class PlayerData
         {
             case WAY_OF_WATCH.Roulette:
                 return ProxyManager.dataConfigDataProxy.AdLimitWatchCountWithFreeCoin;
-            case WAY_OF_WATCH.Shop:
             case WAY_OF_WATCH.CottageShop:
             case WAY_OF_WATCH.FreeItem:
                 return GameDefine.AD_LIMIT_SHOP_ITEM;
@@ -314,6 +313,7 @@ public class PlayerData
                 return GameDefine.AD_LIMIT_FREE_COIN_WITH_NO_MONEY;
             case WAY_OF_WATCH.RefreshMission:
                 return GameDefine.AD_LIMIT_DAILY_REWARD;
+            case WAY_OF_WATCH.Shop:
             case WAY_OF_WATCH.Revive:
             case WAY_OF_WATCH.HeroTrail:
                 return GameDefine.AD_LIMIT_WATCH_COUNT;
@@ -328,10 +328,10 @@ public class PlayerData
     /// </summary>
     public bool IsAdAvaliable(WAY_OF_WATCH way, bool pop = true)
     {
-        // FreeItem is counted with the shop's ads.
-        int index = way == WAY_OF_WATCH.FreeItem ? (int)WAY_OF_WATCH.Shop : (int)way;
+        // FreeItem is the shop item's ads; Shop is the day's ads of shop items and gold together.
+        int count = way == WAY_OF_WATCH.Shop ? WatchAdCount : GetAdCount(way == WAY_OF_WATCH.FreeItem ? (int)WAY_OF_WATCH.Shop : (int)way);
         int limit = GetAdLimit(way);
-        bool avaliable = limit < 0 || GetAdCount(index) < limit;
+        bool avaliable = limit < 0 || count < limit;
 
         if (avaliable)
         {
