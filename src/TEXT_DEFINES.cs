@@ -73,6 +73,7 @@ namespace TEXT_DEFINES
         facebook_001 = 64,
         facebook_002 = 65,
         describe_ad_unavailable = 66,
+        describe_buy_item = 67,
         Item_name_1 = 1001,
         Item_desc_1 = 1002,
         Item_name_2 = 1003,

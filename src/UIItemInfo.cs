@@ -74,7 +74,7 @@ public class UIItemInfo : UIPanelBase
         if (UIPanelManager.Instance.OpenUI(UISecondConfirm.UIName))
         {
             FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click");
-            UISecondConfirm.GetSingleton().Show(TEXT_DEFINES.ID.describe_25, ConfirmBuy);
+            UISecondConfirm.GetSingleton().Show(TEXT_DEFINES.ID.describe_buy_item, ConfirmBuy);
         }
     }
 
