@@ -1,9 +1,14 @@
 /// <summary>
-/// Energy potion popup; it closes by itself once energy is full again.
+/// Energy potion popup: the potions held, one used through the bag, and close; it closes by
+/// itself once energy is full again.
 /// </summary>
 public class UIEnergyPop : UIPanelBase
 {
     public const string UIName = "UIEnergy_potionPOP";
+
+    public UILabel LabelCount;
+    public UIButton btnUse;
+    public UIButton btnClose;
 
     private static UIEnergyPop _instance;
 
@@ -21,11 +26,25 @@ public class UIEnergyPop : UIPanelBase
     {
         base.Awake();
         _instance = this;
+        EventDelegate.Add(btnUse.onClick, () => ProxyManager.bagDataProxy.UseItem((int)ITEM_TYPE.ENERGY));
+        EventDelegate.Add(btnClose.onClick, Close);
+        MessageDispatcher.AddObserver(UpdateCount, RSMessageType.UpdateItemCount);
     }
 
     void OnDestroy()
     {
         _instance = null;
+        MessageDispatcher.RemoveObserver(UpdateCount, RSMessageType.UpdateItemCount);
+    }
+
+    void OnEnable()
+    {
+        UpdateCount();
+    }
+
+    void UpdateCount()
+    {
+        LabelCount.text = ProxyManager.bagDataProxy.GetItemCount((int)ITEM_TYPE.ENERGY).ToString();
     }
 
     public void CloseEnergyUIAutomaticly()
