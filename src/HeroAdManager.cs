@@ -1,14 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// The new-day hero advert: it picks the first shop hero the player does not own. The advert has
-/// no panel in this build, so it is written to the log.
+/// The new-day hero advert: it picks the first shop hero the player does not own, the hero the
+/// altar's free-ad slot offers for a trial that day.
 /// </summary>
 public class HeroAdManager
 {
+    const string PREFS_KEY_AD_HERO = "AdHeroId";
+
     private static HeroAdManager _instance;
 
-    public int AdHeroId = -1;
+    /// <summary>
+    /// The day's pick, kept over a restart; -1 when every shop hero is owned.
+    /// </summary>
+    public int AdHeroId
+    {
+        get { return PlayerPrefs.GetInt(PREFS_KEY_AD_HERO, -1); }
+        private set { PlayerPrefs.SetInt(PREFS_KEY_AD_HERO, value); }
+    }
 
     public static HeroAdManager GetSingleton()
     {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Hero altar panel: shows the hero in use and holds the free-ad trial slot.
+/// Hero altar panel: shows the hero in use and holds the free-ad trial slot; back closes it.
 /// </summary>
 public class UIHeroAltar : UIPanelBase
 {
@@ -7,6 +7,7 @@ public class UIHeroAltar : UIPanelBase
 
     public UIHeroTrailItem ShopItemFreeAd;
     public UISprite SpriteUsedHero;
+    public UIButton btnBack;
 
     private static UIHeroAltar _instance;
 
@@ -30,6 +31,7 @@ public class UIHeroAltar : UIPanelBase
         base.Awake();
         _instance = this;
         MessageDispatcher.AddObserver(SetUsedHero, RSMessageType.UsedHero);
+        EventDelegate.Add(btnBack.onClick, Close);
     }
 
     void OnDestroy()

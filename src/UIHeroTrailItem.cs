@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The hero altar's free-ad slot: its ad gives a trial of HeroId (set by the prefab), or a random
-/// item once that hero is owned. TrailItemState is the shown slot's state, read when the ad ends.
+/// The hero altar's free-ad slot: its ad gives a trial of HeroId (the day's hero ad), or a random
+/// item once that hero is owned or none is left. TrailItemState is the shown slot's state, read
+/// when the ad ends.
 /// </summary>
 public class UIHeroTrailItem : MonoBehaviour
 {
@@ -12,7 +13,8 @@ public class UIHeroTrailItem : MonoBehaviour
 
     void OnEnable()
     {
-        TrailItemState = ProxyManager.heroGameDataProxy.Exist(HeroId, false) ? TRAIL_ITEM_STATE.ITEM : TRAIL_ITEM_STATE.HERO;
+        HeroId = HeroAdManager.GetSingleton().AdHeroId;
+        TrailItemState = HeroId < 0 || ProxyManager.heroGameDataProxy.Exist(HeroId, false) ? TRAIL_ITEM_STATE.ITEM : TRAIL_ITEM_STATE.HERO;
     }
 
     /// <summary>

@@ -105,16 +105,15 @@ public class UITown : UIPanelBase
     }
 
     /// <summary>
-    /// The shop on its heroes tab.
+    /// The hero altar, with its own sound and analytics event.
     /// </summary>
     void OnClickHero()
     {
-        if (!IsOpen(EVENT_ID.HERO_SELECT))
+        if (IsOpen(EVENT_ID.HERO_SELECT) && UIPanelManager.Instance.OpenUI(UIHeroAltar.UIName))
         {
-            return;
+            FMODAudioPlayer.SharedInstance().PlaySoundEffect(GameDefine.AUDIO_EVENT_HERO_ALTER);
+            GameAnalyticsManager.GetSingleton().OnHeroAltar(GameDefine.KEY_COMMON_COUNT, "1");
         }
-        UIShop.OpenTableItemId = 0;
-        OpenLocked(EVENT_ID.NONE, UIShop.UIName);
     }
 
     void OnClickInfinite()
