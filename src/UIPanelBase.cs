@@ -55,6 +55,15 @@ public abstract class UIPanelBase : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// A panel kept hidden (preloaded, or closed) still runs what its callers start on it, on the
+    /// panel manager: GameLoading starts the guide arrow's gift bag on the preloaded map.
+    /// </summary>
+    public new Coroutine StartCoroutine(IEnumerator routine)
+    {
+        return gameObject.activeInHierarchy ? base.StartCoroutine(routine) : UIPanelManager.Instance.StartCoroutine(routine);
+    }
+
     public bool IsOpen(EVENT_ID id)
     {
         return EventLockerManager.GetSingleton().IsOpen(id);
