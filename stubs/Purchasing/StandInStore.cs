@@ -1,8 +1,11 @@
 // Stands in for the app store behind Unity IAP (namespace Stores). Every purchase answers unpaid
 // (OnPurchaseFailed with PaymentDeclined) and nothing is owned. The only way to approve one is a test
 // calling StandInStore.ApproveNext(productId) itself: the next purchase of that product then goes to
-// the listener's ProcessPurchase, with a transaction id and receipt only while that call runs.
+// the listener's ProcessPurchase, with a transaction id and receipt only while that call runs. Only a
+// test's StandInStore.ReportOwned(productId) makes the store report a product owned (with its
+// transaction id and receipt) from its next start on.
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.Purchasing;
 
@@ -22,13 +25,32 @@ namespace Stores
             approved.Add(productId);
         }
 
+        // The account's products, kept beside the save as a store keeps them over a restart.
+        static string OwnedPath
+        {
+            get { return Path.Combine(Application.persistentDataPath, "StandInStore.owned"); }
+        }
+
+        // Test-only: the store reports this product id owned when it next starts.
+        public static void ReportOwned(string productId)
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.AppendAllText(OwnedPath, productId + "\n");
+        }
+
         internal StandInStore(IStoreListener listener, List<ProductDefinition> definitions)
         {
             this.listener = listener;
+            List<string> owned = new List<string>(File.Exists(OwnedPath) ? File.ReadAllLines(OwnedPath) : new string[0]);
             Product[] all = new Product[definitions.Count];
             for (int i = 0; i < all.Length; i++)
             {
                 all[i] = new Product(definitions[i]);
+                if (owned.Contains(definitions[i].id))
+                {
+                    all[i].transactionID = "owned-" + definitions[i].id;
+                    all[i].receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + all[i].transactionID + "\"}";
+                }
             }
             products = new ProductCollection(all);
         }
