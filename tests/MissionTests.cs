@@ -38,7 +38,6 @@ public class MissionTests
             // the ad refreshes the unfinished missions from the day's pool
             int before = data.tasks[0].taskId;
             Fresh.Do("tap UIRoot/UIPopup_daily_mission/ButtonAd", "wait 1");
-            System.Console.WriteLine(Fresh.Do("show"));
             Assert.NotEqual(before, data.tasks[0].taskId);
 
             int gold = data.MainPlayer.gold;
@@ -190,19 +189,30 @@ public class MissionTests
     }
 
     [Fact]
-    public void TheNewcomerGiftBagIsOfferedUntilItIsBought()
+    public void TheNewcomerGiftBagIsOfferedAfterTheTutorialAndOnARestartUntilItIsBought()
     {
         Fresh.Run(() =>
         {
-            Fresh.Town();
-            GiftBagManager.Instance.ShowGiftBagPanel(GiftBagType.Newcommer, null);
-            Fresh.Do("tap UIRoot/UIBuyGiftBag/BuyBtn", "wait 1");
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UIWelcome_popup/btnConfirm", "wait 1", "tap UIRoot/UITown/ButtonMap",
+                "wait 2", "tap UIRoot/UIMap/mStages_0", "wait 2", "tap UIRoot/UIMap/mStages_0/mCottages_0");
+            // The tutorial level, its dialogue tapped through.
+            for (int i = 0; i < 150 && StateManager.GetSingleton().GetCurrentGAMESTATE() == GAMESTATE.GAME_STATE_BATTLE; i++)
+            {
+                Fresh.Do("wait 1", "tap UIRoot/UINpcTalking/DialogPanel");
+            }
+        });
+        // Restarted before 1-1.
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UIBuyGiftBag/BuyBtn", "wait 1");
             Assert.False(ProxyManager.playerDataProxy.IsGotNewcommerGiftBag());
             Stores.StandInStore.ApproveNext(ProxyManager.shopDataProxy.GetTemplateById(401).ProductIdentifier.ToLower());
             Fresh.Do("tap UIRoot/UIBuyGiftBag/BuyBtn", "wait 1");
             Assert.True(ProxyManager.playerDataProxy.IsGotNewcommerGiftBag());
-            UIPanelManager.Instance.CloseUI(UIBuyGiftBag.UIName);
-            GiftBagManager.Instance.ShowGiftBagPanel(GiftBagType.Newcommer, null);
+        });
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
             Assert.False(UIPanelManager.Instance.IsUIOpened(UIBuyGiftBag.UIName));
             Assert.Empty(EngineLoop.Exceptions);
         });

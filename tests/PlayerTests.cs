@@ -17,8 +17,12 @@ public class PlayerTests
     {
         Fresh.Run(() =>
         {
-            Data.GuideFlowStep = GUIDE_STEP.STEP_5;
-            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
+            Fresh.Town();
+            // The first login reward's 500 gold buys an energy potion in the shop.
+            Fresh.Do("tap UIRoot/UITown/ButtonDailyBonus", "wait 1", "tap UIRoot/UIPopup_weekhero/back",
+                "tap UIRoot/UIPopup_dailybonus/loginreward_0/ButtonGet", "tap UIRoot/UIPopup_dailybonus/back",
+                "tap UIRoot/UITown/ButtonShop", "wait 1", "tap UIRoot/UIShop/mShopItems_1/Grid/15/buttonBuy", "wait 1",
+                "tap UIRoot/UIItemInfo/btnBuy", "wait 1", "tap UIRoot/UISecondConfirm/btnConfirm", "wait 1", "tap UIRoot/UIShop/mBack", "wait 1");
             // A level's cost (the brief charges none: the first commit sets it to 0).
             ProxyManager.playerDataProxy.PowerChange(2);
             Fresh.Do("wait 1");
@@ -28,11 +32,14 @@ public class PlayerTests
             Fresh.Do("wait 1");
             Assert.Contains("UITitle/LabelPower: 4/5", Fresh.Do("show"));
 
-            // The energy popup closes by itself once energy is full.
-            Fresh.Do("tap UIRoot/UITown/ButtonPower", "wait 1");
-            Assert.True(UIPanelManager.Instance.IsUIOpened(UIEnergyPop.UIName));
-            Data.ConsumeEnergyTime -= ProxyManager.dataConfigDataProxy.PowerReveal;
-            Fresh.Do("wait 1");
+            // The energy popup shows the potions held and uses one; it closes by itself once energy
+            // is full, and at full energy by its close button.
+            Assert.Contains("UIEnergy_potionPOP/LabelCount: 1\n", Fresh.Do("tap UIRoot/UITown/ButtonPower", "wait 1", "show"));
+            Fresh.Do("tap UIRoot/UIEnergy_potionPOP/btnUse", "wait 1");
+            Assert.Contains("UITitle/LabelPower: 5/5", Fresh.Do("show"));
+            Assert.Equal(0, Data.GetItemCount((int)ITEM_TYPE.ENERGY));
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIEnergyPop.UIName));
+            Fresh.Do("tap UIRoot/UITown/ButtonPower", "wait 1", "tap UIRoot/UIEnergy_potionPOP/btnClose", "wait 1");
             Assert.False(UIPanelManager.Instance.IsUIOpened(UIEnergyPop.UIName));
             ProxyManager.playerDataProxy.PowerChange(1);
 
@@ -164,14 +171,15 @@ public class PlayerTests
         Fresh.Run(() =>
         {
             Fresh.Town();
-            // Nothing in the town opens the altar.
-            UIPanelManager.Instance.OpenUI(UIHeroAltar.UIName);
-            Fresh.Do("wait 1", "tap UIRoot/UIHeroAltar/ShopItemFreeAd");
+            // The altar's ad lends the day's hero ad: the first shop hero not owned.
+            Fresh.Do("tap UIRoot/UITown/ButtonHero", "wait 1", "tap UIRoot/UIHeroAltar/ShopItemFreeAd");
             ConfirmNewHero();
             HeroData trial = ProxyManager.heroGameDataProxy.GetMainHero();
-            Assert.Equal(401, trial.templateid);
+            Assert.Equal(201, trial.templateid);
             Assert.Equal(1, trial.Trail);
-            Assert.Equal("head_401", Fresh.Panel<UIHeroAltar>(UIHeroAltar.UIName).SpriteUsedHero.spriteName);
+            Assert.Equal("head_201", Fresh.Panel<UIHeroAltar>(UIHeroAltar.UIName).SpriteUsedHero.spriteName);
+            Fresh.Do("tap UIRoot/UIHeroAltar/btnBack", "wait 1");
+            Assert.False(UIPanelManager.Instance.IsUIOpened(UIHeroAltar.UIName));
             Assert.InRange(Data.TrailHeroDuration - Utility.GetCurrentLocalTime(), 1790, 1800);
 
             // Restarted before the expiry: the trial goes on.
@@ -180,14 +188,14 @@ public class PlayerTests
         Fresh.Again(() =>
         {
             Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
-            Assert.Equal(401, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
+            Assert.Equal(201, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
             Data.TrailHeroDuration = Utility.GetCurrentLocalTime();
             Utility.SaveData();
         });
         Fresh.Again(() =>
         {
             Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
-            Assert.Null(ProxyManager.heroGameDataProxy.SearchHero(401));
+            Assert.Null(ProxyManager.heroGameDataProxy.SearchHero(201));
             Assert.Equal(101, ProxyManager.heroGameDataProxy.GetMainHero().templateid);
             Assert.False(Data.TrailHero);
             Assert.Empty(EngineLoop.Exceptions);

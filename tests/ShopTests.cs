@@ -42,10 +42,7 @@ public class ShopTests
         Fresh.Run(() =>
         {
             Fresh.Town();
-            Fresh.Do("tap UIRoot/UITown/ButtonHero", "wait 1");
-            Assert.Contains("Grid/1/heroinfo/LabelName: Melody\n", Fresh.Do("show"));
-            Fresh.Do("tap UIRoot/UIShop/mBack", "wait 1", "tap UIRoot/UITown/ButtonShop", "wait 1");
-            string shown = Fresh.Do("show");
+            string shown = Fresh.Do("tap UIRoot/UITown/ButtonShop", "wait 1", "show");
             Assert.Contains("Grid/11/mName: Revive Heart\n", shown);
             Assert.Contains("Grid/11/uiPrice: 500\n", shown);
             Fresh.Do("tap UIRoot/UIShop/mToggleItems_2", "wait 1");
@@ -65,7 +62,7 @@ public class ShopTests
 
             ProxyManager.playerDataProxy.GoldChange(-5000);
             Fresh.Do("tap UIRoot/UIShop/mToggleItems_0", "wait 1");
-            Fresh.Do("tap " + Heroes + "1/buttonBuy", "wait 1", "tap UIRoot/UIShopPOP/btnBuy", "wait 1");
+            Assert.Contains("UISecondConfirm/desc: Buy this hero?\n", Fresh.Do("tap " + Heroes + "1/buttonBuy", "wait 1", "tap UIRoot/UIShopPOP/btnBuy", "wait 1", "show"));
             Assert.False(ProxyManager.heroGameDataProxy.Exist(201, true));
             Fresh.Do("tap UIRoot/UISecondConfirm/btnConfirm", "wait 1");
             Assert.True(ProxyManager.heroGameDataProxy.Exist(201, true));
@@ -74,7 +71,8 @@ public class ShopTests
 
             Fresh.Do("tap UIRoot/UIShop/mToggleItems_1", "wait 1", "tap " + Items + "11/buttonBuy", "wait 1");
             Assert.Contains("UIItemInfo/LabelName: Revive Heart\n", Fresh.Do("show"));
-            Fresh.Do("tap UIRoot/UIItemInfo/btnBuy", "wait 1", "tap UIRoot/UISecondConfirm/btnConfirm", "wait 1");
+            Assert.Contains("UISecondConfirm/desc: Buy this item?\n", Fresh.Do("tap UIRoot/UIItemInfo/btnBuy", "wait 1", "show"));
+            Fresh.Do("tap UIRoot/UISecondConfirm/btnConfirm", "wait 1");
             Assert.Equal(1, ProxyManager.bagDataProxy.GetItemCount(3));
             Assert.Equal(1500, Gold);
             Assert.Empty(EngineLoop.Exceptions);
@@ -111,15 +109,27 @@ public class ShopTests
             Assert.True(ProxyManager.heroGameDataProxy.Exist(301, true));
             Assert.Equal(5000, Gold);
             Assert.Empty(EngineLoop.Exceptions);
+            // Hero 201, bought elsewhere: the store reports it owned from its next start.
+            Stores.StandInStore.ReportOwned(Product(1));
         });
-        // The store owns nothing on a restart: what was granted stays, nothing is granted again.
-        Fresh.Again(() =>
+        // On a restart what was granted stays and nothing is granted again; the owned hero is
+        // restored, and is no subscription (on the desktop the store says who is VIP).
+        System.Environment.SetEnvironmentVariable("UNITY_PLATFORM", RuntimePlatform.LinuxPlayer.ToString());
+        try
         {
-            Assert.Equal(5000, Gold);
-            Assert.True(ProxyManager.heroGameDataProxy.Exist(301, true));
-            Assert.False(ProxyManager.heroGameDataProxy.Exist(201, true));
-            Assert.Equal(1, PlayerDataPrefs.GetSingleton().GetPlayerData().NoAds);
-        });
+            Fresh.Again(() =>
+            {
+                Assert.Equal(5000, Gold);
+                Assert.True(ProxyManager.heroGameDataProxy.Exist(301, true));
+                Assert.True(ProxyManager.heroGameDataProxy.Exist(201, true));
+                Assert.Equal(1, PlayerDataPrefs.GetSingleton().GetPlayerData().NoAds);
+                Assert.False(ProxyManager.playerDataProxy.IsActivateVIP());
+            });
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
+        }
     }
 
     [Fact]
@@ -132,11 +142,26 @@ public class ShopTests
             Assert.Equal(1, Props());
             Fresh.Do("tap UIRoot/UIShop/mBack", "wait 1");
 
-            // A wheel of 200 gold in every slot.
-            PlayerPrefs.SetString("rouletteData", "6,6,6,6,6,6,6,6");
-            Fresh.Do("tap UIRoot/UITown/ButtonFreeCoin", "wait 1", "tap UIRoot/UIPopup_advertisement/ButtonPlay", "wait 10");
-            Assert.Equal(200, Gold);
-            Fresh.Do("tap UIRoot/UIPopup_advertisement/ObjBack", "wait 1");
+            // Slot 0 holds 5000 gold with 5 percent, the others 200 gold with 15: a draw of 4
+            // falls in slot 0, a draw of 5 in slot 1.
+            int[] draws = { 4, 5 };
+            int[] wins = { 5000, 200 };
+            for (int i = 0; i < draws.Length; i++)
+            {
+                PlayerPrefs.SetString("rouletteData", "2,6,6,6,6,6,6,6");
+                Fresh.Do("tap UIRoot/UITown/ButtonFreeCoin", "wait 1");
+                int seed = 0;
+                do
+                {
+                    Random.InitState(++seed);
+                }
+                while (Random.Range(0, 100) != draws[i]);
+                Random.InitState(seed);
+                int gold = Gold;
+                Fresh.Do("tap UIRoot/UIPopup_advertisement/ButtonPlay", "wait 10");
+                Assert.Equal(wins[i], Gold - gold);
+                Fresh.Do("tap UIRoot/UIPopup_advertisement/ObjBack", "wait 1");
+            }
             Assert.False(UIPanelManager.Instance.IsUIOpened(UIFreeCoin.UIName));
             Assert.Empty(EngineLoop.Exceptions);
         });
@@ -166,36 +191,6 @@ public class ShopTests
     }
 
     [Fact]
-    public void RouletteSlotWinsOnlyBelowItsRunningTotal()
-    {
-        Fresh.Run(() =>
-        {
-            Fresh.Town();
-            // Slot 0 holds 5000 gold with 5 percent, the others 200 gold with 15: a draw of 4
-            // falls in slot 0, a draw of 5 in slot 1.
-            int[] draws = { 4, 5 };
-            int[] wins = { 5000, 200 };
-            for (int i = 0; i < draws.Length; i++)
-            {
-                PlayerPrefs.SetString("rouletteData", "2,6,6,6,6,6,6,6");
-                Fresh.Do("tap UIRoot/UITown/ButtonFreeCoin", "wait 1");
-                int seed = 0;
-                do
-                {
-                    Random.InitState(++seed);
-                }
-                while (Random.Range(0, 100) != draws[i]);
-                Random.InitState(seed);
-                int gold = Gold;
-                Fresh.Do("tap UIRoot/UIPopup_advertisement/ButtonPlay", "wait 10");
-                Assert.Equal(wins[i], Gold - gold);
-                Fresh.Do("tap UIRoot/UIPopup_advertisement/ObjBack", "wait 1");
-            }
-            Assert.Empty(EngineLoop.Exceptions);
-        });
-    }
-
-    [Fact]
     public void AdsStopAtTheDailyLimitAndASkippedAdResumesSoundWithoutReward()
     {
         Fresh.Run(() =>
@@ -209,13 +204,19 @@ public class ShopTests
             Assert.Equal(GameDefine.AD_LIMIT_SHOP_ITEM, Props());
             Assert.False(GameObject.Find(Items + "16/ButonAdFreeCoin").GetComponent<UIButton>().isEnabled);
 
+            // The free coins keep their own count, and pay what their row says.
+            Assert.Contains("Grid/24/mName: Up to 500 Gold for an ad\n", Fresh.Do("tap UIRoot/UIShop/mToggleItems_2", "wait 1", "show"));
+            Fresh.Do("tap " + Coins + "24/ButonAdFreeCoin", "wait 1");
+            Assert.InRange(Gold, 200, 500);
+            int paid = Gold;
+
             // The ad network shows an ad and closes it before its reward.
             AdNetworksManager.WayofWatch = WAY_OF_WATCH.FreeCoinWithNoMoney;
             Together.TGSDK.AdShowSuccessCallback("skipped");
             Assert.True(FMODUnity.RuntimeManager.LowlevelSystem.Suspended);
             Together.TGSDK.AdCloseCallback("skipped");
             Assert.False(FMODUnity.RuntimeManager.LowlevelSystem.Suspended);
-            Assert.Equal(0, Gold);
+            Assert.Equal(paid, Gold);
             Assert.Empty(EngineLoop.Exceptions);
         });
     }
