@@ -48,8 +48,7 @@ namespace Stores
                 all[i] = new Product(definitions[i]);
                 if (owned.Contains(definitions[i].id))
                 {
-                    all[i].transactionID = "owned-" + definitions[i].id;
-                    all[i].receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + all[i].transactionID + "\"}";
+                    Receipt(all[i], "owned-" + definitions[i].id);
                 }
             }
             products = new ProductCollection(all);
@@ -78,12 +77,18 @@ namespace Stores
             }
             Debug.Log("Store: purchase of " + id + " approved by the test");
             transactions++;
-            product.transactionID = "stand-in-" + transactions;
-            product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + product.transactionID + "\",\"ProductId\":\"" + id
-                + "\",\"PurchaseTime\":" + System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + "}";
+            Receipt(product, "stand-in-" + transactions);
             listener.ProcessPurchase(new PurchaseEventArgs(product));
             product.transactionID = null;
             product.receipt = null;
+        }
+
+        // A transaction and its receipt: the product and the purchase time, in Unix milliseconds.
+        static void Receipt(Product product, string transactionID)
+        {
+            product.transactionID = transactionID;
+            product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + transactionID + "\",\"ProductId\":\"" + product.definition.id
+                + "\",\"PurchaseTime\":" + System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + "}";
         }
 
         public void ConfirmPendingPurchase(Product product)
