@@ -38,16 +38,11 @@ public static class Program
     /// </summary>
     public static void Start()
     {
-        // The game server stand-in, unless the setting names a server; a test's domain stops it as it goes.
+        // The game server stand-in, unless the setting names a server.
         if (Environment.GetEnvironmentVariable(GameServerSetting) == null)
         {
             Server = new GameServer.StandInServer();
             Environment.SetEnvironmentVariable(GameServerSetting, Server.Url);
-            AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
-            {
-                Server.Stop();
-                Environment.SetEnvironmentVariable(GameServerSetting, null);
-            };
         }
         EngineLoop.Reset();
         new GameObject("DriverManager").AddComponent<DriverManager>();

@@ -11,6 +11,10 @@ using Xunit;
 /// </summary>
 static class Fresh
 {
+    // One game server stand-in for the whole run, in this (the test runner's) domain: a domain being
+    // unloaded must hold none of its threads.
+    static GameServer.StandInServer server;
+
     public static void New()
     {
         string dir = Path.Combine(Path.GetTempPath(), "program-test-" + Guid.NewGuid().ToString("N"));
@@ -28,10 +32,16 @@ static class Fresh
     }
 
     /// <summary>
-    /// A restart: a new domain on the same save folder.
+    /// A restart: a new domain on the same save folder; the setting points it at the game server, or at the
+    /// given one.
     /// </summary>
-    public static void Again(CrossAppDomainDelegate body)
+    public static void Again(CrossAppDomainDelegate body, string serverUrl = null)
     {
+        if (server == null)
+        {
+            server = new GameServer.StandInServer();
+        }
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUrl ?? server.Url);
         AppDomain domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
         try
         {

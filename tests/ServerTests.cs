@@ -82,14 +82,14 @@ public class ServerTests
             Assert.Equal(0, ProxyManager.playerDataProxy.VIPType);
             Assert.Equal(100, ProxyManager.playerDataProxy.GetVipDiscount());
         });
+        // Nothing answers on this machine's port 1.
         Fresh.Again(() =>
         {
-            Program.Server.Stop();
             Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UITown/ButtonMap", "wait 1");
             Assert.Contains("design:NetworkError", GameAnalytics.SentEvents);
             Assert.True(UIPanelManager.Instance.IsUIOpened(UIMap.UIName));
             Assert.Empty(EngineLoop.Exceptions);
-        });
+        }, "http://127.0.0.1:1/gameserver/");
     }
 
     [Fact]

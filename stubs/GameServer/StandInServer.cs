@@ -38,23 +38,10 @@ namespace GameServer
             listener.BeginGetContext(Answer, null);
         }
 
-        public void Stop()
-        {
-            listener.Close();
-        }
-
         void Answer(IAsyncResult result)
         {
-            HttpListenerContext context;
-            try
-            {
-                context = listener.EndGetContext(result);
-                listener.BeginGetContext(Answer, null);
-            }
-            catch (Exception)
-            {
-                return; // stopped
-            }
+            HttpListenerContext context = listener.EndGetContext(result);
+            listener.BeginGetContext(Answer, null);
             using (HttpListenerResponse response = context.Response)
             {
                 if (context.Request.Headers["opcode"] != "6")

@@ -28,6 +28,7 @@ namespace UnityEngine
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Proxy = null;
+                request.KeepAlive = false;
                 foreach (KeyValuePair<string, string> header in headers ?? new Dictionary<string, string>())
                 {
                     request.Headers[header.Key] = header.Value;
