@@ -84,6 +84,7 @@ public class FaceBookManager : SingletonMonoBehaviour<FaceBookManager>
             if (!result.Cancelled)
             {
                 ProxyManager.playerDataProxy.FacebookShare();
+                Utility.SaveData();
                 MessageDispatcher.PostMessage(RSMessageType.FBShareLink);
             }
         }));

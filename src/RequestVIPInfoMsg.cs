@@ -42,6 +42,7 @@ public class RequestVIPInfoMsg : BaseHttpMsg
         string[] answer = Encoding.UTF8.GetString(reply.ToArray()).Split(' ');
         ProxyManager.playerDataProxy.VIPType = data.VIPType = int.Parse(answer[0]);
         ProxyManager.playerDataProxy.VIPRemainingTime = long.Parse(answer[1]);
+        MessageDispatcher.PostMessage(RSMessageType.PowerChange);
         Utility.SaveData();
         HttpNetManager.Instance.AddMsgType(MsgType.RequestVIPInfo);
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The hero altar's free-ad slot: its ad gives a trial of HeroId (the day's hero ad), or a random
-/// item once that hero is owned or none is left. TrailItemState is the shown slot's state, read
+/// item once that hero is held or none is left. TrailItemState is the slot's state at the tap, read
 /// when the ad ends.
 /// </summary>
 public class UIHeroTrailItem : MonoBehaviour
@@ -14,7 +14,6 @@ public class UIHeroTrailItem : MonoBehaviour
     void OnEnable()
     {
         HeroId = HeroAdManager.GetSingleton().AdHeroId;
-        TrailItemState = HeroId < 0 || ProxyManager.heroGameDataProxy.Exist(HeroId, false) ? TRAIL_ITEM_STATE.ITEM : TRAIL_ITEM_STATE.HERO;
     }
 
     /// <summary>
@@ -22,6 +21,7 @@ public class UIHeroTrailItem : MonoBehaviour
     /// </summary>
     void OnClick()
     {
+        TrailItemState = HeroId < 0 || ProxyManager.heroGameDataProxy.Exist(HeroId, false) ? TRAIL_ITEM_STATE.ITEM : TRAIL_ITEM_STATE.HERO;
         PlayerDataPrefs.GetSingleton().GetPlayerData().ShowAdWithIncentivized(WAY_OF_WATCH.HeroTrail, true);
     }
 }

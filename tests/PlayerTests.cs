@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -191,6 +192,11 @@ public class PlayerTests
             Assert.Equal(201, trial.templateid);
             Assert.Equal(1, trial.Trail);
             Assert.Equal("head_201", Fresh.Panel<UIHeroAltar>(UIHeroAltar.UIName).SpriteUsedHero.spriteName);
+            // A second tap on the slot gives an item, not the held hero again.
+            int items = Data.items.Sum();
+            Fresh.Do("tap UIRoot/UIHeroAltar/ShopItemFreeAd", "wait 1");
+            Assert.Equal(new[] { 101, 201 }, Data.heroes.ConvertAll(x => x.templateid));
+            Assert.Equal(items + 1, Data.items.Sum());
             Fresh.Do("tap UIRoot/UIHeroAltar/btnBack", "wait 1");
             Assert.False(UIPanelManager.Instance.IsUIOpened(UIHeroAltar.UIName));
             Assert.InRange(Data.TrailHeroDuration - Utility.GetCurrentLocalTime(), 1790, 1800);

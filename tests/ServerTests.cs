@@ -81,6 +81,8 @@ public class ServerTests
             Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3");
             Assert.Equal(0, ProxyManager.playerDataProxy.VIPType);
             Assert.Equal(100, ProxyManager.playerDataProxy.GetVipDiscount());
+            // the title shows the energy against the limit without VIP at once
+            Assert.Contains("UITitle/LabelPower: 10/5", Fresh.Do("show"));
         });
         // Nothing answers on this machine's port 1.
         Fresh.Again(() =>

@@ -55,19 +55,26 @@ public class SocialTests
             Fresh.Do("tap UIRoot/UIFriend/invite/scrollView/Grid/popup_facebook_invite_item(Clone)/btn_GetReward");
             Assert.Equal(gold, data.MainPlayer.gold);
 
-            Fresh.Do("tap UIRoot/UIFriend/invite/btn_invite", "tap UIRoot/UIFriend/like/btn_like",
-                "tap UIRoot/UIFriend/share/btn_fbShare", "tap UIRoot/UIFriend/share/btn_CopyLink");
+            Fresh.Do("tap UIRoot/UIFriend/invite/btn_invite", "tap UIRoot/UIFriend/like/btn_like");
             string[] taps = {
                 "tap UIRoot/UIFriend/invite/scrollView/Grid/popup_facebook_invite_item(Clone)/btn_GetReward",
-                "tap UIRoot/UIFriend/like/scrollView/Grid/popup_facebook_like_item(Clone)/btn_GetReward",
-                "tap UIRoot/UIFriend/share/btn_GetReward" };
+                "tap UIRoot/UIFriend/like/scrollView/Grid/popup_facebook_like_item(Clone)/btn_GetReward" };
             Fresh.Do(taps);
             Fresh.Do(taps);
-            Assert.Equal(gold + 1000, data.MainPlayer.gold);
+            Assert.Equal(gold + 500, data.MainPlayer.gold);
             shown = Fresh.Do("show");
             Assert.Contains("invite_item(Clone)/lbl_GetReward: Claimed", shown);
             Assert.Contains("UIFriend/like/lab_likeCount: 2", shown);
+            Fresh.Do("tap UIRoot/UIFriend/share/btn_fbShare", "tap UIRoot/UIFriend/share/btn_CopyLink");
             Assert.Equal(GameDefine.GOOGLE_PLAY_DOWNLOAD_URL, GUIUtility.systemCopyBuffer);
+        });
+        // The share is kept over a restart, and its claim pays once.
+        Fresh.Again(() =>
+        {
+            Fresh.Do("tap UIRoot/UIMain/ObjStartGame", "wait 3", "tap UIRoot/UITown/ButtonSocial", "wait 1");
+            int gold = ProxyManager.playerDataProxy.mPlayer.gold;
+            Fresh.Do("tap UIRoot/UIFriend/share/btn_GetReward", "tap UIRoot/UIFriend/share/btn_GetReward");
+            Assert.Equal(gold + 500, ProxyManager.playerDataProxy.mPlayer.gold);
             Assert.Empty(EngineLoop.Exceptions);
         });
         System.Environment.SetEnvironmentVariable("FACEBOOK_INVITE_FRIENDS", null);
