@@ -237,10 +237,11 @@ public class DebugInfoWindow : MonoBehaviour
 
 			GroupIdStr = GUI.TextField(new Rect(240, 34, 60,24),GroupIdStr, 15 );
             HardLevelStr = GUI.TextField(new Rect(180, 34, 60, 24), HardLevelStr, 15);
-			if(GUI.Button(new Rect(300, 34, 60,24), "Set"))
+			int groupId, hardLevel;
+			if(GUI.Button(new Rect(300, 34, 60,24), "Set") && int.TryParse(GroupIdStr, out groupId) && int.TryParse(HardLevelStr, out hardLevel))
 			{
-				BeatManager.GetSingleton().DebugIfniniteGroupId = int.Parse(GroupIdStr) - 1;
-				BeatManager.GetSingleton().InfiniteLevel = int.Parse(HardLevelStr) - 1;
+				BeatManager.GetSingleton().DebugIfniniteGroupId = groupId - 1;
+				BeatManager.GetSingleton().InfiniteLevel = hardLevel - 1;
             }
 
             if(GUI.Button(new Rect(300,58,80,24),"CheckMonster"))
@@ -267,8 +268,11 @@ public class DebugInfoWindow : MonoBehaviour
     {
         int len ;
         byte[] data = new byte[length];
-                
-        len = stream.Read(data, 0, length);
+        int read = 0;
+        while (read < length && (len = stream.Read(data, read, length - read)) > 0)
+        {
+            read += len;
+        }
         return data;
     }
     public IEnumerator DownloadFile(string url)

@@ -101,8 +101,8 @@ public class HeroGameDataProxy
     }
 
     /// <summary>
-    /// Ends a hero trial: clears the trial flags, moves the main hero back to template 101 before
-    /// deleting the trial hero, then saves.
+    /// Ends a hero trial: clears the trial flags, moves the main hero back to template 101 if the
+    /// trial hero was main, deletes the trial hero, then saves.
     /// </summary>
     public void TrailOver()
     {
@@ -112,9 +112,13 @@ public class HeroGameDataProxy
         HeroData heroData = ProxyManager.heroGameDataProxy.GetTrailHero();
         if (heroData != null)
         {
-            // Switching main hero first keeps the deleted trial hero from staying marked as main.
-            HeroData defaultHero = ProxyManager.heroGameDataProxy.SearchHero(101);
-            ProxyManager.heroGameDataProxy.SetMainHero(defaultHero);
+            // A trial hero in use hands over to 101 first, so the deleted hero doesn't stay marked as
+            // main; another main hero stays.
+            if (heroData.status == 1)
+            {
+                HeroData defaultHero = ProxyManager.heroGameDataProxy.SearchHero(101);
+                ProxyManager.heroGameDataProxy.SetMainHero(defaultHero);
+            }
             ProxyManager.heroGameDataProxy.DeleteHero(heroData.templateid);
             if (UIHeroAltar.IsInitialized())
             {

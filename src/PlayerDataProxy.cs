@@ -509,7 +509,7 @@ public class PlayerDataProxy
         }
         else if (cost < 0)
         {
-            GameAnalyticsManager.GetSingleton().OnMoneyGet("Amount", cost);
+            GameAnalyticsManager.GetSingleton().OnMoneyGet("Amount", Math.Abs(cost));
         }
 
         MessageDispatcher.PostMessage(RSMessageType.GoldOrMoneyChange);

@@ -23,9 +23,11 @@ public class RewardItem : MonoBehaviour
 	{
 		UNetPkg.ItemTemplate templateById = ProxyManager.itemProxy.GetTemplateById(this.ItemId);
 		FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click", false, false, false, 120f);
-		// The template Description holds a numeric text id; a missing item or a non-numeric value
-		// throws here.
-		UIUtility.PopupConfirm(Utility.GetString((TEXT_DEFINES.ID)int.Parse(templateById.Description)), null, false, 1f, null);
+		// The template Description holds a numeric text id; an unknown item shows nothing.
+		if (templateById != null)
+		{
+			UIUtility.PopupConfirm(Utility.GetString((TEXT_DEFINES.ID)int.Parse(templateById.Description)), null, false, 1f, null);
+		}
 	}
 	public void Open()
 	{

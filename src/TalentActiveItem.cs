@@ -18,7 +18,8 @@ public class TalentActiveItem : MonoBehaviour
 		this.TalentStrName = iconName;
 		this.Tweener.ResetToBeginning();
 		this.Tweener.PlayForward();
-		// Each Show starts another hide coroutine; an earlier one can still hide the icon early.
+		// A new Show stops the earlier hide, so the icon stays its full second.
+		base.StopAllCoroutines();
 		base.StartCoroutine(this.Hide());
 	}
 	public IEnumerator Hide()
