@@ -130,9 +130,8 @@ public class BattleManager : MonoBehaviour
                     {
                         FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/Disappointment", false);
                     }
-                    // A hp of 0 means the last monster was beaten, so only a surviving monster
-                    // marks the final hit as failed.
-                    if (hp != 0)
+                    // Only a hero with hp left marks the final hit as failed; one with none is dead.
+                    if (hp > 0)
                     {
                         Hero actor = OperateManager.GetSingleton().GetHero();
                         actor.SetState(EnumActorState.LastOneHitEnd);

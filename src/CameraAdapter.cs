@@ -53,7 +53,7 @@ public class CameraAdapter : MonoBehaviour
 	/// <param name="width">期望的缩放宽度</param>
 	public static void ChangeUIScale(float width)
 	{
-        _mUIAdjustor *=  width / standard_width;
+        _mUIAdjustor = width / standard_width;
 	}
 
     /// <summary>

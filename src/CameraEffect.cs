@@ -38,7 +38,8 @@ public class CameraEffect : MonoBehaviour {
     }
 
     public void OnRenderImage(RenderTexture source, RenderTexture destination)
-    {      
+    {
+        Graphics.Blit(source, destination);
     }
 
 }

@@ -44,6 +44,8 @@ public class CameraMover : MonoBehaviour
     //move step info
     public int m_CurrentSubIndex;
 
+    private bool mLastStepReached;
+
     //camera state
     private CameraMoverState mState;
 
@@ -83,15 +85,18 @@ public class CameraMover : MonoBehaviour
 
     public void SetSpeed(float _speed)
     {
-        // The previous speed is kept so Resume can restore it after Pause sets zero; calling Pause
-        // twice loses the real speed.
+        // The previous speed is kept so Resume can restore it after Pause sets zero.
         mHoriSpeedPrev = mHoriSpeed;
         mHoriSpeed = _speed;
     }
 
     public void Pause()
     {
-        SetSpeed(0);
+        // A camera already stopped keeps the speed it had, so a second Pause doesn't lose it.
+        if (mHoriSpeed != 0)
+        {
+            SetSpeed(0);
+        }
     }
 
     public void Resume()
@@ -203,15 +208,14 @@ public class CameraMover : MonoBehaviour
 
     public void SetFixedPosition(float x, float y, float duration = 0)
     {
-        mMoveDistance.x = x;
-        mMoveDistance.y = y;
+        Vector3 position = new Vector3(x, y, mCachedTransform.position.z);
         if (duration == 0)
         {
-            mCachedTransform.Translate(mMoveDistance);
+            mCachedTransform.position = position;
         }
         else
         {
-            iTween.MoveTo(mCachedTransform.gameObject, iTween.Hash("position", mMoveDistance, "time", duration, "EaseType", "linear"));
+            iTween.MoveTo(mCachedTransform.gameObject, iTween.Hash("position", position, "time", duration, "EaseType", "linear"));
         }
     }
 
@@ -414,15 +418,20 @@ public class CameraMover : MonoBehaviour
             case CameraMoveStyle.StepByStep:
                 if (m_CurrentSubIndex == mMoverTile.m_StepPoint.Count - 1)
                 {
-                    // The last step fires once the camera has climbed to the step point before the
-                    // last index.
-                    if (mCachedTransform.position.y >= mMoverTile.m_StepPoint[m_CurrentSubIndex - 1].position.y)
+                    // The last step fires once, when the camera has climbed to the step point
+                    // before the last index.
+                    if (!mLastStepReached && mCachedTransform.position.y >= mMoverTile.m_StepPoint[m_CurrentSubIndex - 1].position.y)
                     {
+                        mLastStepReached = true;
                         if (OnReachLastStep != null && OnReachLastStep.GetInvocationList().Length > 0)
                         {
                             OnReachLastStep();
                         }
                     }
+                }
+                else
+                {
+                    mLastStepReached = false;
                 }
                 if (mCachedTransform.position.y < mMoverMin.position.y)
                 {
@@ -456,7 +465,8 @@ public class CameraMover : MonoBehaviour
             case CameraMoveStyle.Vertical:
                 mMoveDistance.y = -1 * mHoriSpeed * Time.deltaTime;
                 mCachedTransform.Translate(mMoveDistance);
-                if (mCachedTransform.position.y >= mMoverMax.position.y)
+                // Down through the segment until the view's top passes the max marker.
+                if (mCachedTransform.position.y <= mMoverMax.position.y)
                 {
                     SetState(CameraMoverState.PreMove);
                 }

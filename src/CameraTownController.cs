@@ -70,9 +70,8 @@ public class CameraTownController : MonoBehaviour {
                 mSpeed = 0;
                 meetBorder = Border.Right;
                 tweenMove = null;
-                // DOTween.Clear removes all tweens, not only this camera's, before the camera is
-                // clamped back inside the border.
-                DOTween.Clear(true);
+                // Only this camera's tweens are killed before it is clamped back inside the border.
+                mCachedTransform.DOKill();
                 mCachedTransform.Translate(Vector3.right * (RightPoint - mCachedTransform.position.x));
             }
             else if (mCachedTransform.position.x < LeftPoint)
@@ -80,7 +79,7 @@ public class CameraTownController : MonoBehaviour {
                 mSpeed = 0;
                 meetBorder = Border.Left;
                 tweenMove = null;
-                DOTween.Clear(true);
+                mCachedTransform.DOKill();
                 mCachedTransform.Translate(Vector3.right * (LeftPoint - mCachedTransform.position.x));
             }
             else
@@ -125,7 +124,7 @@ public class CameraTownController : MonoBehaviour {
     {
         mSpeed = 0;
         tweenMove = null;
-        DOTween.Clear(true);
+        mCachedTransform.DOKill();
     }
 
     private bool ProcessTouch()
@@ -235,13 +234,13 @@ public class CameraTownController : MonoBehaviour {
         Moveable = false;
         //看左边限定位置的
         var positionX = target.position.x - cameraW * 0.5f;
-        if (positionX > mCameraXMax.position.x)
+        if (positionX > RightPoint)
         {
-            positionX = mCameraXMax.position.x - cameraW * 0.5f;
+            positionX = RightPoint;
         }
-        if (positionX < mCmaeraXMin.position.x)
+        if (positionX < LeftPoint)
         {
-            positionX = mCmaeraXMin.position.x + cameraW * 0.5f;
+            positionX = LeftPoint;
         }
     
         tweenMove = mCachedTransform.DOMoveX(positionX, duration).OnComplete(OnAutoMoveComplete);

@@ -60,8 +60,11 @@ public static class EventAnalyzer
             case EVENT_TYPE_COMMON:
                 if(param == "freeze")
                 {
-                    
-                    EnemyManager.GetSingleton().GetBoss().DeadFreeze();
+                    Monster boss = EnemyManager.GetSingleton().GetBoss();
+                    if (boss != null)
+                    {
+                        boss.DeadFreeze();
+                    }
                 }
                 break;
         }

@@ -675,9 +675,8 @@ public class Hero : Actor
 				case EnumActorState.Injure:
 					if (mAnimation.IsAnimationOver())
 					{
-						// Only exactly 0 leads to Dead. Negative hp after a large hit goes back to
-						// Run.
-						if (mActorInfor.mHp == 0)
+						// No hp left (0, or below after a large hit) leads to Dead.
+						if (mActorInfor.mHp <= 0)
 						{
 							SetState(EnumActorState.Dead);
 						}

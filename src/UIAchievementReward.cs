@@ -137,10 +137,10 @@ public class UIAchievementReward : UIPanelBase
             if (template != null)
             {
                 icon.spriteName = template.Icon;
+                desc.text = Utility.GetString((TEXT_DEFINES.ID)int.Parse(template.Name));
             }
             bg.spriteName = "frame_treasure_trove01";
             count.text = string.Format("X{0}",_count.ToString());
-			desc.text = Utility.GetString((TEXT_DEFINES.ID)int.Parse(template.Name));
         }
         else
         {

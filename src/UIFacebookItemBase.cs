@@ -57,8 +57,10 @@ public class UIFacebookItemBase : MonoBehaviour
     private void UpdateBtnState()
     {
         bool isgot = ProxyManager.playerDataProxy.IsFacebookGiftBagGot(taskData.taskId);
-        // The button is dimmed while the task is unfinished and after the gift bag is claimed.
+        // The button is dimmed and its collider off while the task is unfinished and after the gift
+        // bag is claimed.
         spr_GetReward.color = isgot || !taskData.IsFinished() ? Color.black : Color.white;
+        bc_GetReward.enabled = !isgot && taskData.IsFinished();
 
         if(isgot)
             lbl_GetReward.text = Utility.GetString(TEXT_DEFINES.ID.UI_text_2);

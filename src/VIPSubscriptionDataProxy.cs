@@ -34,8 +34,12 @@ public class VIPSubscriptionDataProxy
             }
             else if (template.Type == 4)//奖励
             {
-                // Only the first type 4 row is kept, and it goes to the diamond reward.
-                if (DiamondVIPRewardData == string.Empty)
+                // Same order rule as the discount: golden first, then diamond.
+                if (GoldenVIPRewardData == string.Empty)
+                {
+                    GoldenVIPRewardData = template.Effect;
+                }
+                else if (DiamondVIPRewardData == string.Empty)
                 {
                     DiamondVIPRewardData = template.Effect;
                 }

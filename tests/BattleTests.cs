@@ -378,9 +378,11 @@ public class BattleTests
             Fresh.Do("tap UIRoot/UINpcTalking/DialogPanel");
             Assert.Equal("03", Text(UINpcTalking.GetSingleton().content.text));
             List<string> said = new List<string>();
+            bool attackMaskShown = false;
             for (int i = 0; i < 1200 && StateManager.GetSingleton().GetCurrentGAMESTATE() == GAMESTATE.GAME_STATE_BATTLE; i++)
             {
                 Fresh.Do("wait 0.1");
+                attackMaskShown |= UIGuideGamePlay.IsInitialized() && UIGuideGamePlay.GetSingleton().TweenerRight.gameObject.activeInHierarchy;
                 UINpcTalking talk = UINpcTalking.GetSingleton();
                 if (talk != null && talk.isActiveAndEnabled && talk.ArrowHint.activeInHierarchy)
                 {
@@ -389,6 +391,8 @@ public class BattleTests
                 }
             }
             Assert.Equal(new[] { "03", "04", "06", "07", "06", "07", "08" }, said);
+            // The attack guide shows its mask on the right.
+            Assert.True(attackMaskShown);
             Assert.Equal(GAMESTATE.GAME_STATE_TOWN, StateManager.GetSingleton().GetCurrentGAMESTATE());
             Assert.Equal(GUIDE_STEP.STEP_5, PlayerGuideManager.GetSingleton().GetGuideFlowStep());
             Assert.True(PlayerDataPrefs.GetSingleton().GetPlayerData().GuideCottageOnce);

@@ -51,6 +51,12 @@ public class DataTests
             Assert.Equal(201, ProxyManager.shopDataProxy.GetTemplateById(1).Itemsid);
             Assert.Equal(10, ProxyManager.dataConfigDataProxy.PowerLimit);
             Assert.Equal(80, ProxyManager.VipSubscriptionDataProxy.DiamondVIPDiscount);
+
+            // On a device whose locale writes decimals with a comma, the tables read as written.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            ProxyManager.InitDataProxy();
+            Assert.Equal(1.5f, ProxyManager.buffDataProxy.GetTemplateById(1).Effect);
+            Assert.Equal(0.5f, ProxyManager.giftDataProxy.GetTemplateByIndex(0).Discount);
             Assert.Empty(EngineLoop.Exceptions);
         });
     }

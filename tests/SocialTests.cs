@@ -54,12 +54,17 @@ public class SocialTests
             int gold = data.MainPlayer.gold;
             Fresh.Do("tap UIRoot/UIFriend/invite/scrollView/Grid/popup_facebook_invite_item(Clone)/btn_GetReward");
             Assert.Equal(gold, data.MainPlayer.gold);
+            // The claim button takes taps only while its task is done and unclaimed.
+            UIButton claim = GameObject.Find("UIRoot/UIFriend/invite/scrollView/Grid/popup_facebook_invite_item(Clone)/btn_GetReward").GetComponent<UIButton>();
+            Assert.False(claim.isEnabled);
 
             Fresh.Do("tap UIRoot/UIFriend/invite/btn_invite", "tap UIRoot/UIFriend/like/btn_like");
             string[] taps = {
                 "tap UIRoot/UIFriend/invite/scrollView/Grid/popup_facebook_invite_item(Clone)/btn_GetReward",
                 "tap UIRoot/UIFriend/like/scrollView/Grid/popup_facebook_like_item(Clone)/btn_GetReward" };
+            Assert.True(claim.isEnabled);
             Fresh.Do(taps);
+            Assert.False(claim.isEnabled);
             Fresh.Do(taps);
             Assert.Equal(gold + 500, data.MainPlayer.gold);
             shown = Fresh.Do("show");

@@ -1,6 +1,7 @@
 namespace UNetPkg
 {
     using System;
+    using System.Globalization;
     using System.Xml;
 
     public class BuffTemplate
@@ -89,11 +90,11 @@ namespace UNetPkg
                 }
                 if (nodeList[i].Name == "Effect")
                 {
-                    this.Effect = float.Parse(nodeList[i].InnerXml);
+                    this.Effect = float.Parse(nodeList[i].InnerXml, CultureInfo.InvariantCulture);
                 }
                 if (nodeList[i].Name == "Duration")
                 {
-                    this.Duration = float.Parse(nodeList[i].InnerXml);
+                    this.Duration = float.Parse(nodeList[i].InnerXml, CultureInfo.InvariantCulture);
                 }
             }
         }

@@ -1,6 +1,7 @@
 namespace UNetPkg
 {
     using System;
+    using System.Globalization;
     using System.Xml;
 
     public class GiftTemplate
@@ -98,7 +99,7 @@ namespace UNetPkg
                 }
                 if (nodeList[i].Name == "Discount")
                 {
-                    this.Discount = float.Parse(nodeList[i].InnerXml);
+                    this.Discount = float.Parse(nodeList[i].InnerXml, CultureInfo.InvariantCulture);
                 }
                 if (nodeList[i].Name == "Coin")
                 {

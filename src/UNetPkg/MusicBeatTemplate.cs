@@ -1,6 +1,7 @@
 namespace UNetPkg
 {
     using System;
+    using System.Globalization;
     using System.Xml;
 
     public class MusicBeatTemplate
@@ -72,7 +73,7 @@ namespace UNetPkg
                 }
                 if (nodeList[i].Name == "BPM")
                 {
-                    this.BPM = float.Parse(nodeList[i].InnerXml);
+                    this.BPM = float.Parse(nodeList[i].InnerXml, CultureInfo.InvariantCulture);
                 }
                 if (nodeList[i].Name == "Beat")
                 {

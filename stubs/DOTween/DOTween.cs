@@ -37,6 +37,18 @@ namespace DG.Tweening
 			tweens.Clear();
 			foreach (Tween t in all) t.Kill();
 		}
+
+		// Kills the tweens of one target (their OnKill runs, OnComplete does not); returns how many.
+		public static int Kill(object target)
+		{
+			Tween[] killed = tweens.FindAll(t => t.target == target).ToArray();
+			foreach (Tween t in killed)
+			{
+				tweens.Remove(t);
+				t.Kill();
+			}
+			return killed.Length;
+		}
 	}
 
 	public class DOTweenRunner : MonoBehaviour

@@ -9,6 +9,7 @@ namespace DG.Tweening
 
 	public abstract class Tween
 	{
+		internal object target;
 		internal float duration;
 		internal float elapsed;
 		internal Ease ease = Ease.OutQuad;

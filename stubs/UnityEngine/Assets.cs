@@ -41,4 +41,10 @@ namespace UnityEngine
         internal RenderTexture() { }
     }
 
+    // The renderer: nothing is drawn, so a copy from one render texture to another does nothing.
+    public static class Graphics
+    {
+        public static void Blit(Texture source, RenderTexture dest) { }
+    }
+
 }
