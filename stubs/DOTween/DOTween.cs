@@ -38,16 +38,14 @@ namespace DG.Tweening
 			foreach (Tween t in all) t.Kill();
 		}
 
-		// Kills the tweens of one target (their OnKill runs, OnComplete does not); returns how many.
-		public static int Kill(object target)
+		// Kills the tweens of one target (their OnKill runs, OnComplete does not).
+		public static void Kill(Object target)
 		{
-			Tween[] killed = tweens.FindAll(t => t.target == target).ToArray();
-			foreach (Tween t in killed)
+			foreach (Tween t in tweens.FindAll(t => t.target == target))
 			{
 				tweens.Remove(t);
 				t.Kill();
 			}
-			return killed.Length;
 		}
 	}
 

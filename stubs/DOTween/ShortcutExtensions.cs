@@ -8,19 +8,19 @@ namespace DG.Tweening
 	{
 		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
 		{
-			return DOTween.Add(new Tweener(() => target.position, v => target.position = v, endValue, duration, () => target != null) { target = target });
+			return DOTween.Add(new Tweener(() => target.position, v => target.position = v, endValue, duration, target));
 		}
 
 		public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
 		{
 			return DOTween.Add(new Tweener(() => new Vector3(target.position.x, 0f, 0f),
 				v => target.position = new Vector3(v.x, target.position.y, target.position.z),
-				new Vector3(endValue, 0f, 0f), duration, () => target != null) { target = target });
+				new Vector3(endValue, 0f, 0f), duration, target));
 		}
 
-		public static int DOKill(this Component target)
+		public static void DOKill(this Component target)
 		{
-			return DOTween.Kill(target);
+			DOTween.Kill(target);
 		}
 	}
 

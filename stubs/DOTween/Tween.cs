@@ -9,7 +9,7 @@ namespace DG.Tweening
 
 	public abstract class Tween
 	{
-		internal object target;
+		internal UnityEngine.Object target;
 		internal float duration;
 		internal float elapsed;
 		internal Ease ease = Ease.OutQuad;
@@ -35,17 +35,16 @@ namespace DG.Tweening
 	{
 		readonly Func<Vector3> getter;
 		readonly Action<Vector3> setter;
-		readonly Func<bool> targetAlive;
 		bool started;
 		Vector3 start, end;
 
-		internal Tweener(Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration, Func<bool> targetAlive)
+		internal Tweener(Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration, UnityEngine.Object target)
 		{
 			this.getter = getter;
 			this.setter = setter;
 			this.end = end;
 			this.duration = duration;
-			this.targetAlive = targetAlive;
+			this.target = target;
 		}
 
 		// Sets a new end and rewinds to the start value (or to the current value if snapStartValue).
@@ -63,7 +62,7 @@ namespace DG.Tweening
 		internal override bool Advance(float dt)
 		{
 			if (!active) return false;
-			if (!targetAlive()) { Kill(); return false; }
+			if (target == null) { Kill(); return false; }
 			if (!started) { start = getter(); started = true; }
 			elapsed += dt;
 			bool done = elapsed >= duration;
