@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 25: game events reach the analytics SDK; Spine events reach the battle (EventAnalyzer).
+/// Game events reach the analytics SDK; Spine events reach the battle (EventAnalyzer).
 /// </summary>
 public class AnalyticsTests
 {

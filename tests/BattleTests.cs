@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 7, 8, 9, 11, 13, 14: a level loads and starts, its beats are judged, the hero is hurt and
+/// A level loads and starts, its beats are judged, the hero is hurt and
 /// revived or gives up, a battle pauses, the tutorial level, the cameras.
 /// </summary>
 public class BattleTests

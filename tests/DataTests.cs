@@ -7,7 +7,7 @@ using UNetPkg;
 using Xunit;
 
 /// <summary>
-/// Jobs 2, 3 and 4: the tables, the save and the texts.
+/// The tables, the save and the texts.
 /// </summary>
 public class DataTests
 {

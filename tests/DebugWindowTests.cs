@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 26: the debug window, off on phones, seen and pressed on the desktop.
+/// The debug window, off on phones, seen and pressed on the desktop.
 /// </summary>
 public class DebugWindowTests
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 18 and 19: daily missions, achievements, the 7-day login reward and the gift panels.
+/// Daily missions, achievements, the 7-day login reward and the gift panels.
 /// </summary>
 public class MissionTests
 {

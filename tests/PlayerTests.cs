@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 20, 21 and 22: energy, VIP, heroes. Energy and trials keep the device clock, so time
+/// Energy, VIP, heroes. Energy and trials keep the device clock, so time
 /// passing is a saved clock moved back.
 /// </summary>
 public class PlayerTests

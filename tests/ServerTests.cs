@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 24: server replies handed to HttpNetManager.AddMsgType, the game server's VIP check, and the
+/// Server replies handed to HttpNetManager.AddMsgType, the game server's VIP check, and the
 /// connecting overlay.
 /// </summary>
 public class ServerTests

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 and 12: a level finished from the map, its settlement, the screenshot. A level is won
+/// A level finished from the map, its settlement, the screenshot. A level is won
 /// with the battle's own hand of god (the debug window's auto-play), lost by not playing.
 /// </summary>
 public class SettlementTests

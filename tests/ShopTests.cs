@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 15, 16 and 17: the shop, in-app purchases through the billing stand-in, rewarded ads.
+/// The shop, in-app purchases through the billing stand-in, rewarded ads.
 /// </summary>
 public class ShopTests
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 23: mail and the social window.
+/// Mail and the social window.
 /// </summary>
 public class SocialTests
 {
