@@ -186,7 +186,7 @@ public class BattleManager : MonoBehaviour
         CameraManager.GetSingleton().Start();
         if (CottageBattleState == BattleState.TD)
         {
-            Vector2 camerPos = (Vector2)TDActorManager.GetSingleton().GetMainTDActor().Offset;
+            Vector2 camerPos = TDActorManager.GetSingleton().GetMainTDActor().Offset;
             CameraManager.GetSingleton().SetCameraFixedPosition(camerPos.x, camerPos.y, 0);
         }
         if (CottageBattleState == BattleState.Jump)
@@ -195,13 +195,13 @@ public class BattleManager : MonoBehaviour
             if (mainHero.mData != null)
             {
                 // Heroes below star 4 walk in over 2.5 seconds, higher ones over 2.0.
-                if ((int)mainHero.GetStar() < 4)
+                if (mainHero.GetStar() < STAR.PURPLE)
                 {
-                    mainHero.MoveInScreen(2.5f);
+                    mainHero.MoveInScreen(GameDefine.DURATION_NORMAL_HERO);
                 }
                 else
                 {
-                    mainHero.MoveInScreen(2.0f);
+                    mainHero.MoveInScreen(GameDefine.DURATION_PURPLE_HERO);
                 }
             }
         }
@@ -301,7 +301,7 @@ public class BattleManager : MonoBehaviour
             GameAnalyticsManager.GetSingleton().OnPlayGameInfiniteLevelTimes("KillMonsterAmount", GetKillMonsterLevel());
         }
         //引导关卡上报过关数据
-        if (ProxyManager.cottageGameDataProxy.CottageID == 9998)
+        if (ProxyManager.cottageGameDataProxy.CottageID == GameDefine.GUIDE_COTTAGE_ID)
         {
             GameAnalyticsManager.GetSingleton().OnGuideCottage("Result", GetCheckAttackLevel(), "Perfect", PerfectTimes.ToString(),
                 "Good", GoodTimes.ToString(), "Miss", MissTimes.ToString());
@@ -389,18 +389,18 @@ public class BattleManager : MonoBehaviour
 
                         int addCount = itemTemplate.multiple;
                         BattleData battleData = OperateManager.GetSingleton().GetHero().GetBattleData();
-                        int temp = 0;
+                        int convertedCount = 0;
                         //原来有good个，现在要把good处理掉
                         if (battleData.good >= addCount)
                         {
                             battleData.good -= addCount;
                             battleData.perfect += addCount;
-                            temp = addCount;
+                            convertedCount = addCount;
                         }
                         else
                         {
                             battleData.perfect += battleData.good;
-                            temp = battleData.good;
+                            convertedCount = battleData.good;
                             battleData.good = 0;
                         }
                         // RecordGoodPoints is added whole, whatever number of goods actually
@@ -409,7 +409,7 @@ public class BattleManager : MonoBehaviour
 
                         // The task counter gets the number actually converted, not the item's
                         // multiple.
-                        ProxyManager.taskGameDataProxy.TaskDataRefresh(Task_SubType.PerfectCount, temp, false, 0);
+                        ProxyManager.taskGameDataProxy.TaskDataRefresh(Task_SubType.PerfectCount, convertedCount, false, 0);
                     }
                     break;
             }
@@ -447,28 +447,28 @@ public class BattleManager : MonoBehaviour
     /// </summary>
     public string GetKillMonsterLevel()
     {
-        int realmonstercunt = EnemyManager.GetSingleton().KilledMonsterCount;
-        if (realmonstercunt <= 10)
+        int killedCount = EnemyManager.GetSingleton().KilledMonsterCount;
+        if (killedCount <= 10)
         {
             return "10只以下";
         }
-        else if (realmonstercunt > 10 && realmonstercunt <= 20)
+        else if (killedCount > 10 && killedCount <= 20)
         {
             return "10-20只之间";
         }
-        else if (realmonstercunt > 20 && realmonstercunt <= 50)
+        else if (killedCount > 20 && killedCount <= 50)
         {
             return "20-50只之间";
         }
-        else if (realmonstercunt > 50 && realmonstercunt <= 100)
+        else if (killedCount > 50 && killedCount <= 100)
         {
             return "50-100只之间";
         }
-        else if (realmonstercunt > 100 && realmonstercunt <= 200)
+        else if (killedCount > 100 && killedCount <= 200)
         {
             return "100-200只之间";
         }
-        else if (realmonstercunt > 200 && realmonstercunt <= 500)
+        else if (killedCount > 200 && killedCount <= 500)
         {
             return "200-500只之间";
         }
@@ -555,32 +555,32 @@ public class BattleManager : MonoBehaviour
             }
 
             // GoldCountInGame is in hundredths; this is whole gold, e.g. 12050 -> 120.
-            int acturalGoldCoun = 1 * GoldCountInGame / 100;
-            int p = OperateManager.GetSingleton().GetHero().GetBattleData().point;
+            int goldGained = 1 * GoldCountInGame / 100;
+            int score = OperateManager.GetSingleton().GetHero().GetBattleData().point;
 
             // The gold change is skipped when the score is 0.
-            if (p != 0)
-                ProxyManager.playerDataProxy.GoldChange(-acturalGoldCoun, "Level");
+            if (score != 0)
+                ProxyManager.playerDataProxy.GoldChange(-goldGained, "Level");
 
-            GameAnalyticsManager.GetSingleton().HDCOnGoldGet("1", "0", acturalGoldCoun.ToString(), ProxyManager.playerDataProxy.mPlayer.gold.ToString());
+            GameAnalyticsManager.GetSingleton().HDCOnGoldGet("1", "0", goldGained.ToString(), ProxyManager.playerDataProxy.mPlayer.gold.ToString());
             ProxyManager.taskGameDataProxy.TaskDataRefresh(Task_SubType.MaxCoin, GoldCountInGame / 100, true);
             ProxyManager.taskGameDataProxy.TaskDataRefresh(Task_SubType.MaxCoinAdd, GoldCountInGame / 100, false);
             
-            // Score is also kept in hundredths; from here p is whole points for tasks and the
+            // Score is also kept in hundredths; from here score is whole points for tasks and the
             // ranking post.
-            p /= 100;
+            score /= 100;
 
             //任务
-            ProxyManager.taskGameDataProxy.TaskDataRefresh(Task_SubType.ScoreCount, p, true);
+            ProxyManager.taskGameDataProxy.TaskDataRefresh(Task_SubType.ScoreCount, score, true);
 
             //判断是否是无限模式
             if (CottageBattleState == BattleState.Infinite)
             {
-                ProxyManager.taskGameDataProxy.TaskDataRefresh(Task_SubType.ScoreCountInfiniteLevel, p, true);
+                ProxyManager.taskGameDataProxy.TaskDataRefresh(Task_SubType.ScoreCountInfiniteLevel, score, true);
                 // The high score is posted only when an account name is set.
                 if (!string.IsNullOrEmpty(SingletonMonoBehaviour<AccountManager>.Instance.UserName))
                 {
-                    SingletonMonoBehaviour<RankManager>.Instance.PostHighestScoreData(SingletonMonoBehaviour<AccountManager>.Instance.UserName, OperateManager.GetSingleton().GetHero().mData.templateid, p);
+                    SingletonMonoBehaviour<RankManager>.Instance.PostHighestScoreData(SingletonMonoBehaviour<AccountManager>.Instance.UserName, OperateManager.GetSingleton().GetHero().mData.templateid, score);
                 }
             }
 
@@ -1033,7 +1033,7 @@ public class BattleManager : MonoBehaviour
     {
 
         // Cottage 1001 is treated as the guide.
-        ProxyManager.guideDataProxy.isGuide = cottageid == 1001;
+        ProxyManager.guideDataProxy.isGuide = cottageid == GameDefine.FIRST_COTTAGE_ID;
         //进场前加载节拍txt
         UNetPkg.CottageTemplate template = ProxyManager.cottageDataProxy.GetTemplateById(cottageid);
         // Beats load first because LevelBPM is read from their first item.
@@ -1236,13 +1236,13 @@ public class BattleManager : MonoBehaviour
         else
         {
             // 这里添加的是表现数据，获得的道具格子动画表现，表现的都是材料类，属于ui表现，所以不用管mHero的数据是什么。
-            BattleData botData = OperateManager.GetSingleton().GetHero().GetBattleData();
-            botData.InsertBagItem(loot, 1);
+            BattleData heroBattleData = OperateManager.GetSingleton().GetHero().GetBattleData();
+            heroBattleData.InsertBagItem(loot, 1);
         }
         // This one item gives a buff animation instead of the drop text.
         if (loot !=(int)BagItemEquipment.BLOODEPILONGUE)
         {
-            PopCenter.GetSingleton().PopText(PopType.Item, null, target, 0, 0, (int)loot);
+            PopCenter.GetSingleton().PopText(PopType.Item, null, target, 0, 0, loot);
         }
         else
         {

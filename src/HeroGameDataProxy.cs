@@ -273,8 +273,8 @@ public class HeroGameDataProxy
     {
         HeroData data = null;
 
-        int num = heroes.Count;
-        for (int i = 0; i < num; i++)
+        int heroCount = heroes.Count;
+        for (int i = 0; i < heroCount; i++)
         {
             if (heroes[i].status == 1)
             {

@@ -37,9 +37,9 @@ public class PopCenter : MonoBehaviour
 		float mUIScale = CameraAdapter.mUIScale;
 		// Screen point to UI local space: (x - width/2) * scale, e.g. x=960 on a 1920-wide screen
 		// gives 0 before scaling.
-		Vector3 vector = Camera.main.WorldToScreenPoint(ScenseManager.GetSingleton().mHeroStartPoint.position + new Vector3(0f, 0f, 0f));
+		Vector3 heroScreenPos = Camera.main.WorldToScreenPoint(ScenseManager.GetSingleton().mHeroStartPoint.position + new Vector3(0f, 0f, 0f));
 		// Dropped items fall toward ground.position.y, so this must run before any Item pop.
-		this.ground.localPosition = new Vector3((vector.x - (float)Screen.width * 0.5f) * mUIScale, (vector.y - (float)Screen.height * 0.5f) * mUIScale, ScenseManager.GetSingleton().mHeroStartPoint.position.z);
+		this.ground.localPosition = new Vector3((heroScreenPos.x - Screen.width * 0.5f) * mUIScale, (heroScreenPos.y - Screen.height * 0.5f) * mUIScale, ScenseManager.GetSingleton().mHeroStartPoint.position.z);
 	}
 	/// <summary>
 	/// Destroys every pooled label, active or not; later pops rebuild the pool from the prefabs.
@@ -84,18 +84,18 @@ public class PopCenter : MonoBehaviour
 		}
 		if (popItem == null)
 		{
-			GameObject gameObject;
+			GameObject popInstance;
 			// Judgement types use their own prefab, Item uses popItem, every other type uses
 			// popObj.
 			if (type == PopType.Good || type == PopType.Perfect || type == PopType.Perfect2)
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>(this.popJudgeResult);
+				popInstance = UnityEngine.Object.Instantiate<GameObject>(this.popJudgeResult);
 			}
 			else
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>((type != PopType.Item) ? this.popObj : this.popItem);
+				popInstance = UnityEngine.Object.Instantiate<GameObject>((type != PopType.Item) ? this.popObj : this.popItem);
 			}
-			popItem = gameObject.GetComponent<PopItem>();
+			popItem = popInstance.GetComponent<PopItem>();
 			// Size 0 keeps the current font size, so a reused label keeps an earlier custom size
 			// unless Reset is called.
 			if (size != 0)
@@ -103,9 +103,9 @@ public class PopCenter : MonoBehaviour
 				popItem.SetSize(size);
 			}
 			float mUIScale = CameraAdapter.mUIScale;
-			Vector3 vector = Camera.main.WorldToScreenPoint(act.mCachedTransform.position + new Vector3(0f, act.GetHeight(), 0f));
+			Vector3 screenPos = Camera.main.WorldToScreenPoint(act.mCachedTransform.position + new Vector3(0f, act.GetHeight(), 0f));
 			popItem.transform.parent = this.mAnchor;
-			popItem.transform.localPosition = new Vector3((vector.x - (float)Screen.width * 0.5f) * mUIScale, (vector.y - (float)Screen.height * 0.5f) * mUIScale + offset, ScenseManager.GetSingleton().mHeroStartPoint.position.z);
+			popItem.transform.localPosition = new Vector3((screenPos.x - Screen.width * 0.5f) * mUIScale, (screenPos.y - Screen.height * 0.5f) * mUIScale + offset, ScenseManager.GetSingleton().mHeroStartPoint.position.z);
 			popItem.transform.localScale = Vector3.one;
 			this.mPopPool.Add(popItem);
 		}
@@ -115,9 +115,9 @@ public class PopCenter : MonoBehaviour
 			{
 				popItem.SetSize(size);
 			}
-			float mUIScale2 = CameraAdapter.mUIScale;
-			Vector3 vector2 = Camera.main.WorldToScreenPoint(act.mCachedTransform.position + new Vector3(0f, act.GetHeight(), 0f));
-			popItem.transform.localPosition = new Vector3((vector2.x - (float)Screen.width * 0.5f) * mUIScale2, (vector2.y - (float)Screen.height * 0.5f) * mUIScale2 + offset, ScenseManager.GetSingleton().mHeroStartPoint.position.z);
+			float mUIScale = CameraAdapter.mUIScale;
+			Vector3 screenPos = Camera.main.WorldToScreenPoint(act.mCachedTransform.position + new Vector3(0f, act.GetHeight(), 0f));
+			popItem.transform.localPosition = new Vector3((screenPos.x - Screen.width * 0.5f) * mUIScale, (screenPos.y - Screen.height * 0.5f) * mUIScale + offset, ScenseManager.GetSingleton().mHeroStartPoint.position.z);
 		}
 		popItem.gameObject.SetActive(true);
 		if (type == PopType.Item)

@@ -159,16 +159,16 @@ public class UIRevivePop : UIPanelBase
 	void Init()
 	{
 
-		UNetPkg.ItemTemplate template = ProxyManager.itemProxy.GetTemplateById(3);
-		int count = ProxyManager.bagDataProxy.GetItemCount(template.Id);
-		if(count>0)
+		UNetPkg.ItemTemplate template = ProxyManager.itemProxy.GetTemplateById((int)ITEM_TYPE.REVIVE);
+		int itemCount = ProxyManager.bagDataProxy.GetItemCount(template.Id);
+		if(itemCount>0)
 		{
 			powerbuy.gameObject.SetActive(false);
 			poweruse.gameObject.SetActive(true);
 			this.count.gameObject.SetActive(true);
 			price.gameObject.SetActive(false);
             SpriteIconGold.gameObject.SetActive(false);
-			this.count.text = "X"+count;
+			this.count.text = "X"+itemCount;
 		}
 		else
 		{
@@ -217,7 +217,7 @@ public class UIRevivePop : UIPanelBase
 	
 	void OnPowerUse()
 	{
-		ProxyManager.bagDataProxy.UseItem(3);
+		ProxyManager.bagDataProxy.UseItem((int)ITEM_TYPE.REVIVE);
         GameAnalyticsManager.GetSingleton().OnRevive("ReviveType", "Item");
 	}
 

@@ -83,8 +83,8 @@ public class UIShopItemDetail : UIPanelBase
             int discount = ProxyManager.playerDataProxy.GetFinalDiscountByItemId(template.Itemsid);
             // Discount is a percentage of the gold price, 100 meaning full price. For example 50
             // on 300 shows 150.
-            float dicountFloat = discount / 100.0f;
-            LabelPriceGold.text = (shop.Price * dicountFloat).ToString();
+            float discountRate = discount / 100.0f;
+            LabelPriceGold.text = (shop.Price * discountRate).ToString();
 
             if (discount == 100)
             {
@@ -98,7 +98,7 @@ public class UIShopItemDetail : UIPanelBase
 
             // CurrencyPrice is in hundredths, so 499 is shown as 4.99 when the store gives no
             // localized price.
-            float coin = shop.CurrencyPrice / 100.0f;
+            float currencyPrice = shop.CurrencyPrice / 100.0f;
 
             string price = PaymentManager.GetSingleton().GetProductPrice(template.ProductIdentifier);
             if (price != string.Empty)
@@ -107,7 +107,7 @@ public class UIShopItemDetail : UIPanelBase
             }
             else
             {
-                LabelPriceIAP.text = Utility.Currency() + " " + coin.ToString();
+                LabelPriceIAP.text = Utility.Currency() + " " + currencyPrice.ToString();
             }
 
             SpriteDiscount.gameObject.SetActive(discount!=100);

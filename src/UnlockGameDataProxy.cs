@@ -104,17 +104,17 @@ public class UnlockGameDataProxy  {
 
     public void CheckHardCottage()
     {
-        List<UNetPkg.UnlockTemplate> unlockHiddenCottageList = ProxyManager.unlockTemplateProxy.GetTemplateByUnlockType(UnlockType.HardCottage);
-        for (int i = 0; i < unlockHiddenCottageList.Count; i++)
+        List<UNetPkg.UnlockTemplate> unlockHardCottageList = ProxyManager.unlockTemplateProxy.GetTemplateByUnlockType(UnlockType.HardCottage);
+        for (int i = 0; i < unlockHardCottageList.Count; i++)
         {
-            var cottageData = ProxyManager.cottageGameDataProxy.GetCottageData(DIFFICULTY_MODE.HARD, unlockHiddenCottageList[i].Target);
+            var cottageData = ProxyManager.cottageGameDataProxy.GetCottageData(DIFFICULTY_MODE.HARD, unlockHardCottageList[i].Target);
             if (cottageData != null)
             {
                 continue;
             }
-            if (CheckUnlockCondition(unlockHiddenCottageList[i]))
+            if (CheckUnlockCondition(unlockHardCottageList[i]))
             {
-                ProxyManager.cottageGameDataProxy.ProcessUnlockSuccess(unlockHiddenCottageList[i]);
+                ProxyManager.cottageGameDataProxy.ProcessUnlockSuccess(unlockHardCottageList[i]);
             }
         }
     }
@@ -135,11 +135,11 @@ public class UnlockGameDataProxy  {
 
                 // A Val of 9998 passes without any earlier level; otherwise the earlier level
                 // needs a high score above zero.
-                return template.Val == 9998 || ((cottageData != null) && (cottageData.highScore > 0));
+                return template.Val == GameDefine.GUIDE_COTTAGE_ID || ((cottageData != null) && (cottageData.highScore > 0));
             case UnlockCondition.StarCurChapter:
                 int currChapter = 0;
                 //解锁后章的条件
-                if (template.Type == 1 || template.Type == 3)
+                if (template.Type == (int)UnlockType.Chapter || template.Type == (int)UnlockType.HardMode)
                 {
                     // Types 1 and 3 store a chapter number in Target; other types store a level
                     // ID, and the chapter is ID/1000, e.g. 3005 gives chapter 3.
@@ -153,7 +153,7 @@ public class UnlockGameDataProxy  {
             case UnlockCondition.StarPreChapter:
                 int prevChapter = 0;
                 //解锁后章的条件
-                if (template.Type == 1 || template.Type == 3)
+                if (template.Type == (int)UnlockType.Chapter || template.Type == (int)UnlockType.HardMode)
                 {
                     prevChapter = template.Target;
                 }
