@@ -123,7 +123,7 @@ public class GameLoading : BasicLoading
 	
 				if(UIPanelManager.Instance.OpenUI("UIPlot_popup"))
 				{
-					UIUnlimitedPop.GetSingleton().SetCottageID(9999);
+					UIUnlimitedPop.GetSingleton().SetCottageID(GameDefine.INFINITE_COTTAGE_ID);
 				}
 				
 				break;

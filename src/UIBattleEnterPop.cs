@@ -332,7 +332,7 @@ public class UIBattleEnterPop : UIDialogBase
         FMODAudioPlayer.SharedInstance().StopAudioEffect(string.Empty);
 
         //玩教学关卡不算进入关卡，因为座位1是引路仙鹤关卡,自定义关卡统计排除
-        if (ProxyManager.cottageGameDataProxy.CottageID!=9998)
+        if (ProxyManager.cottageGameDataProxy.CottageID!=GameDefine.GUIDE_COTTAGE_ID)
        {
             string diff = BattleManager.DifficultyMode == DIFFICULTY_MODE.HARD ? "Difficult" : "Easy";
             GameAnalyticsManager.GetSingleton().OnPlayGameTimes(new string[] { "ID", ProxyManager.cottageGameDataProxy.CottageID.ToString(), "Difficult", diff });

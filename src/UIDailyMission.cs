@@ -177,14 +177,14 @@ public class UIDailyMission : UIPanelBase
         }
        
 
-        var PlayerData = PlayerDataPrefs.GetSingleton().GetPlayerData();
-        if (!PlayerData.IsAdAvaliable(WAY_OF_WATCH.RefreshMission, false))
+        var playerData = PlayerDataPrefs.GetSingleton().GetPlayerData();
+        if (!playerData.IsAdAvaliable(WAY_OF_WATCH.RefreshMission, false))
         {
             DisableButtonAd();
             return;
         }
 
-        if (PlayerData.IsAdAvaliable(WAY_OF_WATCH.RefreshMission, false) && !IsAllDailyMissonCompleted())
+        if (playerData.IsAdAvaliable(WAY_OF_WATCH.RefreshMission, false) && !IsAllDailyMissonCompleted())
         {
             EnableButtonAd();
         }
@@ -213,14 +213,14 @@ public class UIDailyMission : UIPanelBase
     public bool RefreshMission()
     {
         PlayerData playerData = PlayerDataPrefs.GetSingleton().GetPlayerData();
-        int TotalCount = playerData.GetCompletedDailyTaskCount();
-        if ((playerData.DailyTaskDataList.Count - TotalCount) <= 3)
+        int completedCount = playerData.GetCompletedDailyTaskCount();
+        if ((playerData.DailyTaskDataList.Count - completedCount) <= 3)
         {
             Debug.Log("今天没有更多任务可以刷新，请明天再来");
             Utility.ShowPopMessage(TEXT_DEFINES.ID.GUI_text_289);
             return false;
         }
-        bool b = true;
+        bool allFinished = true;
         for (int i = 0; i < PlayerDataPrefs.GetSingleton().GetPlayerData().tasks.Count; i++)
         {
 
@@ -229,11 +229,11 @@ public class UIDailyMission : UIPanelBase
             if (!data.IsFinished())
             {
                 ProxyManager.taskGameDataProxy.RefreshDailyMissonById(i, true, false);
-                b = false;
+                allFinished = false;
             }
         }
-        // b stays true when every task was already finished, so nothing was refreshed.
-        if (b == true)
+        // allFinished stays true when every task was already finished, so nothing was refreshed.
+        if (allFinished == true)
         {
             FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click");
             UIUtility.PopupConfirm(Utility.GetString(TEXT_DEFINES.ID.describe_49), null, false, 1, null);
@@ -255,7 +255,7 @@ public class UIDailyMission : UIPanelBase
             UIUtility.PopupConfirm(Utility.GetString(TEXT_DEFINES.ID.describe_51), null, false, 1, null);
         }
        
-        return !b;
+        return !allFinished;
     }
     /// <summary>
     /// Diamond VIPs refresh directly; everyone else goes through an incentivized ad.

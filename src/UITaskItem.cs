@@ -23,29 +23,29 @@ public class UITaskItem : MonoBehaviour
     public void IniteTaskItem(int taskid, bool hasGet, bool musicLevel = false)
     {
         icon.color = ((!hasGet) ? Color.black : Color.white);
-        TaskTemplate templateById = ProxyManager.taskProxy.GetTemplateById(taskid);
+        TaskTemplate template = ProxyManager.taskProxy.GetTemplateById(taskid);
         // The task's Text field holds a numeric text id, and int.Parse throws if it is not a
         // number.
-        string @string = Utility.GetString((TEXT_DEFINES.ID)int.Parse(templateById.Text));
+        string description = Utility.GetString((TEXT_DEFINES.ID)int.Parse(template.Text));
         if (musicLevel)
         {
-            @string = @string.Replace("\n", string.Empty);
+            description = description.Replace("\n", string.Empty);
         }
         if (desc != null)
         {
-            desc.text = @string;
+            desc.text = description;
         }
-        descText = @string;
-        monsterIconName = templateById.Icon;
+        descText = description;
+        monsterIconName = template.Icon;
         if (SpriteEnemyIcon != null)
         {
             SpriteEnemyIcon.gameObject.SetActive(value: false);
         }
         // Only type 3 tasks show an enemy icon; the icon is hidden first so a reused item does not
         // keep the previous one.
-        if (templateById.Type == 3 && SpriteEnemyIcon != null)
+        if (template.Type == 3 && SpriteEnemyIcon != null)
         {
-            SpriteEnemyIcon.spriteName = templateById.Icon;
+            SpriteEnemyIcon.spriteName = template.Icon;
             SpriteEnemyIcon.gameObject.SetActive(value: true);
         }
     }

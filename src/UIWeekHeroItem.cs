@@ -17,9 +17,9 @@ public class UIWeekHeroItem : MonoBehaviour
     public void Init ( int heroid )
     {
         HeroId = heroid;
-        UNetPkg.HeroTemplate tmp = ProxyManager.heroDataProxy.GetTemplateById (HeroId);
-		if ( tmp != null ){
-			HeroIcon.spriteName = tmp.Icon;
+        UNetPkg.HeroTemplate template = ProxyManager.heroDataProxy.GetTemplateById (HeroId);
+		if ( template != null ){
+			HeroIcon.spriteName = template.Icon;
 		}
     }
 }
