@@ -30,7 +30,7 @@ public class BinarySerizlized : DataSerialize
     {
         if (!FileExists(filePath))
         {
-            return (T)default(T);
+            return default(T);
         }
 
         FileStream filestream = new FileStream(filePath, FileMode.Open);
@@ -53,7 +53,7 @@ public class BinarySerizlized : DataSerialize
 
         }
 
-        return (T)default(T);
+        return default(T);
     }
 
     public override T DeserializeFromMemory<T>(byte[] bytes)
@@ -68,7 +68,7 @@ public class BinarySerizlized : DataSerialize
             }
         }
 
-        return (T)default(T);
+        return default(T);
     }
 }
 

@@ -38,8 +38,8 @@ public class DebugInfoWindow : MonoBehaviour
 
     private float timedetal = 0.0f;//计时器  
 
-    private int fps1 = 0;  
-    private int fps2 = 0; 
+    private int framesThisSecond = 0;  
+    private int fps = 0; 
     public static bool MoneyInBank = false;
 
 	private string levelId = "com.lannomex.runmusic.yx.sienawoo";
@@ -90,12 +90,12 @@ public class DebugInfoWindow : MonoBehaviour
 	void Update()
     {  
         timedetal += Time.deltaTime;  
-        ++fps1; 
+        ++framesThisSecond; 
 
         if (timedetal >= 1.0f)
         {  
-            fps2 = fps1;  
-            fps1 = 0;  
+            fps = framesThisSecond;  
+            framesThisSecond = 0;  
             timedetal = 0.0f;  
         } 
 	}
@@ -132,7 +132,7 @@ public class DebugInfoWindow : MonoBehaviour
 	void DrawDebugOverlay(int windowID)
 	{
 
-		GUI.Label(new Rect(RectPositionX,RectPositionY, RectWidth, RectHeight), "DebugInt:" + fps2);
+		GUI.Label(new Rect(RectPositionX,RectPositionY, RectWidth, RectHeight), "DebugInt:" + fps);
 		GUI.Label(new Rect(RectPositionX,RectPositionY + 16, RectWidth, RectHeight), "DebugFloat:" + DebugFloat);
 		GUI.Label(new Rect(RectPositionX,RectPositionY + 32, RectWidth, RectHeight), "DebugString:" + DebugString);
 		GUI.Label(new Rect(RectPositionX,RectPositionY + 48, 200, RectHeight),"IP:"+HttpNetManager.URL);

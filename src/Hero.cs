@@ -371,7 +371,7 @@ public class Hero : Actor
 				int cottageId = ProxyManager.cottageGameDataProxy.CottageID;
 				bool isMove = true;
 
-				if (ProxyManager.cottageGameDataProxy.IsGuideLevel() && ((int)UIGuideGamePlay.GetSingleton().GuideStep >= 8))
+				if (ProxyManager.cottageGameDataProxy.IsGuideLevel() && (UIGuideGamePlay.GetSingleton().GuideStep >= GUIDE_STEP.STEP_8))
 				{
 					isMove = false;
 				}
@@ -490,10 +490,10 @@ public class Hero : Actor
 	/// <summary>
 	/// Receives the iTween onupdate value as a boxed float.
 	/// </summary>
-	public void UpdateTimeScale(object obj)
+	public void UpdateTimeScale(object value)
 	{
-		float val = (float)obj;
-		mAnimation.SetTimeScale(val);
+		float timeScale = (float)value;
+		mAnimation.SetTimeScale(timeScale);
 	}
 
 	/// <summary>
@@ -783,11 +783,11 @@ public class Hero : Actor
 	/// </summary>
 	public TalentInfor CheckTalent(TalentType _talent)
 	{
-		var ta = talent.Find(x => x.talentType == _talent);
+		var talentInfo = talent.Find(x => x.talentType == _talent);
 		//当天赋几率>0时，有技能。
-		if (ta != null && ta.ratio > UnityEngine.Random.Range(0, 1000))
+		if (talentInfo != null && talentInfo.ratio > UnityEngine.Random.Range(0, 1000))
 		{
-			return ta;
+			return talentInfo;
 		}
 		return null;
 	}
@@ -870,9 +870,9 @@ public class Hero : Actor
 	public int TalentWork(TalentType type, int source, ref bool talentActive)
 	{
 		//分别查找该hero是否装备该天赋
-		TalentInfor ta = CheckTalent(type);
+		TalentInfor talentInfo = CheckTalent(type);
 
-		if (ta == null)
+		if (talentInfo == null)
 		{
 			//如果没有影响，则设置为false
 			if (!talentActive)
@@ -883,7 +883,7 @@ public class Hero : Actor
 		}
 		talentActive = true;
 		//埋点
-		GameAnalyticsManager.GetSingleton().OnTalent(mData.Name, ta.Name);
+		GameAnalyticsManager.GetSingleton().OnTalent(mData.Name, talentInfo.Name);
 
 		switch (type)
 		{
@@ -892,7 +892,7 @@ public class Hero : Actor
 				//天赋添加成功，进行闪光。
 				UIBattleMain.GetSingleton().TalentActive(type == TalentType.SCORE_ADD ? "buff_01" : "buff_02");
 				//分数和金币增加的天赋
-				int ratio = ta.talentEffect;
+				int ratio = talentInfo.talentEffect;
 				//返回最终的点数
 				return source * ratio / 100;
 			case TalentType.LIFE_ADD:
@@ -901,11 +901,11 @@ public class Hero : Actor
 				return 0;
 			case TalentType.BUFF:
 				//添加buff,处理完后直接return
-				mAICommponent.AddBuffer(ta.buff, false, ta.talentEffect);
+				mAICommponent.AddBuffer(talentInfo.buff, false, talentInfo.talentEffect);
 				return source;
 			//非0
 			case TalentType.ATK_DROP:
-				return ta.talentEffect;
+				return talentInfo.talentEffect;
 			//直接一键
 			case TalentType.Good2Perfect:
 				//天赋添加成功，进行闪光。
@@ -941,11 +941,9 @@ public class Hero : Actor
 				return tfScore + bfScore + scenseScore - addVal * 2;
 			case TalentType.Good2Perfect:
 				//一键反击
-				int tfGood2Perfect = TalentWork(TalentType.Good2Perfect, -1, ref talentActive);
-				return tfGood2Perfect;
+				return TalentWork(TalentType.Good2Perfect, -1, ref talentActive);
 			case TalentType.ATK_DROP:
-				int tfAtkDrop = TalentWork(TalentType.ATK_DROP, addVal, ref talentActive);
-				return tfAtkDrop;
+				return TalentWork(TalentType.ATK_DROP, addVal, ref talentActive);
 		}
 		return 0;
 	}

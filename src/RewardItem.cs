@@ -21,12 +21,12 @@ public class RewardItem : MonoBehaviour
 	}
 	public void OnClickInfo(GameObject obj)
 	{
-		UNetPkg.ItemTemplate templateById = ProxyManager.itemProxy.GetTemplateById(this.ItemId);
+		UNetPkg.ItemTemplate itemTemplate = ProxyManager.itemProxy.GetTemplateById(this.ItemId);
 		FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click", false, false, false, 120f);
 		// The template Description holds a numeric text id; an unknown item shows nothing.
-		if (templateById != null)
+		if (itemTemplate != null)
 		{
-			UIUtility.PopupConfirm(Utility.GetString((TEXT_DEFINES.ID)int.Parse(templateById.Description)), null, false, 1f, null);
+			UIUtility.PopupConfirm(Utility.GetString((TEXT_DEFINES.ID)int.Parse(itemTemplate.Description)), null, false, 1f, null);
 		}
 	}
 	public void Open()
@@ -47,11 +47,11 @@ public class RewardItem : MonoBehaviour
 			this.StrCount = new StringBuilder();
 		}
 		this.ItemId = itemId;
-		UNetPkg.ItemTemplate templateById = ProxyManager.itemProxy.GetTemplateById(itemId);
+		UNetPkg.ItemTemplate itemTemplate = ProxyManager.itemProxy.GetTemplateById(itemId);
 		// An unknown id stores ItemId but leaves the old icon and count on screen.
-		if (templateById != null)
+		if (itemTemplate != null)
 		{
-			this.ItemIcon.spriteName = templateById.Icon;
+			this.ItemIcon.spriteName = itemTemplate.Icon;
 			// The builder is reused to avoid a new string builder per update.
 			this.StrCount.Remove(0, this.StrCount.Length);
 			this.StrCount.Append(count);

@@ -16,7 +16,7 @@ public class SoapSerialize : DataSerialize
     {
         if (!FileExists(filePath))
         {
-            return (T)default(T);
+            return default(T);
         }
 
         FileStream filestream = new FileStream(filePath, FileMode.Open);
@@ -40,7 +40,7 @@ public class SoapSerialize : DataSerialize
 
         }
 
-        return (T)default(T);
+        return default(T);
     }
 
 }

@@ -42,7 +42,7 @@ public class UIFreeCoin : UIPanelBase
     /// </summary>
     private int vv;
     private float angle;
-    private int testA;
+    private int tickCount;
     private float TargetAngle;
     private int randomIndex;
     public bool RouletteRuning;
@@ -136,7 +136,7 @@ public class UIFreeCoin : UIPanelBase
         // Plays a tick for each 67.5 degrees turned since the last one.
         if (Mathf.Abs(Mathf.Abs(eulerZ) - Mathf.Abs(angle)) >= 67.5f)
         {
-            testA++;
+            tickCount++;
             angle = eulerZ;
 
             FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/Spin", false, false, false, 120f);
@@ -155,9 +155,9 @@ public class UIFreeCoin : UIPanelBase
             RouletteLists[i].Clear();
         }
 
-        int index1 = 0;
-        int index2 = 0;
-        int index3 = 0;
+        int level1End = 0;
+        int level2End = 0;
+        int level3End = 0;
 
         int lotterCount = ProxyManager.lotteryProxy.mData.Count;
 
@@ -166,15 +166,15 @@ public class UIFreeCoin : UIPanelBase
             UNetPkg.LotteryTemplate lotter = ProxyManager.lotteryProxy.mData[i];
             if (lotter.RewardLevel == 1)
             {
-                index1 = i + 1;
+                level1End = i + 1;
             }
             if(lotter.RewardLevel == 2)
             {
-                index2 = i + 1;
+                level2End = i + 1;
             }
             if(lotter.RewardLevel == 3)
             {
-                index3 = i + 1;
+                level3End = i + 1;
             }
         }
 
@@ -182,7 +182,7 @@ public class UIFreeCoin : UIPanelBase
 
         // Range's int upper bound is exclusive, so this picks slots 0 to 7.
         int randPos = UnityEngine.Random.Range(0, 8);
-        RouletteLists[randPos].SetRewardData(ProxyManager.lotteryProxy.mData[UnityEngine.Random.Range(0,index1)]);
+        RouletteLists[randPos].SetRewardData(ProxyManager.lotteryProxy.mData[UnityEngine.Random.Range(0,level1End)]);
         int count = 0;
         // Retries random slots until two empty ones are filled; this needs at least two free slots
         // to end.
@@ -191,7 +191,7 @@ public class UIFreeCoin : UIPanelBase
             randPos = UnityEngine.Random.Range(0, 8);
             if(RouletteLists[randPos].ItemId == -1)
             {
-                RouletteLists[randPos].SetRewardData(ProxyManager.lotteryProxy.mData[UnityEngine.Random.Range(index1, index2)]);
+                RouletteLists[randPos].SetRewardData(ProxyManager.lotteryProxy.mData[UnityEngine.Random.Range(level1End, level2End)]);
                 count++;
             }
 
@@ -209,7 +209,7 @@ public class UIFreeCoin : UIPanelBase
             randPos = UnityEngine.Random.Range(0, 8);
             if (RouletteLists[randPos].ItemId == -1)
             {
-                RouletteLists[randPos].SetRewardData(ProxyManager.lotteryProxy.mData[UnityEngine.Random.Range(index2, index3)]);
+                RouletteLists[randPos].SetRewardData(ProxyManager.lotteryProxy.mData[UnityEngine.Random.Range(level2End, level3End)]);
                 count++;
             }
 
@@ -304,11 +304,11 @@ public class UIFreeCoin : UIPanelBase
         }
     }
 
-    public void UpdatePlayAlpha(object obj)
+    public void UpdatePlayAlpha(object value)
     {
-        float val = (float)obj;
+        float alpha = (float)value;
 
-        SpritePlay.alpha = val;
+        SpritePlay.alpha = alpha;
     }
 
     public void PlayForce()
@@ -343,7 +343,7 @@ public class UIFreeCoin : UIPanelBase
         // whose total exceeds it wins. If the totals never exceed it, slot 0 wins.
         int randomValue = Random.Range(0, 100);
 
-        int valueStep1 = 0;
+        int probabilityTotal = 0;
         int resultIndex = 0;
         int rouletteCounts = RouletteLists.Count;
         string strProbability = string.Empty;
@@ -354,8 +354,8 @@ public class UIFreeCoin : UIPanelBase
         Debug.Log("probability:" + strProbability);
         for (int i = 0; i < rouletteCounts; i ++)
         {
-            valueStep1 += (int)RouletteLists[i].Probability;
-            if (randomValue < valueStep1)
+            probabilityTotal += (int)RouletteLists[i].Probability;
+            if (randomValue < probabilityTotal)
             {
                 resultIndex = i;
                 break;
@@ -419,10 +419,10 @@ public class UIFreeCoin : UIPanelBase
         roulette.GetReward();
     }
 
-    public void UpdateAlpha(object obj)
+    public void UpdateAlpha(object value)
     {
-        float val = (float)obj;
-        SpriteRouleteePanel.alpha = val;
+        float alpha = (float)value;
+        SpriteRouleteePanel.alpha = alpha;
         // Acts only at the end of the fade. After two spins the cooldown starts and the count
         // resets; otherwise the wheel is rerolled and faded back in.
         if(SpriteRouleteePanel.alpha == 0)
@@ -455,10 +455,10 @@ public class UIFreeCoin : UIPanelBase
     /// <summary>
     /// Once the wheel is fully visible, fades the play button back in, which frees the wheel.
     /// </summary>
-    public void UpdateAlpha2(object obj)
+    public void UpdateAlpha2(object value)
     {
-        float val = (float)obj;
-        SpriteRouleteePanel.alpha = val;
+        float alpha = (float)value;
+        SpriteRouleteePanel.alpha = alpha;
         if (SpriteRouleteePanel.alpha >= 1)
         {
             iTween.ValueTo(gameObject, iTween.Hash("from", 0,
@@ -478,10 +478,10 @@ public class UIFreeCoin : UIPanelBase
                     "EaseType", "linear"));
     }
 
-    public void UpdatePlayAlpha1(object obj)
+    public void UpdatePlayAlpha1(object value)
     {
-        float val = (float)obj;
-        SpritePlay.alpha = val;
+        float alpha = (float)value;
+        SpritePlay.alpha = alpha;
         if (SpritePlay.alpha >= 1)
         {
             // The wheel is unlocked only when the button is fully visible, so it cannot be pressed
@@ -577,14 +577,14 @@ public class UIFreeCoin : UIPanelBase
             // id is not found keeps its previous data.
             for (int i = 0; i < RouletteLists.Count; i++)
             {
-                UNetPkg.LotteryTemplate temp = ProxyManager.lotteryProxy.GetTemplateById(int.Parse(strs[i]));
-                if (temp == null)
+                UNetPkg.LotteryTemplate template = ProxyManager.lotteryProxy.GetTemplateById(int.Parse(strs[i]));
+                if (template == null)
                 {
                     Debug.Log("Crush ID:" + int.Parse(strs[i]));
                 }
                 else
                 {
-                    RouletteLists[i].SetRewardData(temp);
+                    RouletteLists[i].SetRewardData(template);
                 }
             }
             Reset();
@@ -606,8 +606,8 @@ public class UIFreeCoin : UIPanelBase
         string[] strs = data.Split(',');
         for (int i = 0; i < RouletteLists.Count; i++)
         {
-            UNetPkg.LotteryTemplate temp = ProxyManager.lotteryProxy.GetTemplateById(int.Parse(strs[i]));
-            if (temp == null)
+            UNetPkg.LotteryTemplate template = ProxyManager.lotteryProxy.GetTemplateById(int.Parse(strs[i]));
+            if (template == null)
             {
                 return false;
             }
