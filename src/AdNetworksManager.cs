@@ -66,8 +66,8 @@ public class AdNetworksManager : MonoBehaviour {
                 pData.AddAdCount(4);
                 // Config holds "min;max"; Random.Range on ints leaves out max, so "10;20" gives 10
                 // to 19.
-                string[] ts = ProxyManager.dataConfigProxy.GetDataConfigByID(DATA_CONFIG_DEFINES.ID.AD_FREE_COIN_RANGE).Split(';');
-                AddGoldByAd(UnityEngine.Random.Range(int.Parse(ts[0]), int.Parse(ts[1])), 2);
+                string[] coinRange = ProxyManager.dataConfigProxy.GetDataConfigByID(DATA_CONFIG_DEFINES.ID.AD_FREE_COIN_RANGE).Split(';');
+                AddGoldByAd(UnityEngine.Random.Range(int.Parse(coinRange[0]), int.Parse(coinRange[1])), 2);
                 break;
             case WAY_OF_WATCH.RefreshMission:
                 pData.AddAdCount(5);

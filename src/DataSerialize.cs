@@ -14,12 +14,12 @@ public class DataSerialize
 
     public virtual T Deserialize<T>(string filePath)
     {
-        return (T)default(T);
+        return default(T);
     }
 
     public virtual T DeserializeFromMemory<T>(byte[] data)
     {
-        return (T)default(T);
+        return default(T);
     }
 
     public bool FileExists(string filePath)

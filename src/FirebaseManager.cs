@@ -31,8 +31,8 @@ public class FirebaseManager : SingletonMonoBehaviour<FirebaseManager>
             // The current activity is fetched from UnityPlayer once and then cached for later
             // presses.
             if(activity == null){
-                AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+                AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             }
 
             // Calls a static Java method on the activity's class.

@@ -476,7 +476,7 @@ public class PlayerDataProxy
         }
         else
         {
-            return ProxyManager.playerDataProxy.mPlayer.power >= 5;
+            return ProxyManager.playerDataProxy.mPlayer.power >= GameDefine.DEFAULT_POWER_COUNTS;
         }
     }
 
@@ -545,7 +545,7 @@ public class PlayerDataProxy
     public void ResetPower()
     {
         PlayerData playerdata = PlayerDataPrefs.GetSingleton().GetPlayerData();
-        mPlayer.power = 5;
+        mPlayer.power = GameDefine.DEFAULT_POWER_COUNTS;
         playerdata.ConsumeEnergyTime = 0;
         playerdata.SaveEnergyData();
         MessageDispatcher.PostMessage(RSMessageType.PowerChange);
@@ -575,9 +575,9 @@ public class PlayerDataProxy
         }
         else
         {
-            if (mPlayer.power >= 5)//普通玩家体力
+            if (mPlayer.power >= GameDefine.DEFAULT_POWER_COUNTS)//普通玩家体力
             {
-                mPlayer.power = 5;
+                mPlayer.power = GameDefine.DEFAULT_POWER_COUNTS;
             }
         }
 
@@ -638,10 +638,10 @@ public class PlayerDataProxy
             }
 
             int splitIndex = reward[i].IndexOf(",");
-            int cid = int.Parse(reward[i].Substring(0, splitIndex));
-            int num = int.Parse(reward[i].Substring(splitIndex + 1));
+            int itemId = int.Parse(reward[i].Substring(0, splitIndex));
+            int count = int.Parse(reward[i].Substring(splitIndex + 1));
 
-            ProxyManager.bagDataProxy.AddItem(cid, num);
+            ProxyManager.bagDataProxy.AddItem(itemId, count);
         }
     }
 
@@ -795,11 +795,11 @@ public class PlayerDataProxy
     /// those past the next chapter; tips show when more stages on that side are unlocked than have
     /// been played.
     /// </summary>
-    public bool IsShowTips(int _cottageId, bool _isLeft, DIFFICULTY_MODE _mode)
+    public bool IsShowTips(int _chapterId, bool _isLeft, DIFFICULTY_MODE _mode)
     {
-        int cottageIDPassedCount;
+        int cottageIdBound;
         List<int> playedCottages = new List<int>();
-        int remainingCottageCount = 0;
+        int playedCottageCount = 0;
 
         if (_mode == DIFFICULTY_MODE.NORMAL)
         {
@@ -812,30 +812,30 @@ public class PlayerDataProxy
 
         if (_isLeft)
         {
-            cottageIDPassedCount = _cottageId * 1000;
+            cottageIdBound = _chapterId * 1000;
             for (int i = 0; i < playedCottages.Count; i++)
             {
-                if (playedCottages[i] < cottageIDPassedCount)
+                if (playedCottages[i] < cottageIdBound)
                 {
-                    remainingCottageCount++;
+                    playedCottageCount++;
                 }
             }
         }
         else
         {
             // Chapter 2 gives 3000, and only ids above that count (3001 and up).
-            cottageIDPassedCount = (_cottageId + 1) * 1000;
+            cottageIdBound = (_chapterId + 1) * 1000;
             for (int i = 0; i < playedCottages.Count; i++)
             {
-                if (playedCottages[i] > cottageIDPassedCount)
+                if (playedCottages[i] > cottageIdBound)
                 {
-                    remainingCottageCount++;
+                    playedCottageCount++;
                 }
             }
         }
 
 
-        return GetUnlockCottageCount(_cottageId, _isLeft, _mode) > remainingCottageCount;
+        return GetUnlockCottageCount(_chapterId, _isLeft, _mode) > playedCottageCount;
     }
 
     /// <summary>
@@ -844,36 +844,36 @@ public class PlayerDataProxy
     /// </summary>
     private int GetUnlockCottageCount(int _chapterId, bool _isLeft, DIFFICULTY_MODE _mode = DIFFICULTY_MODE.NORMAL)
     {
-        int forCount = 0;
+        int unlockedCount = 0;
         if (_isLeft)
         {
             for (int i = 1; i < _chapterId; i++)
             {
-                for (int j = 1; j <= 6; j++)
+                for (int j = 1; j <= GameDefine.MAX_CHAPTER_COTTAGE; j++)
                 {
                     int cottageId = i * 1000 + j;
                     if (ProxyManager.cottageGameDataProxy.HasCottageUnlock(_mode, cottageId))
                     {
-                        forCount++;
+                        unlockedCount++;
                     }
                 }
             }
         }
         else
         {
-            for (int i = (1 + _chapterId); i <= 5; i++)
+            for (int i = (1 + _chapterId); i <= GameDefine.MAX_CHAPTER; i++)
             {
-                for (int j = 1; j <= 6; j++)
+                for (int j = 1; j <= GameDefine.MAX_CHAPTER_COTTAGE; j++)
                 {
                     int cottageId = i * 1000 + j;
                     if (ProxyManager.cottageGameDataProxy.HasCottageUnlock(_mode, cottageId))
                     {
-                        forCount++;
+                        unlockedCount++;
                     }
                 }
             }
         }
-        return forCount;
+        return unlockedCount;
     }
 
     /// <summary>

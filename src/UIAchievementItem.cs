@@ -37,9 +37,9 @@ public class UIAchievementItem : MonoBehaviour
 
         icon.spriteName = temp.Icon;
 
-        int inv = temp.Award.IndexOf(",");
-        reward.spriteName = ProxyManager.itemProxy.GetTemplateById(Int32.Parse(temp.Award.Substring(0, inv))).Icon;
-        rewardVal.text = "*" + temp.Award.Substring(inv + 1);
+        int commaIndex = temp.Award.IndexOf(",");
+        reward.spriteName = ProxyManager.itemProxy.GetTemplateById(Int32.Parse(temp.Award.Substring(0, commaIndex))).Icon;
+        rewardVal.text = "*" + temp.Award.Substring(commaIndex + 1);
 
         // Text holds a numeric text id, not the display string.
         taskdesc.text = Utility.GetString((TEXT_DEFINES.ID)Int32.Parse(temp.Text));

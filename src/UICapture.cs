@@ -111,13 +111,13 @@ public class UICapture : UIDialogBase
     /// <summary>
     /// Replaces both callbacks, so only the most recent caller is notified.
     /// </summary>
-    public void SetDelegate(CAPTURE_TYPE type, CallBackShowDelegate del1, CallBackHideDelegate del2)
+    public void SetDelegate(CAPTURE_TYPE type, CallBackShowDelegate onShow, CallBackHideDelegate onHide)
     {
         CallBackShow = null;
         CallBackHide = null;
         Type = type;
-        CallBackShow = del1;
-        CallBackHide = del2;
+        CallBackShow = onShow;
+        CallBackHide = onHide;
     }
 
     public void CallBackCountDownBegin()
@@ -175,7 +175,7 @@ public class UICapture : UIDialogBase
             CallBackHide();
         }
         // Type 0 is not closed here, so a CAPTURE_TYPE with value 0 must close the panel itself.
-        if (Type != 0)
+        if (Type != CAPTURE_TYPE.None)
         {
             UIPanelManager.Instance.CloseUI("UICapture");
         }
@@ -191,7 +191,7 @@ public class UICapture : UIDialogBase
         // Score = StarValue × StarScoreWeight × stars + min(endless best, cap) ×
         // EndlessScoreWeight; for example 10 × 1 × 30 + 500 × 0.2 = 400. The result is truncated
         // toward zero.
-        return (int)((float)ProxyManager.dataConfigDataProxy.StarValue * ProxyManager.dataConfigDataProxy.StarScoreWeight * (float)ProxyManager.cottageGameDataProxy.GetStarSumOfGame() + (float)Mathf.Clamp(ProxyManager.cottageGameDataProxy.GetInfinteLevelHighestScore(), 0, ProxyManager.dataConfigDataProxy.EndlessHightestScore) * ProxyManager.dataConfigDataProxy.EndlessScoreWeight);
+        return (int)(ProxyManager.dataConfigDataProxy.StarValue * ProxyManager.dataConfigDataProxy.StarScoreWeight * ProxyManager.cottageGameDataProxy.GetStarSumOfGame() + Mathf.Clamp(ProxyManager.cottageGameDataProxy.GetInfinteLevelHighestScore(), 0, ProxyManager.dataConfigDataProxy.EndlessHightestScore) * ProxyManager.dataConfigDataProxy.EndlessScoreWeight);
     }
 
     private void SetGradeSpr(int _score)

@@ -15,7 +15,7 @@ public class XmlSerialize : DataSerialize
     {
         if (!FileExists(filePath))
         {
-            return (T)default(T);
+            return default(T);
         }
 
         System.Xml.XmlTextReader textReader = new System.Xml.XmlTextReader(filePath);
@@ -42,7 +42,7 @@ public class XmlSerialize : DataSerialize
 
         }
 
-        return (T)default(T);
+        return default(T);
     }
 }
 public class XmlSerializeFactory : ISerializeFactory
