@@ -42,8 +42,8 @@ public class AnalyticsManager : MonoBehaviour {
 
 
         // Uses Android Java classes, which need an Android player.
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        activity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
 
         AddAnalyticsType(ANALYTICS_TYPE.TALKINGDATA | ANALYTICS_TYPE.GA | ANALYTICS_TYPE.MITAVIO | ANALYTICS_TYPE.APPSFLYBER);
     }

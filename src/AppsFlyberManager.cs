@@ -18,9 +18,9 @@ public class AppsFlyberManager : MonoBehaviour {
     {
         // Needs an Android player; calling the other methods before Awake throws.
         _instance = this;
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 
-        activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        activity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
     }
 
     public void OnAppsFlyberCreateUser(string id)

@@ -76,8 +76,8 @@ public class PopItem : MonoBehaviour
 		if (type == PopType.Item)
 		{
 			// The template is used without a null check, so val must be a known item id.
-			UNetPkg.ItemTemplate templateById = ProxyManager.itemProxy.GetTemplateById(val);
-			this.mPopitem.spriteName = templateById.Icon;
+			UNetPkg.ItemTemplate itemTemplate = ProxyManager.itemProxy.GetTemplateById(val);
+			this.mPopitem.spriteName = itemTemplate.Icon;
 			this.mPopItemid = val;
 		}
 		this.ParseText();
@@ -101,9 +101,9 @@ public class PopItem : MonoBehaviour
 		}
 		else if (this.mPopStyle == PopStyle.ItemFly)
 		{
-			UNetPkg.ItemTemplate templateById2 = ProxyManager.itemProxy.GetTemplateById(val);
+			UNetPkg.ItemTemplate itemTemplate = ProxyManager.itemProxy.GetTemplateById(val);
 			// Items of template type 2 fade in place and skip the fly.
-			if (templateById2.Type == 2)
+			if (itemTemplate.Type == 2)
 			{
 				this.mover.enabled = false;
 				this.Disappear();
@@ -140,11 +140,11 @@ public class PopItem : MonoBehaviour
 	/// </summary>
 	public void Reset()
 	{
-		if (this.mPopText.fontSize != 120)
+		if (this.mPopText.fontSize != DEFAULT_FONT_SIZE)
 		{
-			this.mPopText.fontSize = 120;
-			this.mPopText.width = 454;
-			this.mPopText.height = 120;
+			this.mPopText.fontSize = DEFAULT_FONT_SIZE;
+			this.mPopText.width = DEFAULT_ITEM_SIZE_W;
+			this.mPopText.height = DEFAULT_ITEM_SIZE_H;
 		}
 	}
 	private void ParseText()
@@ -301,8 +301,7 @@ public class PopItem : MonoBehaviour
 	public enum DropMoveStatus { DropMoveStatus_Drop, DropMoveStatus_Disappear }
 	public bool MatchPoptype(PopType _type)
 	{
-		PopType popType = this.mPopType;
 		// True when both are Item or both are non-Item types.
-		return (popType != PopType.Item) ? (_type != PopType.Item) : (_type == PopType.Item);
+		return (this.mPopType != PopType.Item) ? (_type != PopType.Item) : (_type == PopType.Item);
 	}
 }

@@ -29,9 +29,9 @@ public class StateTown : BasicState
     /// <summary>
     /// Lets other code clear the created flag without touching the instance.
     /// </summary>
-    public void SetStateCreated(bool flag)
+    public void SetStateCreated(bool created)
     {
-        StateTown.mStateCreated = flag;
+        StateTown.mStateCreated = created;
     }
 
     public override void Create()

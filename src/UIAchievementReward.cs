@@ -100,10 +100,10 @@ public class UIAchievementReward : UIPanelBase
 	private void InsitanceGameobject(string data)
     {
 		// There must be at least three comma-separated integers, or Split and Parse throw.
-		var strs = data.Split(',');
-		_type = int.Parse (strs [0]);
-		_id = int.Parse (strs [1]);
-		_count = int.Parse (strs [2]);
+		var fields = data.Split(',');
+		_type = int.Parse (fields [0]);
+		_id = int.Parse (fields [1]);
+		_count = int.Parse (fields [2]);
 
 		// "0,x,0" stands for cleared data, so no item is shown.
 		if (_type == 0 && _count == 0)   //reset data detect
@@ -133,7 +133,7 @@ public class UIAchievementReward : UIPanelBase
         {
             heroIcon.gameObject.SetActive(false);
             icon.gameObject.SetActive(true);
-			UNetPkg.ItemTemplate template = ProxyManager.itemProxy.GetTemplateById((int)_id);
+			UNetPkg.ItemTemplate template = ProxyManager.itemProxy.GetTemplateById(_id);
             if (template != null)
             {
                 icon.spriteName = template.Icon;
@@ -144,7 +144,7 @@ public class UIAchievementReward : UIPanelBase
         }
         else
         {
-			UNetPkg.HeroTemplate template = ProxyManager.heroDataProxy.GetTemplateById((int)_id);
+			UNetPkg.HeroTemplate template = ProxyManager.heroDataProxy.GetTemplateById(_id);
 
             heroIcon.gameObject.SetActive(true);
             icon.gameObject.SetActive(false);

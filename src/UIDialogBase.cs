@@ -14,15 +14,15 @@ public abstract class UIDialogBase : UIPanelBase
         base.Awake();
         if (m_objMask != null)
         {
-            var sp = m_objMask.GetComponent<UIWidget>();
-            if (sp != null)
+            var maskWidget = m_objMask.GetComponent<UIWidget>();
+            if (maskWidget != null)
             {
                 //Reset the leftAnchor absolute, add shadow
 
-                sp.leftAnchor.absolute = -10;
-                sp.rightAnchor.absolute = 10;
-                sp.bottomAnchor.absolute = -10;
-                sp.topAnchor.absolute = 10;
+                maskWidget.leftAnchor.absolute = -10;
+                maskWidget.rightAnchor.absolute = 10;
+                maskWidget.bottomAnchor.absolute = -10;
+                maskWidget.topAnchor.absolute = 10;
             }
         }
 

@@ -198,17 +198,17 @@ public class UIMap : UIDialogBase
                 starCount.SetActive(false);
                 chapterLock.SetActive(true);
 
-                var template = ProxyManager.unlockTemplateProxy;
+                var unlockProxy = ProxyManager.unlockTemplateProxy;
 
                 var unlockTemplate = (UNetPkg.UnlockTemplate)null;
                 if (proxy.Difficulty == DIFFICULTY_MODE.EASY)
                 {
-                    unlockTemplate = template.GetTemplate(UnlockType.Chapter, stage.mStageID);
+                    unlockTemplate = unlockProxy.GetTemplate(UnlockType.Chapter, stage.mStageID);
 
                 }
                 else
                 {
-                    unlockTemplate = template.GetTemplate(UnlockType.HardMode, stage.mStageID);
+                    unlockTemplate = unlockProxy.GetTemplate(UnlockType.HardMode, stage.mStageID);
                 }
                 // Chapters after 5 have no specific unlock text and always show the generic
                 // describe_10 text.
@@ -575,7 +575,7 @@ public class UIMap : UIDialogBase
         CottageData cottageData = ProxyManager.cottageGameDataProxy.GetCottageData(ProxyManager.cottageGameDataProxy.Difficulty, cottageId);
         // 9998 is the cottage id that starts a battle directly instead of opening the level detail
         // UI.
-        bool isplayingCottage = (cottageId == 9998);
+        bool isplayingCottage = (cottageId == GameDefine.GUIDE_COTTAGE_ID);
 
         UnlockCottageFlag = true;
         if (isplayingCottage)
@@ -603,8 +603,8 @@ public class UIMap : UIDialogBase
 				if (ProxyManager.cottageGameDataProxy.Difficulty == DIFFICULTY_MODE.EASY) 
 				{
 	                if(cottageId < 5006) {
-	                    int pre = cottageId % 1000;
-	                    if(pre > 1) {
+	                    int cottageNumber = cottageId % 1000;
+	                    if(cottageNumber > 1) {
 	                        // Names the previous cottage, which has to be cleared first: for 2003
 	                        // the text ends in "2-2". Nothing pops up for cottage 1 or ids from
 	                        // 5006 up.

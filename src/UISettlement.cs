@@ -213,12 +213,12 @@ public class UISettlement : UIPanelBase
         good.text = battleData.good.ToString();
         miss.text = battleData.miss.ToString();
         maxCombo.text = battleData.maxCombo.ToString();
-        int num = ProxyManager.cottageGameDataProxy.GetCottageRecord();
-        record.text = num.ToString();
+        int cottageRecord = ProxyManager.cottageGameDataProxy.GetCottageRecord();
+        record.text = cottageRecord.ToString();
         // Score and gold are kept in hundredths during battle; a point total of 12345 shows as
         // 123.
-        int num2 = battleData.point / 100;
-        score.text = num2.ToString();
+        int displayScore = battleData.point / 100;
+        score.text = displayScore.ToString();
         if (LabelGold != null)
         {
             UpdateGoldLabel(BattleManager.GetSingleton().GoldCountInGame / 100);
@@ -253,18 +253,18 @@ public class UISettlement : UIPanelBase
         {
             CottageData cottageData = ProxyManager.cottageGameDataProxy.GetCottageData(BattleManager.DifficultyMode);
             LevelId = cottageData.cottageID;
-            CottageTemplate templateById = ProxyManager.cottageDataProxy.GetTemplateById(cottageData.cottageID);
-            if (templateById != null)
+            CottageTemplate cottageTemplate = ProxyManager.cottageDataProxy.GetTemplateById(cottageData.cottageID);
+            if (cottageTemplate != null)
             {
-                string[] array = ProxyManager.cottageGameDataProxy.RealTask(templateById).Split(',');
+                string[] taskIdTexts = ProxyManager.cottageGameDataProxy.RealTask(cottageTemplate).Split(',');
                 for (int i = 0; i < task.Count; i++)
                 {
                     // RealTask must yield at least as many comma-separated ids as there are task
                     // slots, or the index goes out of range; the ids are also added to taskIds on
                     // every enable without clearing it.
-                    int num3 = int.Parse(array[i]);
-                    taskIds.Add(num3);
-                    task[i].IniteTaskItem(num3, cottageData.task[i] > 0);
+                    int taskId = int.Parse(taskIdTexts[i]);
+                    taskIds.Add(taskId);
+                    task[i].IniteTaskItem(taskId, cottageData.task[i] > 0);
                 }
             }
         }
@@ -406,25 +406,25 @@ public class UISettlement : UIPanelBase
 
     public void InitReward()
     {
-        string text = string.Empty;
-        // Any other LevelId leaves text empty, and splitting it gives one empty entry.
+        string rewardText = string.Empty;
+        // Any other LevelId leaves rewardText empty, and splitting it gives one empty entry.
         switch (LevelId)
         {
             case 1002:
-                text = "3,301,10&1,100,1000&2,16,2";
+                rewardText = "3,301,10&1,100,1000&2,16,2";
                 break;
             case 1003:
-                text = "3,301,10&1,100,1000&2,16,2";
+                rewardText = "3,301,10&1,100,1000&2,16,2";
                 break;
             case 1004:
-                text = "3,301,10&1,100,1000&2,16,2";
+                rewardText = "3,301,10&1,100,1000&2,16,2";
                 break;
         }
-        string[] array = text.Split('&');
-        for (int i = 0; i < array.Length; i++)
+        string[] rewardEntries = rewardText.Split('&');
+        for (int i = 0; i < rewardEntries.Length; i++)
         {
-            RewardData.Add(array[i]);
-            Debug.Log("value:" + array[i]);
+            RewardData.Add(rewardEntries[i]);
+            Debug.Log("value:" + rewardEntries[i]);
         }
         RewardIndex = 0;
         InitRewardData = true;
@@ -617,10 +617,10 @@ public class UISettlement : UIPanelBase
             ShopTemplate templateByProductIdentifier = ProxyManager.shopDataProxy.GetTemplateByProductIdentifier("com.lannomex.runmusic.yx.disablead");
             // CurrencyPrice is stored in cents; this fallback text is used only when the store
             // returns an empty localized price.
-            float num = (float)templateByProductIdentifier.CurrencyPrice / 100f;
+            float fallbackPrice = templateByProductIdentifier.CurrencyPrice / 100f;
             string text;
             string productPrice = PaymentManager.GetSingleton().GetProductPrice(templateByProductIdentifier.ProductIdentifier);
-            text = ((!(productPrice != string.Empty)) ? (Utility.Currency() + " " + num) : productPrice);
+            text = ((!(productPrice != string.Empty)) ? (Utility.Currency() + " " + fallbackPrice) : productPrice);
             UISecondConfirm.GetSingleton().Show(text, TEXT_DEFINES.ID.describe_39, ConfirmRemoveAd);
         }
     }

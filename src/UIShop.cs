@@ -94,9 +94,9 @@ public class UIShop : UIPanelBase
 
     public void ShowTipNewFunctionCoin()
     {
-        bool b = PlayerPrefs.GetInt("NewFunctionCoin", 0) == 1 ? true : false;
+        bool coinTabSeen = PlayerPrefs.GetInt("NewFunctionCoin", 0) == 1 ? true : false;
 
-        SpriteNewFunctionCoin.gameObject.SetActive(!b);
+        SpriteNewFunctionCoin.gameObject.SetActive(!coinTabSeen);
     }
 
 
@@ -190,8 +190,8 @@ public class UIShop : UIPanelBase
         {
             // The NewFunctionCoin preference stores 1 once the coin tab has been seen, so its tip
             // is shown only until the first visit.
-            bool b = PlayerPrefs.GetInt("NewFunctionCoin", 0) == 1 ? true : false;
-            if (!b)
+            bool coinTabSeen = PlayerPrefs.GetInt("NewFunctionCoin", 0) == 1 ? true : false;
+            if (!coinTabSeen)
             {
                 SpriteNewFunctionCoin.gameObject.SetActive(false);
                 PlayerPrefs.SetInt("NewFunctionCoin", 1);

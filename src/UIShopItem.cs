@@ -198,9 +198,9 @@ public class UIShopItem : MonoBehaviour
             // template throws here.
             ItemId = hero.Type;
 			// A hero already owned shows the bought marker in place of the buy button.
-			bool b = ProxyManager.heroGameDataProxy.Exist(item.Itemsid, true);
-			buttonBuy.gameObject.SetActive(b ? false : true);
-			hasBuy.SetActive(b);
+			bool owned = ProxyManager.heroGameDataProxy.Exist(item.Itemsid, true);
+			buttonBuy.gameObject.SetActive(owned ? false : true);
+			hasBuy.SetActive(owned);
 
 			break;
 		case ShopitemType.Item:
@@ -249,7 +249,7 @@ public class UIShopItem : MonoBehaviour
 
 			// CurrencyPrice is in hundredths, so 199 is shown as 1.99 when the store gives no
 			// localized price.
-			float coin = mtempalte.CurrencyPrice/100f;  
+			float fallbackPrice = mtempalte.CurrencyPrice/100f;  
 
 			string price =  PaymentManager.GetSingleton().GetProductPrice(mtempalte.ProductIdentifier);
 				Debug.Log("coin:" + mtempalte.ProductIdentifier);
@@ -266,7 +266,7 @@ public class UIShopItem : MonoBehaviour
 		}
 		else
 		{
-            uiPrice.text = Utility.Currency()+" "+ coin.ToString();
+            uiPrice.text = Utility.Currency()+" "+ fallbackPrice.ToString();
         }
 
             if (ItemType != (int)ShopitemType.Ad_remove_free)
