@@ -235,7 +235,7 @@ public class GameLoading : BasicLoading
 				
 				// Prompts an update once the config's LatestVersion goes above 108; confirming
 				// opens the download link and quits.
-				if(ProxyManager.dataConfigDataProxy.LatestVersion > 108)
+				if(ProxyManager.dataConfigDataProxy.LatestVersion > GameDefine.VERSION_CODE)
 				{
 					FMODAudioPlayer.SharedInstance().PlaySoundEffect("event:/SFX/UI/UI_Click");
 					if (UIPanelManager.Instance.OpenUI ("UISecondConfirm")) {

@@ -86,7 +86,7 @@ public class TimeManager : MonoBehaviour {
         {
             if (dtime != 0)
             {
-                int count = (int)(dtime / 300);
+                int count = (int)(dtime / GameDefine.DAILY_REWARD_AD_TIME_LIMIT);
 
                 if (count != 0)
                 {
@@ -96,7 +96,7 @@ public class TimeManager : MonoBehaviour {
                         isNeedResetTime = true;
                     }
                     playerData.DailyRewardFlag = true;
-                    recordTime += count * 300;
+                    recordTime += count * GameDefine.DAILY_REWARD_AD_TIME_LIMIT;
                     playerData.ConsumeDailyRewardTime = recordTime;
                     if (isNeedResetTime && playerData.DailyRewardFlag)
                     {

@@ -778,7 +778,7 @@ public class UIMap : UIDialogBase
         // the chapter is centred and opened.
         if (unlockid == 5001)
         {
-            ProxyManager.cottageGameDataProxy.CottageID = 1001;
+            ProxyManager.cottageGameDataProxy.CottageID = GameDefine.FIRST_COTTAGE_ID;
             unlockid = 0;
         }
 

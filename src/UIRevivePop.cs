@@ -210,7 +210,7 @@ public class UIRevivePop : UIPanelBase
         if (ProxyManager.shopGameDataProxy.ProcessCost(PriceType.Gold, ItemPrice, string.Empty))
         {
             ReviveCount++;
-            ProxyManager.bagDataProxy.ProcessItemUse(3);
+            ProxyManager.bagDataProxy.ProcessItemUse((int)ITEM_TYPE.REVIVE);
             GameAnalyticsManager.GetSingleton().OnRevive("ReviveType","GoldBuy");
         }
 	}
