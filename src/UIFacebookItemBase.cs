@@ -59,8 +59,9 @@ public class UIFacebookItemBase : MonoBehaviour
         bool isgot = ProxyManager.playerDataProxy.IsFacebookGiftBagGot(taskData.taskId);
         // The button is dimmed and its collider off while the task is unfinished and after the gift
         // bag is claimed.
-        spr_GetReward.color = isgot || !taskData.IsFinished() ? Color.black : Color.white;
-        bc_GetReward.enabled = !isgot && taskData.IsFinished();
+        bool claimable = !isgot && taskData.IsFinished();
+        spr_GetReward.color = claimable ? Color.white : Color.black;
+        bc_GetReward.enabled = claimable;
 
         if(isgot)
             lbl_GetReward.text = Utility.GetString(TEXT_DEFINES.ID.UI_text_2);
